@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace Fish {
+    /// <summary>
+    /// The Walk clip starts at the fraction of the path already travelled, so targets that join
+    /// late stay in sync.
+    /// </summary>
+    public class FishView1501 : FishView {
+        public override void Init(int fishResId, int fishId, double enterTime, double frozenTime, int pathId) {
+            base.Init(fishResId, fishId, enterTime, frozenTime, pathId);
+            var elapse = (float)Utils.GetServerTimeElapse(frozenTime);
+            var p = Path.Get(pathId);
+            var t = p.times[p.times.Count - 1];
+            float interpolation = (float)((elapse - enterTime) / t);
+            animatorBone.Play("Walk",0,interpolation);
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+namespace Fish
+{
+    public class GameEffectEnter1501 : GameEffectEnter
+    {
+        /// <summary>
+        /// Loads the entrance prefab and plays its sound, then removes it after 10 seconds. This
+        /// object itself is not destroyed here.
+        /// </summary>
+        protected override void _BossComingEffect()
+        {
+
+            GameObject gameObject = Asset.LoadPrefab(transform, "effect", "phoenix_chuchang");
+            if (gameObject == null)
+            {
+                return;
+            }
+            Audio.PlayEffect("boss_" + fishResId + "_enter");
+            Destroy(gameObject, 10);
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using UnityEngine;
+using UnityEngine.UI;
+namespace Fish
+{
+    public class HatchView : MonoBehaviour
+    {
+
+
+
+        void Awake()
+        {
+            NetSender.GetHatchStaticInfo();
+
+        }
+
+        private void OnEnable()
+        {
+            NetSender.GetHatchTotalInfo();
+            Hatch.Instance.isShowWindow = false;
+            // The ripeness check starts 1 s after enabling and repeats every 5 s. It is never
+            // cancelled in OnDisable.
+            InvokeRepeating(nameof(TictGameDot), 1f, 5);
+            EventCenter.Listen("hatch_total_info", OnEvtHatchTotlaInfo);
+        }
+
+        private void OnDisable()
+        {
+            EventCenter.Ignore("hatch_total_info", OnEvtHatchTotlaInfo);
+        }
+
+        void OnEvtHatchTotlaInfo(params object[] arr)
+        {
+            if(Hatch.Instance.isShowWindow)
+            {
+                UIPopup.Load("ui_hatch", "hatch_main");
+            }
+        }
+
+        /// <summary>
+        /// 5秒检查成熟
+        /// </summary>
+        void TictGameDot()
+        {
+            // Skipped when the event is inactive or a notice for it is already set.
+            if(!Hall.activities.Contains("egg_collect") || GameNotify.Inst.GetNotify("egg_collect"))
+            {
+                return;
+            }
+
+            if (Hatch.Instance.isHaveEgg())
+            {
+                foreach (var endTime in Hatch.Instance.matureEndTime)
+                {
+                    if (endTime == 0)
+                        continue;
+                    // endTime is in seconds and server time in milliseconds, hence the ×1000. Zero
+                    // marks an empty slot. The first ripe egg triggers one refresh.
+                    if(Utils.GetServerNowTime() >= endTime * 1000)
+                    {
+                        NetSender.GetHatchTotalInfo();
+                        Hatch.Instance.isShowWindow = false;
+                        break;
+                    }
+                }
+            }
+        }
+    }
+}

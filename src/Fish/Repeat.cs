@@ -1,0 +1,57 @@
+using UnityEngine;
+
+namespace Fish
+{
+    /// <summary>
+    /// Spawns timed clones of its own object. The original is hidden at Start and shown once the
+    /// first clone spawns.
+    /// </summary>
+    public  class Repeat : MonoBehaviour
+    {
+
+        public int RepeatTime=4;
+        public float InvokeTime=1f;
+        public float DestoryTime = 1f;
+        public bool RepeatForever;
+        public float StartDelayTime;
+        int repatCounter;
+
+        void Start()
+        {
+            if (!RepeatForever)
+            {
+                Invoke("RepeatFunc", StartDelayTime);
+            }
+            else
+            {
+                Invoke("RepeatForeverFunc", StartDelayTime);
+            }
+            // Invoke still fires on an inactive object, so the scheduled spawns go ahead.
+            this.gameObject.SetActive(false);
+        }
+
+        void RepeatFunc()
+        {
+            if (repatCounter >= RepeatTime) return;
+            this.gameObject.SetActive(true);
+            var clone = Instantiate(gameObject, transform.parent) as GameObject;
+            // The clone's copy is disabled so it does not start spawning clones of its own.
+            clone.GetComponent<Repeat>().enabled = false;
+            GameObject.Destroy(clone, DestoryTime);
+            repatCounter++;
+            Invoke("RepeatFunc", InvokeTime);
+
+        }
+        /// <summary>
+        /// Runs once and then switches to RepeatFunc, so repeats stay limited by RepeatTime.
+        /// </summary>
+        void RepeatForeverFunc()
+        {
+            var clone = Instantiate(gameObject, transform.parent) as GameObject;
+            clone.GetComponent<Repeat>().enabled = false;
+            GameObject.Destroy(clone, DestoryTime);
+            this.gameObject.SetActive(true);
+            Invoke("RepeatFunc", InvokeTime);
+        }
+    }
+}
