@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine.Networking;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.IO;

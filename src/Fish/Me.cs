@@ -1,0 +1,16 @@
+namespace Fish
+{
+    /// <summary>
+    /// The local player.
+    /// </summary>
+    public static class Me
+    {
+        public static long userId;
+        public static int vipLevel;
+        public static int weaponId;
+        /// <summary>
+        /// Allows selling items 3106 to 3109 that the server's sell list does not name.
+        /// </summary>
+        public static bool laserSaleStatus;
+    }
+}

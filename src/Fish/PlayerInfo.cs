@@ -1,0 +1,14 @@
+namespace Fish
+{
+    public class PlayerInfo
+    {
+        /// <summary>
+        /// The bounds of the weapon ids a player can step through.
+        /// </summary>
+        public class WeaponInfo
+        {
+            public static int minWeaponId;
+            public static int maxWeaponId;
+        }
+    }
+}

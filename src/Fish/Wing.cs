@@ -1,0 +1,15 @@
+namespace Fish
+{
+    /// <summary>
+    /// The local player's wing state.
+    /// </summary>
+    public class Wing
+    {
+        public static Wing inst = new Wing();
+
+        /// <summary>
+        /// The worn wing's id, 0 when none is worn.
+        /// </summary>
+        public int dressedWingId;
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+using Fish;
+
+/// <summary>
+/// The boot object of the first scene: it sets the game going.
+/// </summary>
+public class Framework4Unity : MonoBehaviour
+{
+    public static Framework4Unity Instance;
+
+    void Awake()
+    {
+        Instance = this;
+        DontDestroyOnLoad(gameObject);
+    }
+
+    void Start()
+    {
+        // Loads every config table, then the data built on them.
+        Config.Reset();
+    }
+}

@@ -1,0 +1,404 @@
+// Stand-in for the Unity engine (UnityEngine): asset bundles (plain folders), Resources and the asset types.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        private string m_Text;
+        private byte[] m_Bytes;
+
+        public TextAsset() : this("")
+        {
+        }
+
+        public TextAsset(string text)
+        {
+            m_Text = text ?? "";
+        }
+
+        internal TextAsset(byte[] bytes)
+        {
+            m_Bytes = bytes;
+        }
+
+        // The content as UTF-8 text (without a byte order mark).
+        public string text
+        {
+            get
+            {
+                if (m_Text == null)
+                {
+                    m_Text = Encoding.UTF8.GetString(m_Bytes);
+                    if (m_Text.Length > 0 && m_Text[0] == '\uFEFF')
+                    {
+                        m_Text = m_Text.Substring(1);
+                    }
+                }
+                return m_Text;
+            }
+        }
+
+        public byte[] bytes
+        {
+            get
+            {
+                if (m_Bytes == null)
+                {
+                    m_Bytes = Encoding.UTF8.GetBytes(m_Text);
+                }
+                return m_Bytes;
+            }
+        }
+
+        public override string ToString()
+        {
+            return text;
+        }
+    }
+
+    // Art is not shipped: textures are blank placeholders that only have a size.
+    public class Texture : Object
+    {
+        internal int m_Width;
+        internal int m_Height;
+
+        protected Texture()
+        {
+        }
+
+        public virtual int width
+        {
+            get { return m_Width; }
+        }
+
+        public virtual int height
+        {
+            get { return m_Height; }
+        }
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height)
+        {
+            m_Width = width;
+            m_Height = height;
+        }
+    }
+
+    public sealed class Sprite : Object
+    {
+        private readonly Texture2D m_Texture;
+
+        internal Sprite(string name, Texture2D texture)
+        {
+            this.name = name;
+            m_Texture = texture;
+        }
+
+        public Texture2D texture
+        {
+            get { return m_Texture; }
+        }
+
+        public Rect rect
+        {
+            get { return new Rect(0f, 0f, m_Texture.width, m_Texture.height); }
+        }
+    }
+
+    public class AssetBundle : Object
+    {
+        private AssetFolder m_Folder;
+        private bool m_Unloaded;
+
+        private AssetBundle()
+        {
+        }
+
+        // The bundle is a folder; null (and an error) when it does not exist.
+        public static AssetBundle LoadFromFile(string path)
+        {
+            if (string.IsNullOrEmpty(path) || !Directory.Exists(path))
+            {
+                Debug.LogError("Unable to open archive file: " + path);
+                return null;
+            }
+            var bundle = new AssetBundle();
+            bundle.name = Path.GetFileName(path.TrimEnd('/', '\\'));
+            bundle.m_Folder = new AssetFolder(path);
+            return bundle;
+        }
+
+        public T LoadAsset<T>(string name) where T : Object
+        {
+            return LoadAsset(name, typeof(T)) as T;
+        }
+
+        public Object LoadAsset(string name, Type type)
+        {
+            if (m_Unloaded)
+            {
+                Debug.LogError("AssetBundle '" + this.name + "' was unloaded: cannot load '" + name + "'.");
+                return null;
+            }
+            return m_Folder.Load(name, type);
+        }
+
+        public bool Contains(string name)
+        {
+            return !m_Unloaded && m_Folder.FindFile(name) != null;
+        }
+
+        // Paths inside the bundle, lower case, with '/'.
+        public string[] GetAllAssetNames()
+        {
+            return m_Unloaded ? new string[0] : m_Folder.AllNames();
+        }
+
+        // true: the objects loaded from it are destroyed too.
+        public void Unload(bool unloadAllLoadedObjects)
+        {
+            if (unloadAllLoadedObjects)
+            {
+                m_Folder.DestroyLoaded();
+            }
+            m_Unloaded = true;
+        }
+    }
+
+    // Reads from the folder "Resources" under Application.streamingAssetsPath, like a bundle.
+    public static class Resources
+    {
+        private static AssetFolder s_Folder;
+
+        public static T Load<T>(string path) where T : Object
+        {
+            return Load(path, typeof(T)) as T;
+        }
+
+        public static Object Load(string path)
+        {
+            return Load(path, typeof(Object));
+        }
+
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            string root = Path.Combine(Application.streamingAssetsPath, "Resources");
+            if (s_Folder == null || s_Folder.Root != root)
+            {
+                s_Folder = new AssetFolder(root);
+            }
+            return s_Folder.Load(path, systemTypeInstance);
+        }
+    }
+
+    // A folder of asset files, indexed once. A name matches a file by its name without extension
+    // (case-insensitive), or by a path inside the folder, with or without the extension.
+    internal sealed class AssetFolder
+    {
+        internal readonly string Root;
+        private readonly List<string> m_Files = new List<string>();
+        private readonly Dictionary<string, string> m_ByPath = new Dictionary<string, string>();
+        private readonly Dictionary<string, List<string>> m_ByName = new Dictionary<string, List<string>>();
+        private readonly Dictionary<string, Object> m_Loaded = new Dictionary<string, Object>();
+
+        internal AssetFolder(string root)
+        {
+            Root = root;
+            if (!Directory.Exists(root))
+            {
+                return;
+            }
+            foreach (string full in Directory.GetFiles(root, "*", SearchOption.AllDirectories))
+            {
+                if (!full.EndsWith(".meta", StringComparison.OrdinalIgnoreCase))
+                {
+                    m_Files.Add(Path.GetRelativePath(root, full).Replace('\\', '/'));
+                }
+            }
+            m_Files.Sort(StringComparer.Ordinal);
+            foreach (string rel in m_Files)
+            {
+                string lower = rel.ToLowerInvariant();
+                m_ByPath.TryAdd(lower, rel);
+                m_ByPath.TryAdd(WithoutExtension(lower), rel);
+                string stem = Path.GetFileNameWithoutExtension(lower);
+                List<string> list;
+                if (!m_ByName.TryGetValue(stem, out list))
+                {
+                    list = new List<string>();
+                    m_ByName[stem] = list;
+                }
+                list.Add(rel);
+            }
+        }
+
+        private static string WithoutExtension(string path)
+        {
+            string ext = Path.GetExtension(path);
+            return ext.Length > 0 ? path.Substring(0, path.Length - ext.Length) : path;
+        }
+
+        private static string Normalize(string name)
+        {
+            return name.Replace('\\', '/').Trim('/').ToLowerInvariant();
+        }
+
+        // The file's path inside the folder, or null.
+        internal string FindFile(string name)
+        {
+            if (string.IsNullOrEmpty(name))
+            {
+                return null;
+            }
+            string n = Normalize(name);
+            string rel;
+            if (m_ByPath.TryGetValue(n, out rel))
+            {
+                return rel;
+            }
+            string last = n.Substring(n.LastIndexOf('/') + 1);
+            List<string> list;
+            if (m_ByName.TryGetValue(last, out list))
+            {
+                return list[0];
+            }
+            // "name.ext": the file with exactly that name.
+            string stem = Path.GetFileNameWithoutExtension(last);
+            if (stem != last && m_ByName.TryGetValue(stem, out list))
+            {
+                foreach (string candidate in list)
+                {
+                    if (Path.GetFileName(candidate).ToLowerInvariant() == last)
+                    {
+                        return candidate;
+                    }
+                }
+            }
+            return null;
+        }
+
+        internal string[] AllNames()
+        {
+            var names = new string[m_Files.Count];
+            for (int i = 0; i < names.Length; i++)
+            {
+                names[i] = m_Files[i].ToLowerInvariant();
+            }
+            return names;
+        }
+
+        // TextAsset: the file (or null); Sprite, Texture, GameObject: a placeholder even without a
+        // file; any other type: null. The same name gives the same object each time.
+        internal Object Load(string name, Type type)
+        {
+            if (string.IsNullOrEmpty(name) || type == null)
+            {
+                return null;
+            }
+            string file = FindFile(name);
+            string kind;
+            if (type == typeof(TextAsset) || type == typeof(Object))
+            {
+                kind = file != null ? "text" : null;
+            }
+            else if (type == typeof(Sprite))
+            {
+                kind = "sprite";
+            }
+            else if (type == typeof(Texture) || type == typeof(Texture2D))
+            {
+                kind = "texture";
+            }
+            else if (type == typeof(GameObject))
+            {
+                kind = "prefab";
+            }
+            else
+            {
+                kind = null;
+            }
+            if (kind == null)
+            {
+                return null;
+            }
+
+            string key = kind + "|" + (file != null ? file : "?" + Normalize(name));
+            Object cached;
+            if (m_Loaded.TryGetValue(key, out cached) && !cached.m_Destroyed)
+            {
+                return cached;
+            }
+
+            string asked = name.Replace('\\', '/').TrimEnd('/');
+            string assetName = file != null ? Path.GetFileNameWithoutExtension(file) : asked.Substring(asked.LastIndexOf('/') + 1);
+            Object asset;
+            if (kind == "text")
+            {
+                byte[] bytes;
+                try
+                {
+                    bytes = File.ReadAllBytes(Path.Combine(Root, file));
+                }
+                catch (Exception e)
+                {
+                    Debug.LogError("Cannot read asset '" + file + "' in " + Root + ": " + e.Message);
+                    return null;
+                }
+                asset = new TextAsset(bytes);
+            }
+            else if (kind == "sprite")
+            {
+                var texture = new Texture2D(0, 0);
+                texture.name = assetName;
+                texture.m_IsAsset = true;
+                asset = new Sprite(assetName, texture);
+            }
+            else if (kind == "texture")
+            {
+                asset = new Texture2D(0, 0);
+            }
+            else
+            {
+                // A prefab: outside the live scene, it gets no messages until it is instantiated.
+                asset = new GameObject(assetName, true);
+            }
+            asset.name = assetName;
+            asset.m_IsAsset = true;
+            m_Loaded[key] = asset;
+            return asset;
+        }
+
+        internal void DestroyLoaded()
+        {
+            foreach (Object asset in m_Loaded.Values)
+            {
+                GameObject go = asset as GameObject;
+                if (go != null)
+                {
+                    MarkDestroyed(go);
+                }
+                asset.m_Destroyed = true;
+            }
+            m_Loaded.Clear();
+        }
+
+        private static void MarkDestroyed(GameObject go)
+        {
+            go.m_Destroyed = true;
+            foreach (Component c in go.m_Components)
+            {
+                c.m_Destroyed = true;
+            }
+            foreach (Transform child in go.m_Transform.m_Children)
+            {
+                MarkDestroyed(child.m_GameObject);
+            }
+        }
+    }
+}

@@ -1,0 +1,320 @@
+// Stand-in for the Unity engine (UnityEngine): the base Object, Unity's "fake null", Destroy and Instantiate.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        // Engine bookkeeping: never copied by Instantiate.
+        private string m_Name = "";
+        internal bool m_Destroyed;
+        internal bool m_Destroying;
+        internal bool m_IsAsset; // loaded asset (or the root of a prefab / of a clone under construction)
+
+        public string name
+        {
+            get { return GetName(); }
+            set { SetName(value); }
+        }
+
+        internal virtual string GetName()
+        {
+            return m_Name;
+        }
+
+        internal virtual void SetName(string value)
+        {
+            m_Name = value ?? "";
+        }
+
+        public override string ToString()
+        {
+            return name;
+        }
+
+        // ---- fake null ----
+
+        private static bool IsNullOrDestroyed(Object o)
+        {
+            return (object)o == null || o.m_Destroyed;
+        }
+
+        private static bool CompareObjects(Object x, Object y)
+        {
+            bool xNull = IsNullOrDestroyed(x);
+            bool yNull = IsNullOrDestroyed(y);
+            if (xNull || yNull)
+            {
+                return xNull && yNull;
+            }
+            return ReferenceEquals(x, y);
+        }
+
+        public static bool operator ==(Object x, Object y)
+        {
+            return CompareObjects(x, y);
+        }
+
+        public static bool operator !=(Object x, Object y)
+        {
+            return !CompareObjects(x, y);
+        }
+
+        public static implicit operator bool(Object exists)
+        {
+            return !IsNullOrDestroyed(exists);
+        }
+
+        public override bool Equals(object other)
+        {
+            Object o = other as Object;
+            if ((object)o == null && other != null)
+            {
+                return false;
+            }
+            return CompareObjects(this, o);
+        }
+
+        public override int GetHashCode()
+        {
+            return RuntimeHelpers.GetHashCode(this);
+        }
+
+        // ---- destruction ----
+
+        public static void Destroy(Object obj)
+        {
+            Destroy(obj, 0f);
+        }
+
+        public static void Destroy(Object obj, float t)
+        {
+            if (IsNullOrDestroyed(obj))
+            {
+                return;
+            }
+            PlayerLoop.ScheduleDestroy(obj, t);
+        }
+
+        public static void DestroyImmediate(Object obj)
+        {
+            if (IsNullOrDestroyed(obj))
+            {
+                return;
+            }
+            PlayerLoop.DestroyNow(obj);
+        }
+
+        public static void DontDestroyOnLoad(Object target)
+        {
+            // There is a single scene here: nothing to do.
+        }
+
+        // ---- instantiation ----
+
+        public static T Instantiate<T>(T original) where T : Object
+        {
+            return (T)CloneObject(original, null);
+        }
+
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        {
+            return (T)CloneObject(original, parent);
+        }
+
+        public static Object Instantiate(Object original)
+        {
+            return CloneObject(original, null);
+        }
+
+        private static Object CloneObject(Object original, Transform parent)
+        {
+            if (IsNullOrDestroyed(original))
+            {
+                throw new ArgumentException("The Object you want to instantiate is null.");
+            }
+            if (parent != null && parent.m_GameObject.m_Destroying)
+            {
+                parent = null;
+            }
+
+            GameObject sourceGo = original as GameObject;
+            Component sourceComponent = original as Component;
+            if (sourceComponent != null)
+            {
+                sourceGo = sourceComponent.m_GameObject;
+            }
+            if (sourceGo == null)
+            {
+                // A plain asset (TextAsset, Sprite, ...): a shallow copy.
+                Object copy = (Object)original.MemberwiseClone();
+                copy.m_Destroyed = false;
+                copy.m_Destroying = false;
+                copy.m_IsAsset = false;
+                copy.name = original.name + "(Clone)";
+                return copy;
+            }
+
+            var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
+            GameObject root = CopyTree(sourceGo, map);
+            foreach (KeyValuePair<Object, Object> pair in map)
+            {
+                if (pair.Key is Component && !(pair.Key is Transform))
+                {
+                    CopyFields(pair.Key, pair.Value, map);
+                }
+            }
+            root.name = sourceGo.name + "(Clone)";
+
+            Transform rootTransform = root.m_Transform;
+            Transform sourceTransform = sourceGo.m_Transform;
+            root.m_IsAsset = false;
+            if (parent != null)
+            {
+                // The clone keeps the original's local values under its new parent.
+                rootTransform.m_Parent = parent;
+                parent.m_Children.Add(rootTransform);
+            }
+            else if (sourceTransform.m_Parent != null)
+            {
+                // A root clone of a child object gets the original's world placement.
+                rootTransform.m_LocalPosition = sourceTransform.position;
+                rootTransform.m_LocalRotation = sourceTransform.rotation;
+                rootTransform.m_LocalScale = sourceTransform.lossyScale;
+            }
+            PlayerLoop.UpdateRootRegistration(root);
+            PlayerLoop.RefreshTree(root);
+
+            if (sourceComponent != null)
+            {
+                return (Object)map[sourceComponent];
+            }
+            return root;
+        }
+
+        // Builds the GameObjects, Transforms and blank components of the copy, outside the live scene.
+        private static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map)
+        {
+            var copy = new GameObject(source.name, true);
+            copy.tag = source.tag;
+            copy.layer = source.layer;
+            copy.m_ActiveSelf = source.m_ActiveSelf;
+            map[source] = copy;
+
+            Transform st = source.m_Transform;
+            Transform ct = copy.m_Transform;
+            ct.m_LocalPosition = st.m_LocalPosition;
+            ct.m_LocalRotation = st.m_LocalRotation;
+            ct.m_LocalScale = st.m_LocalScale;
+            map[st] = ct;
+
+            foreach (Component c in source.m_Components.ToArray())
+            {
+                if (c is Transform)
+                {
+                    continue;
+                }
+                Component nc;
+                try
+                {
+                    nc = (Component)Activator.CreateInstance(c.GetType(), true);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e is TargetInvocationException && e.InnerException != null ? e.InnerException : e);
+                    continue;
+                }
+                nc.m_GameObject = copy;
+                Behaviour b = c as Behaviour;
+                if (b != null)
+                {
+                    ((Behaviour)nc).m_Enabled = b.m_Enabled;
+                }
+                copy.m_Components.Add(nc);
+                map[c] = nc;
+            }
+
+            foreach (Transform child in st.m_Children.ToArray())
+            {
+                GameObject childCopy = CopyTree(child.m_GameObject, map);
+                childCopy.m_Transform.m_Parent = ct;
+                ct.m_Children.Add(childCopy.m_Transform);
+            }
+            return copy;
+        }
+
+        private static bool IsEngineBase(Type t)
+        {
+            return t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour)
+                || t == typeof(MonoBehaviour) || t == typeof(Transform);
+        }
+
+        private const BindingFlags InstanceFields =
+            BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+        // Shallow copy of the component's own fields (incl. inherited ones from game classes).
+        private static void CopyFields(Object source, Object target, Dictionary<Object, Object> map)
+        {
+            for (Type t = source.GetType(); t != null && !IsEngineBase(t); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(InstanceFields))
+                {
+                    if (f.IsInitOnly || f.IsLiteral)
+                    {
+                        continue;
+                    }
+                    f.SetValue(target, Remap(f.GetValue(source), map));
+                }
+            }
+        }
+
+        // References into the original tree point to the copy. Arrays and List<T> get their own
+        // copy (as Unity's serialized arrays/lists do), with their elements remapped the same way.
+        private static object Remap(object value, Dictionary<Object, Object> map)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+            Object o = value as Object;
+            if ((object)o != null)
+            {
+                Object mapped;
+                return map.TryGetValue(o, out mapped) ? mapped : o;
+            }
+            Array array = value as Array;
+            if (array != null)
+            {
+                Array copy = (Array)array.Clone();
+                if (copy.Rank == 1)
+                {
+                    for (int i = 0; i < copy.Length; i++)
+                    {
+                        object e = copy.GetValue(i);
+                        if (e is Object)
+                        {
+                            copy.SetValue(Remap(e, map), i);
+                        }
+                    }
+                }
+                return copy;
+            }
+            Type type = value.GetType();
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                IList source = (IList)value;
+                IList copy = (IList)Activator.CreateInstance(type, source.Count);
+                foreach (object e in source)
+                {
+                    copy.Add(e is Object ? Remap(e, map) : e);
+                }
+                return copy;
+            }
+            return value;
+        }
+    }
+}

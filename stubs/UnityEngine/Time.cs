@@ -1,0 +1,67 @@
+// Stand-in for the Unity engine (UnityEngine): Time, a game clock that advances 1/30 s per frame.
+namespace UnityEngine
+{
+    // Every clock here is the game's own, driven by PlayerLoop, so runs repeat exactly.
+    public static class Time
+    {
+        private const double Step = 1.0 / 30.0;
+        internal static double s_Time;          // scaled game time
+        private static double s_UnscaledTime;
+        private static float s_DeltaTime = (float)Step;
+        private static float s_TimeScale = 1f;
+
+        public static float deltaTime
+        {
+            get { return s_DeltaTime; }
+        }
+
+        public static float unscaledDeltaTime
+        {
+            get { return (float)Step; }
+        }
+
+        public static float time
+        {
+            get { return (float)s_Time; }
+        }
+
+        public static float unscaledTime
+        {
+            get { return (float)s_UnscaledTime; }
+        }
+
+        public static float realtimeSinceStartup
+        {
+            get { return (float)s_UnscaledTime; }
+        }
+
+        public static int frameCount { get; private set; }
+
+        public static float timeScale
+        {
+            get { return s_TimeScale; }
+            set { s_TimeScale = value < 0f ? 0f : value; }
+        }
+
+        // FixedUpdate runs once per frame here, so the fixed step defaults to the frame step.
+        public static float fixedDeltaTime { get; set; } = (float)Step;
+
+        internal static void Advance()
+        {
+            frameCount++;
+            s_UnscaledTime = frameCount * Step;
+            s_DeltaTime = (float)(Step * s_TimeScale);
+            s_Time += Step * s_TimeScale;
+        }
+
+        internal static void Reset()
+        {
+            frameCount = 0;
+            s_Time = 0;
+            s_UnscaledTime = 0;
+            s_TimeScale = 1f;
+            s_DeltaTime = (float)Step;
+            fixedDeltaTime = (float)Step;
+        }
+    }
+}
