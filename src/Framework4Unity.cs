@@ -18,5 +18,11 @@ public class Framework4Unity : MonoBehaviour
     {
         // Loads every config table, then the data built on them.
         Config.Reset();
+        NetCenter.Connect();
+    }
+
+    void Update()
+    {
+        NetCenter.Update();
     }
 }

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using UnityEngine;
+
 namespace Fish
 {
     /// <summary>
@@ -8,6 +11,51 @@ namespace Fish
         public static HandlerPlayerProperty inst = new HandlerPlayerProperty();
 
         public long diamond;
+
+        private class PropertyEvent
+        {
+            public long count;
+            public int itemId;
+            public float releaseTime;
+        }
+
+        /// <summary>
+        /// Gains held back from the shown balance, by event id.
+        /// </summary>
+        private Dictionary<int, PropertyEvent> propertyEvents = new Dictionary<int, PropertyEvent>();
+        private int lastEvtId;
+
+        public HandlerPlayerProperty()
+        {
+            EventCenter.Listen(PropertyEvents.event_add_property, OnEventAddProperty);
+        }
+
+        /// <summary>
+        /// Takes the local player's diamond balance from an asset change that carries it.
+        /// </summary>
+        public void ChangeData(MsgChg msg)
+        {
+            if (msg.userId == Me.userId && msg.ud != null && msg.ud.diamond >= 0)
+            {
+                diamond = msg.ud.diamond;
+            }
+        }
+
+        /// <summary>
+        /// Holds back a gain of count of the item until event_add_property fires with the returned
+        /// id (when its effect has played), or for delaySec at the most.
+        /// </summary>
+        public int RegisterPropertyEvent(float delaySec, long count, int itemId)
+        {
+            lastEvtId++;
+            propertyEvents[lastEvtId] = new PropertyEvent() { count = count, itemId = itemId, releaseTime = Time.time + delaySec };
+            return lastEvtId;
+        }
+
+        private void OnEventAddProperty(params object[] args)
+        {
+            propertyEvents.Remove(System.Convert.ToInt32(args[0]));
+        }
 
         /// <summary>
         /// The held count of an item; an item not in the bag counts as 0.

@@ -21,5 +21,18 @@ namespace Fish
         {
             return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         }
+
+        /// <summary>
+        /// A count as shown: below 10000 as it is, above in units of 万 with one decimal, e.g.
+        /// 15300 gives "1.5万".
+        /// </summary>
+        public static string AbbrWan(long count)
+        {
+            if (count < 10000)
+            {
+                return count.ToString();
+            }
+            return (count / 1000 / 10.0).ToString("0.#") + "万";
+        }
     }
 }

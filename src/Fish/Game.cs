@@ -1,0 +1,13 @@
+namespace Fish
+{
+    /// <summary>
+    /// The current room session.
+    /// </summary>
+    public static class Game
+    {
+        /// <summary>
+        /// 0 outside a room; the first five digits of a room's id name its kind.
+        /// </summary>
+        public static int roomId;
+    }
+}

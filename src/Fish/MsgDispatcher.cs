@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+
+namespace Fish
+{
+    /// <summary>
+    /// Turns each message from the game server, {"msgId": id, "result": {...}} (a few room messages
+    /// carry their fields beside msgId instead), into its Msg class and hands it on: to the handler
+    /// that takes it, or else as an EventCenter event with the message as args[0]. The event is the
+    /// one its listeners wait for, or else the class's name.
+    /// </summary>
+    public static class MsgDispatcher
+    {
+        private class Route
+        {
+            public Func<JObject, MsgBase> parse;
+            public string evt;
+            public Action<MsgBase> handler;
+        }
+
+        private static Dictionary<int, Route> routes = new Dictionary<int, Route>();
+
+        static MsgDispatcher()
+        {
+            // Hall: the bag, assets, trade rules, identity.
+            Add(1001, o => new MsgItemList(o), null, m => Bag.inst.SetBagInfo((MsgItemList)m));
+            Add(1002, o => new MsgChg(o), null, m =>
+            {
+                HandlerPlayerProperty.inst.ChangeData((MsgChg)m);
+                Bag.inst.ChangeData((MsgChg)m);
+            });
+            Add(1003, o => new MsgGameData(o), null, m => Bag.inst.SetGameData((MsgGameData)m));
+            Add(1004, o => new MsgCheckIdentify(o));
+            Add(1005, o => new MsgCertificationReward(o));
+            Add(1006, o => new MsgBindUser(o));
+            // Activities.
+            Add(2018, o => new MsgNewActivityUpdate(o));
+            Add(2103, o => new MsgNewBattreryReward(o));
+            Add(2104, o => new MsgNewBattreryLevelUp(o));
+            Add(2119, o => new MsgMonthMemReward(o));
+            Add(2126, o => new MsgNewBatteryUpgradeInfo(o));
+            Add(2127, o => new MsgNewBatteryUpgradeBattery(o));
+            Add(2128, o => new MsgNewBatteryChangeBattery(o));
+            Add(2131, o => new MsgNewBieRewardInfo(o));
+            Add(2132, o => new MsgNewBieRewardLottery(o));
+            Add(2133, o => new MsgNewBieRewardHuanqu(o));
+            Add(2140, o => new MsgCannonGiftList(o));
+            Add(2141, o => new MsgBuyProduct(o), "evt_gunbox_buy_product");
+            Add(2142, o => new MsgOpenCannonGift(o));
+            Add(2143, o => new MsgNewGiftStore(o));
+            Add(2144, o => new MsgNewGiftStoreReward(o));
+            Add(2150, o => new MsgMonopolyMove(o));
+            Add(2151, o => new MsgMonopolyGetTaskInfo(o), "monopoly_get_task_info");
+            Add(2152, o => new MsgMonopolyGetTaskReward(o), "monopoly_get_task_reward");
+            Add(2153, o => new MsgMonopolyGetDailyReward(o));
+            Add(2154, o => new MsgMonopolyNotifyDailyReward(o), "monopoly_notify_daily_reward");
+            Add(2160, o => new MsgChristmasBuyYuBi(o));
+            Add(2161, o => new MsgChristmasEggActInfo(o));
+            Add(2162, o => new MsgChristmasEggGetReward(o));
+            Add(2170, o => new MsgGetBossSlotRewards(o));
+            Add(2171, o => new MsgGetBossSlotTenRewards(o));
+            Add(2180, o => new MsgCardBookInfo(o));
+            Add(2181, o => new MsgCardBookMainInfo(o));
+            // Room.
+            Add(3001, o => new MsgFireResponse(o));
+            Add(3002, o => new MsgFireBroadcast(o));
+            Add(3003, o => new MsgCatchSuccess(o));
+            Add(3004, o => new MsgCatchFailed(o));
+            Add(3005, o => new MsgCatchBoss(o));
+            Add(3006, o => new MsgFireDragonClean(o));
+            Add(3007, o => new MsgChangeGun(o));
+            Add(3008, o => new MsgChatEmoji(o));
+            Add(3009, o => new MsgGetBossSlotLeftTimes(o));
+            Add(3010, o => new MsgNewBatteryChangeBatteryGame(o));
+        }
+
+        private static void Add(int msgId, Func<JObject, MsgBase> parse, string evt = null, Action<MsgBase> handler = null)
+        {
+            routes[msgId] = new Route() { parse = parse, evt = evt, handler = handler };
+        }
+
+        /// <summary>
+        /// A message that can't be read is reported and dropped; the next one goes on.
+        /// </summary>
+        public static void Dispatch(string line)
+        {
+            try
+            {
+                JObject obj = JObject.Parse(line);
+                Route route;
+                if (!routes.TryGetValue((int)obj["msgId"], out route))
+                {
+                    Debug.LogWarning("Unknown message: " + line);
+                    return;
+                }
+                MsgBase msg = route.parse(obj);
+                Debug.Log("Received " + msg.GetType().Name);
+                if (route.handler != null)
+                {
+                    route.handler(msg);
+                }
+                else
+                {
+                    EventCenter.Trigger(route.evt ?? msg.GetType().Name, msg);
+                }
+            }
+            catch (Exception e)
+            {
+                Debug.LogError("Message not handled: " + line);
+                Debug.LogException(e);
+            }
+        }
+    }
+}
