@@ -8,9 +8,12 @@ public class Framework4Unity : MonoBehaviour
 {
     public static Framework4Unity Instance;
 
+    public SDKInterface sdkInterface;
+
     void Awake()
     {
         Instance = this;
+        sdkInterface = new SDKInterface();
         DontDestroyOnLoad(gameObject);
     }
 
@@ -24,5 +27,6 @@ public class Framework4Unity : MonoBehaviour
     void Update()
     {
         NetCenter.Update();
+        HandlerPlayerProperty.inst.Update();
     }
 }

@@ -1,9 +1,7 @@
 using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
-using Config;
 using Fish;
-using DG.Tweening;
 
 public class GameRewardItem : MonoBehaviour
 {
@@ -91,10 +89,10 @@ public class GameRewardItem : MonoBehaviour
             // Typed as medal, not gold or diamond, so on recovery it flies to the cannon position.
             itemType = ItemType.medal;
         }
-        else if (Config.Config.GetItem(itm._id) != null)
+        else if (Config.GetItem(itm._id) != null)
         {
             //道具
-            itemInfo = Config.Config.GetItem(itm._id);
+            itemInfo = Config.GetItem(itm._id);
             var spriteTmp = Asset.LoadSprite("atlas_icon", itemInfo.icon);
             if (spriteTmp == null)
             {

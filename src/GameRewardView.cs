@@ -1,11 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using Config;
+using Fish;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using DG.Tweening;
 using UnityEngine.SceneManagement;
 
 public class GameRewardView : WindowBase
@@ -52,6 +51,7 @@ public class GameRewardView : WindowBase
 
     public void ShowReward(List<MsgGiftItem> msgGiftItems, MsgArtifactAddition artifactAddition = null, bool isPlaySound = true)
     {
+        msgGiftItems?.Sort(new RewardsItemCompairer());
         if(msgGiftItems != null && msgGiftItems.Count > 10)
         {
             // Keeps every item after the first 10 for the next popup.
@@ -84,7 +84,7 @@ public class GameRewardView : WindowBase
                 }
 
                 //声音
-                Config.Item itemInfo = Config.Config.GetItem(showItem._id);
+                Config.Item itemInfo = Config.GetItem(showItem._id);
                 if (itemInfo != null)
                 {
                     if (itemInfo.icon.StartsWith("icon_paotai"))
@@ -139,11 +139,11 @@ public class GameRewardView : WindowBase
             artifactImg.SetActive(true);
             if (artifactAddition.itemId == 3555)
             {
-                artifactAdd.text = string.Format(Config.Config.Str("string_shenqijubaopenshengxiao"), artifactAddition.ratio);
+                artifactAdd.text = string.Format(Config.Str("string_shenqijubaopenshengxiao"), artifactAddition.ratio);
             }
             else
             {
-                artifactAdd.text = string.Format(Config.Config.Str("string_shenqichibangshengxiao"), artifactAddition.ratio);
+                artifactAdd.text = string.Format(Config.Str("string_shenqichibangshengxiao"), artifactAddition.ratio);
             }
         }
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Config;
+using Fish;
 using LitJson;
 using System;
 

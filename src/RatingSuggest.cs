@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using Config;
+using Fish;
 using LitJson;
 
 public class RatingSuggest : WindowBase

@@ -17,6 +17,38 @@ namespace Fish
             return text == null ? null : text.text;
         }
 
+        /// <summary>
+        /// An instance of the prefab under parent, or null when its bundle is missing. With
+        /// resetTransform it sits exactly on the parent.
+        /// </summary>
+        public static GameObject LoadPrefab(Transform parent, string bundle, string name, bool resetTransform = false)
+        {
+            AssetBundle assets = GetBundle(bundle);
+            GameObject prefab = assets == null ? null : assets.LoadAsset<GameObject>(name);
+            if (prefab == null)
+            {
+                return null;
+            }
+            GameObject go = Object.Instantiate(prefab, parent);
+            go.name = name;
+            if (resetTransform)
+            {
+                go.transform.localPosition = Vector3.zero;
+                go.transform.localRotation = Quaternion.identity;
+                go.transform.localScale = Vector3.one;
+            }
+            return go;
+        }
+
+        /// <summary>
+        /// A sprite of the atlas, or null when the atlas is missing.
+        /// </summary>
+        public static Sprite LoadSprite(string atlas, string name)
+        {
+            AssetBundle assets = GetBundle(atlas);
+            return assets == null ? null : assets.LoadAsset<Sprite>(name);
+        }
+
         private static AssetBundle GetBundle(string name)
         {
             AssetBundle bundle;

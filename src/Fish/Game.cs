@@ -9,5 +9,13 @@ namespace Fish
         /// 0 outside a room; the first five digits of a room's id name its kind.
         /// </summary>
         public static int roomId;
+        /// <summary>
+        /// The local player's seat in the room.
+        /// </summary>
+        public static int seatId;
+        /// <summary>
+        /// Whether the hostess voice plays on rewards.
+        /// </summary>
+        public static bool isLzlAudioOpen = true;
     }
 }

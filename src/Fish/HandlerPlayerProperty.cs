@@ -20,7 +20,7 @@ namespace Fish
         }
 
         /// <summary>
-        /// Gains held back from the shown balance, by event id.
+        /// Gains not yet shown, by event id.
         /// </summary>
         private Dictionary<int, PropertyEvent> propertyEvents = new Dictionary<int, PropertyEvent>();
         private int lastEvtId;
@@ -54,7 +54,35 @@ namespace Fish
 
         private void OnEventAddProperty(params object[] args)
         {
-            propertyEvents.Remove(System.Convert.ToInt32(args[0]));
+            Release(System.Convert.ToInt32(args[0]));
+        }
+
+        /// <summary>
+        /// Releases the held gains whose delay has ended; the boot calls it each frame.
+        /// </summary>
+        public void Update()
+        {
+            foreach (KeyValuePair<int, PropertyEvent> kv in new List<KeyValuePair<int, PropertyEvent>>(propertyEvents))
+            {
+                if (kv.Value.releaseTime <= Time.time)
+                {
+                    Release(kv.Key);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A released gain is added to what is shown: event_add_property_lua tells the views the
+        /// item and the count. A gain is released once.
+        /// </summary>
+        private void Release(int evtId)
+        {
+            PropertyEvent evt;
+            if (propertyEvents.TryGetValue(evtId, out evt))
+            {
+                propertyEvents.Remove(evtId);
+                EventCenter.Trigger(PropertyEvents.event_add_property_lua, evt.itemId, evt.count);
+            }
         }
 
         /// <summary>

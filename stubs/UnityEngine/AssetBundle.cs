@@ -283,6 +283,33 @@ namespace UnityEngine
             return null;
         }
 
+        // The description file "<name>.prefab" of a prefab, by its path or by its name alone.
+        private string FindPrefabDescription(string name)
+        {
+            string n = Normalize(name);
+            if (n.EndsWith(".prefab", StringComparison.Ordinal))
+            {
+                n = n.Substring(0, n.Length - ".prefab".Length);
+            }
+            string rel;
+            if (m_ByPath.TryGetValue(n + ".prefab", out rel))
+            {
+                return rel;
+            }
+            List<string> list;
+            if (m_ByName.TryGetValue(n.Substring(n.LastIndexOf('/') + 1), out list))
+            {
+                foreach (string candidate in list)
+                {
+                    if (Path.GetExtension(candidate).Equals(".prefab", StringComparison.OrdinalIgnoreCase))
+                    {
+                        return candidate;
+                    }
+                }
+            }
+            return null;
+        }
+
         internal string[] AllNames()
         {
             var names = new string[m_Files.Count];
@@ -366,7 +393,21 @@ namespace UnityEngine
             else
             {
                 // A prefab: outside the live scene, it gets no messages until it is instantiated.
-                asset = new GameObject(assetName, true);
+                // A placeholder, given components by its description file if it has one.
+                GameObject prefab = Placeholders.CreatePrefab(assetName);
+                string description = FindPrefabDescription(name);
+                if (description != null)
+                {
+                    try
+                    {
+                        Placeholders.ApplyDescription(prefab, File.ReadAllText(Path.Combine(Root, description)), description);
+                    }
+                    catch (IOException e)
+                    {
+                        Debug.LogError("Cannot read prefab description '" + description + "' in " + Root + ": " + e.Message);
+                    }
+                }
+                asset = prefab;
             }
             asset.name = assetName;
             asset.m_IsAsset = true;

@@ -11,6 +11,8 @@ namespace UnityEngine
         internal Transform m_Transform;
         internal bool m_ActiveSelf = true;
         internal bool m_InRoots; // listed in PlayerLoop's live roots
+        internal bool m_Placeholder; // from a placeholder prefab: answers Find and GetComponent (see Placeholders)
+        internal bool m_DontDestroyOnLoad; // a root that survives SceneManager.LoadScene
         private string m_Tag = "Untagged";
         private int m_Layer;
 
@@ -18,16 +20,39 @@ namespace UnityEngine
         {
         }
 
-        public GameObject(string name) : this(name, false)
+        public GameObject(string name) : this(name, false, false)
         {
         }
 
+        // typeof(RectTransform) among the types gives the object a RectTransform in place of its
+        // Transform; the other components are added in order.
+        public GameObject(string name, params Type[] components)
+            : this(name, false, components != null && Array.IndexOf(components, typeof(RectTransform)) >= 0)
+        {
+            if (components == null)
+            {
+                return;
+            }
+            foreach (Type t in components)
+            {
+                if (t != null && !typeof(Transform).IsAssignableFrom(t))
+                {
+                    AddComponent(t);
+                }
+            }
+        }
+
         // asset = true: a prefab or a clone under construction, outside the live scene.
-        internal GameObject(string name, bool asset)
+        internal GameObject(string name, bool asset) : this(name, asset, false)
+        {
+        }
+
+        // rect = true: with a RectTransform.
+        internal GameObject(string name, bool asset, bool rect)
         {
             this.name = name;
             m_IsAsset = asset;
-            m_Transform = new Transform();
+            m_Transform = rect ? new RectTransform() : new Transform();
             m_Transform.m_GameObject = this;
             m_Components.Add(m_Transform);
             PlayerLoop.UpdateRootRegistration(this);
@@ -104,6 +129,40 @@ namespace UnityEngine
             return t.m_GameObject;
         }
 
+        // Replaces the Transform with a RectTransform (same parent, children, sibling place and
+        // local placement); the old Transform counts as destroyed, as in Unity.
+        internal RectTransform EnsureRectTransform()
+        {
+            RectTransform rt = m_Transform as RectTransform;
+            if (rt != null)
+            {
+                return rt;
+            }
+            Transform old = m_Transform;
+            rt = new RectTransform();
+            rt.m_GameObject = this;
+            rt.m_LocalPosition = old.m_LocalPosition;
+            rt.m_LocalRotation = old.m_LocalRotation;
+            rt.m_LocalScale = old.m_LocalScale;
+            rt.m_Parent = old.m_Parent;
+            if (old.m_Parent != null)
+            {
+                List<Transform> siblings = old.m_Parent.m_Children;
+                siblings[siblings.IndexOf(old)] = rt;
+            }
+            foreach (Transform child in old.m_Children)
+            {
+                child.m_Parent = rt;
+                rt.m_Children.Add(child);
+            }
+            old.m_Children.Clear();
+            old.m_Parent = null;
+            m_Components[m_Components.IndexOf(old)] = rt;
+            m_Transform = rt;
+            old.m_Destroyed = true;
+            return rt;
+        }
+
         // ---- components ----
 
         public T AddComponent<T>() where T : Component
@@ -123,6 +182,10 @@ namespace UnityEngine
             {
                 return null;
             }
+            if (componentType == typeof(RectTransform) && !(m_Transform is RectTransform))
+            {
+                return EnsureRectTransform();
+            }
             if (typeof(Transform).IsAssignableFrom(componentType)
                 || (componentType.IsDefined(typeof(DisallowMultipleComponent), true) && HasExactComponent(componentType)))
             {
@@ -133,7 +196,11 @@ namespace UnityEngine
             {
                 foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
                 {
-                    if (t != null && GetComponent(t) == null && !typeof(Transform).IsAssignableFrom(t))
+                    if (t == typeof(RectTransform))
+                    {
+                        EnsureRectTransform();
+                    }
+                    else if (t != null && FindComponent(t) == null && !typeof(Transform).IsAssignableFrom(t))
                     {
                         AddComponent(t);
                     }
@@ -172,7 +239,33 @@ namespace UnityEngine
             return false;
         }
 
+        // On a placeholder, a missing concrete engine component is added blank (see Placeholders).
         public T GetComponent<T>()
+        {
+            T found = FindComponent<T>();
+            if ((object)found == null && m_Placeholder)
+            {
+                Component answer = Placeholders.Answer(this, typeof(T));
+                if (answer is T)
+                {
+                    found = (T)(object)answer;
+                }
+            }
+            return found;
+        }
+
+        public Component GetComponent(Type type)
+        {
+            Component found = FindComponent(type);
+            if (found == null && m_Placeholder)
+            {
+                found = Placeholders.Answer(this, type);
+            }
+            return found;
+        }
+
+        // The plain lookup, without placeholder answers.
+        internal T FindComponent<T>()
         {
             foreach (Component c in m_Components)
             {
@@ -184,7 +277,7 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(Type type)
+        internal Component FindComponent(Type type)
         {
             foreach (Component c in m_Components)
             {
@@ -225,7 +318,7 @@ namespace UnityEngine
             {
                 return default(T);
             }
-            T found = GetComponent<T>();
+            T found = FindComponent<T>();
             if (found != null)
             {
                 return found;
@@ -279,7 +372,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                T found = t.m_GameObject.GetComponent<T>();
+                T found = t.m_GameObject.FindComponent<T>();
                 if (found != null)
                 {
                     return found;
@@ -325,7 +418,7 @@ namespace UnityEngine
                 {
                     return go;
                 }
-                Transform t = go.m_Transform.Find(rest);
+                Transform t = go.m_Transform.Find(rest, false);
                 if (t != null && t.m_GameObject.activeInHierarchy)
                 {
                     return t.m_GameObject;

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using UnityEngine.Events;
 
 namespace UnityEngine
 {
@@ -109,9 +110,25 @@ namespace UnityEngine
             PlayerLoop.DestroyNow(obj);
         }
 
+        // Marks a root object so that SceneManager.LoadScene keeps it (with everything under it).
         public static void DontDestroyOnLoad(Object target)
         {
-            // There is a single scene here: nothing to do.
+            GameObject go = target as GameObject;
+            Component component = target as Component;
+            if (component != null)
+            {
+                go = component.m_GameObject;
+            }
+            if (IsNullOrDestroyed(go))
+            {
+                return;
+            }
+            if (go.m_Transform.m_Parent != null)
+            {
+                Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
+                return;
+            }
+            go.m_DontDestroyOnLoad = true;
         }
 
         // ---- instantiation ----
@@ -175,9 +192,16 @@ namespace UnityEngine
             root.m_IsAsset = false;
             if (parent != null)
             {
-                // The clone keeps the original's local values under its new parent.
+                // The clone keeps the original's local values under its new parent (for a
+                // RectTransform: its anchoredPosition, which is relative to the parent's rect).
+                RectTransform sourceRect = sourceTransform as RectTransform;
+                Vector2 anchored = sourceRect != null ? sourceRect.anchoredPosition : Vector2.zero;
                 rootTransform.m_Parent = parent;
                 parent.m_Children.Add(rootTransform);
+                if (sourceRect != null)
+                {
+                    ((RectTransform)rootTransform).anchoredPosition = anchored;
+                }
             }
             else if (sourceTransform.m_Parent != null)
             {
@@ -199,17 +223,23 @@ namespace UnityEngine
         // Builds the GameObjects, Transforms and blank components of the copy, outside the live scene.
         private static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map)
         {
-            var copy = new GameObject(source.name, true);
+            Transform st = source.m_Transform;
+            RectTransform sourceRect = st as RectTransform;
+            var copy = new GameObject(source.name, true, sourceRect != null);
             copy.tag = source.tag;
             copy.layer = source.layer;
             copy.m_ActiveSelf = source.m_ActiveSelf;
+            copy.m_Placeholder = source.m_Placeholder;
             map[source] = copy;
 
-            Transform st = source.m_Transform;
             Transform ct = copy.m_Transform;
             ct.m_LocalPosition = st.m_LocalPosition;
             ct.m_LocalRotation = st.m_LocalRotation;
             ct.m_LocalScale = st.m_LocalScale;
+            if (sourceRect != null)
+            {
+                ((RectTransform)ct).CopyRectFrom(sourceRect);
+            }
             map[st] = ct;
 
             foreach (Component c in source.m_Components.ToArray())
@@ -274,11 +304,23 @@ namespace UnityEngine
 
         // References into the original tree point to the copy. Arrays and List<T> get their own
         // copy (as Unity's serialized arrays/lists do), with their elements remapped the same way.
+        // A UnityEvent gets a fresh one: runtime listeners are not serialized, so not copied.
         private static object Remap(object value, Dictionary<Object, Object> map)
         {
             if (value == null)
             {
                 return null;
+            }
+            if (value is UnityEventBase)
+            {
+                try
+                {
+                    return Activator.CreateInstance(value.GetType(), true);
+                }
+                catch (Exception)
+                {
+                    return value;
+                }
             }
             Object o = value as Object;
             if ((object)o != null)

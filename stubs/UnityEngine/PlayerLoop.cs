@@ -23,11 +23,13 @@ namespace UnityEngine
 
         // ---- host API ----
 
-        // One frame: Time advances by one step, then Start, FixedUpdate, Update, invokes and
-        // coroutines, LateUpdate, and last the destructions that are due.
+        // One frame: Time advances by one step and the keys pressed for it go down, then Start,
+        // FixedUpdate, Update, invokes and coroutines, LateUpdate, a scene load asked for (see
+        // SceneManager.LoadScene), and last the destructions that are due.
         public static void RunFrame()
         {
             Time.Advance();
+            Input.BeginFrame();
             List<MonoBehaviour> behaviours = CollectBehaviours();
             foreach (MonoBehaviour mb in behaviours)
             {
@@ -46,7 +48,15 @@ namespace UnityEngine
             RunInvokes();
             RunCoroutines();
             CallEach(behaviours, m => m.LateUpdate);
+            UnityEngine.SceneManagement.SceneManager.FinishLoad();
             RunPendingDestroys();
+        }
+
+        // The key is down (Input.GetKeyDown) and held (Input.GetKey) during the next frame only,
+        // and up (Input.GetKeyUp) during the frame after.
+        public static void PressKey(KeyCode key)
+        {
+            Input.Press(key);
         }
 
         // Runs frames until that many seconds have passed on the unscaled clock (= game time at timeScale 1).
@@ -90,7 +100,7 @@ namespace UnityEngine
         }
 
         // Destroys every live object at once, clears invokes, coroutines and pending destroys,
-        // resets Time (and Random's seed) for the next test.
+        // resets Time (and Random's seed), Input and the active scene ("main") for the next test.
         public static void Reset()
         {
             for (int pass = 0; pass < 10 && s_Roots.Count > 0; pass++)
@@ -116,6 +126,8 @@ namespace UnityEngine
             s_QuitSent = false;
             Time.Reset();
             Random.InitState(Random.DefaultSeed);
+            Input.Reset();
+            UnityEngine.SceneManagement.SceneManager.Reset();
         }
 
         // ---- live roots ----

@@ -94,7 +94,14 @@ namespace UnityEngine
         }
 
         // Path "a/b/c" through direct children by name (inactive ones too); null if absent.
+        // On a placeholder a missing child is made blank instead (see Placeholders).
         public Transform Find(string path)
+        {
+            return Find(path, true);
+        }
+
+        // answer = false: the plain lookup, without placeholder answers (for GameObject.Find).
+        internal Transform Find(string path, bool answer)
         {
             if (path == null)
             {
@@ -118,7 +125,12 @@ namespace UnityEngine
                 }
                 if (next == null)
                 {
-                    return null;
+                    GameObject go = current.m_GameObject;
+                    if (!answer || !go.m_Placeholder || go.m_Destroyed || go.m_Destroying)
+                    {
+                        return null;
+                    }
+                    next = Placeholders.CreateChild(current, part).m_Transform;
                 }
                 current = next;
             }

@@ -1,0 +1,8 @@
+namespace Fish
+{
+    public enum EaseType
+    {
+        Linear,
+        QuadOut,
+    }
+}

@@ -1,0 +1,44 @@
+// Stand-in for Unity UI (UnityEngine.UI): ScrollRect, which holds its content and scroll position; nothing scrolls by itself.
+namespace UnityEngine.UI
+{
+    [RequireComponent(typeof(RectTransform))]
+    public class ScrollRect : MonoBehaviour
+    {
+        [SerializeField] private RectTransform m_Content;
+        private Vector2 m_NormalizedPosition = new Vector2(0f, 1f); // at the top left
+
+        // On a placeholder without one it is "Viewport/Content" (made blank if missing), as in
+        // the scroll view that the editor makes.
+        public RectTransform content
+        {
+            get
+            {
+                if (m_Content == null && gameObject.m_Placeholder)
+                {
+                    m_Content = transform.Find("Viewport/Content") as RectTransform;
+                }
+                return m_Content;
+            }
+            set { m_Content = value; }
+        }
+
+        // (0, 0) is the bottom left, (1, 1) the top right; kept as set.
+        public Vector2 normalizedPosition
+        {
+            get { return m_NormalizedPosition; }
+            set { m_NormalizedPosition = value; }
+        }
+
+        public float horizontalNormalizedPosition
+        {
+            get { return m_NormalizedPosition.x; }
+            set { m_NormalizedPosition.x = value; }
+        }
+
+        public float verticalNormalizedPosition
+        {
+            get { return m_NormalizedPosition.y; }
+            set { m_NormalizedPosition.y = value; }
+        }
+    }
+}
