@@ -1,5 +1,6 @@
 using UnityEngine;
 using Fish;
+using LuaInterface;
 
 /// <summary>
 /// The boot object of the first scene: it sets the game going.
@@ -9,6 +10,11 @@ public class Framework4Unity : MonoBehaviour
     public static Framework4Unity Instance;
 
     public SDKInterface sdkInterface;
+
+    /// <summary>
+    /// The game's Lua state, with the C# classes bound.
+    /// </summary>
+    public LuaState luaState;
 
     void Awake()
     {
@@ -21,7 +27,18 @@ public class Framework4Unity : MonoBehaviour
     {
         // Loads every config table, then the data built on them.
         Config.Reset();
+        luaState = new LuaState();
+        luaState.Start();
+        LuaBinder.Bind(luaState);
         NetCenter.Connect();
+    }
+
+    void OnDestroy()
+    {
+        if (luaState != null)
+        {
+            luaState.Dispose();
+        }
     }
 
     void Update()

@@ -1,0 +1,23 @@
+using LuaInterface;
+
+/// <summary>
+/// Registers the wrapped C# classes with a Lua state, under the module Fish as the scripts name
+/// them (Fish.Logic, Fish.Config.Item ...).
+/// </summary>
+public static class LuaBinder
+{
+    public static void Bind(LuaState L)
+    {
+        L.BeginModule(null);
+        L.BeginModule("Fish");
+        Fish_AutoFireWrap.Register(L);
+        Fish_LogicWrap.Register(L);
+        Fish_PositionWrap.Register(L);
+        Fish_PropertyEventsWrap.Register(L);
+        L.BeginModule("Config");
+        Fish_Config_ItemWrap.Register(L);
+        L.EndModule();
+        L.EndModule();
+        L.EndModule();
+    }
+}
