@@ -10,7 +10,9 @@ public static class LuaBinder
     {
         L.BeginModule(null);
         L.BeginModule("Fish");
+        Fish_ArtifactWrap.Register(L);
         Fish_AutoFireWrap.Register(L);
+        Fish_BagBuyItemWrap.Register(L);
         Fish_LogicWrap.Register(L);
         Fish_PositionWrap.Register(L);
         Fish_PropertyEventsWrap.Register(L);

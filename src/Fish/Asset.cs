@@ -40,6 +40,21 @@ namespace Fish
             return go;
         }
 
+        public static T LoadPrefab<T>(Transform parent, string bundle, string name) where T : Component
+        {
+            GameObject go = LoadPrefab(parent, bundle, name);
+            return go == null ? null : go.GetComponent<T>();
+        }
+
+        /// <summary>
+        /// A bitmap font of the fnt bundle.
+        /// </summary>
+        public static Font LoadFnt(string name)
+        {
+            AssetBundle assets = GetBundle("fnt");
+            return assets == null ? null : assets.LoadAsset<Font>(name);
+        }
+
         /// <summary>
         /// A sprite of the atlas, or null when the atlas is missing.
         /// </summary>

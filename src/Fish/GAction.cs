@@ -22,9 +22,35 @@ namespace Fish
             return new MoveToAction() { duration = duration, to = pos };
         }
 
+        public static GAction MoveBy(float duration, Vector2 delta)
+        {
+            return new MoveByAction() { duration = duration, delta = delta };
+        }
+
         public static GAction ScaleTo(float duration, float x, float y)
         {
-            return new ScaleToAction() { duration = duration, to = new Vector3(x, y, 1f) };
+            return ScaleTo(duration, x, y, 1f);
+        }
+
+        public static GAction ScaleTo(float duration, float x, float y, float z)
+        {
+            return new ScaleToAction() { duration = duration, to = new Vector3(x, y, z) };
+        }
+
+        /// <summary>
+        /// Destroys the target.
+        /// </summary>
+        public static GAction RemoveSelf()
+        {
+            return new RemoveSelfAction();
+        }
+
+        /// <summary>
+        /// Runs the actions one after another.
+        /// </summary>
+        public static GAction Sequence(params GAction[] actions)
+        {
+            return new SequenceAction() { actions = actions };
         }
 
         /// <summary>
@@ -74,6 +100,63 @@ namespace Fish
             protected override void Apply(GameObject target, float t)
             {
                 target.transform.position = Vector3.Lerp(from, new Vector3(to.x, to.y, from.z), t);
+            }
+        }
+
+        /// <summary>
+        /// Moves the local position by delta.
+        /// </summary>
+        private class MoveByAction : GAction
+        {
+            public Vector2 delta;
+            private Vector3 from;
+
+            public override void Start(GameObject target)
+            {
+                base.Start(target);
+                from = target.transform.localPosition;
+            }
+
+            protected override void Apply(GameObject target, float t)
+            {
+                target.transform.localPosition = from + (Vector3)(delta * t);
+            }
+        }
+
+        private class RemoveSelfAction : GAction
+        {
+            protected override void Apply(GameObject target, float t)
+            {
+                Object.Destroy(target);
+            }
+        }
+
+        private class SequenceAction : GAction
+        {
+            public GAction[] actions;
+            private int current;
+
+            public override void Start(GameObject target)
+            {
+                current = 0;
+                if (actions.Length > 0)
+                {
+                    actions[0].Start(target);
+                }
+            }
+
+            public override bool Step(GameObject target, float dt)
+            {
+                while (current < actions.Length && actions[current].Step(target, dt))
+                {
+                    dt = 0;
+                    current++;
+                    if (current < actions.Length)
+                    {
+                        actions[current].Start(target);
+                    }
+                }
+                return current >= actions.Length;
             }
         }
 

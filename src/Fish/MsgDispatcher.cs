@@ -35,6 +35,7 @@ namespace Fish
             Add(1004, o => new MsgCheckIdentify(o));
             Add(1005, o => new MsgCertificationReward(o));
             Add(1006, o => new MsgBindUser(o));
+            Add(1007, o => new MsgItemBuy(o), null, m => EventCenter.Trigger("bag_item_buy", ((MsgItemBuy)m).code));
             // Activities.
             Add(2018, o => new MsgNewActivityUpdate(o));
             Add(2103, o => new MsgNewBattreryReward(o));

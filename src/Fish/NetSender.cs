@@ -53,5 +53,68 @@ namespace Fish
         {
             SendFishMsg("game", "wing_info");
         }
+
+        /// <summary>
+        /// A request to the hall (game id 9999) rather than to this game.
+        /// </summary>
+        public static void SendHallMsg(string module, string action)
+        {
+            JObjectWrapper wrapper = WrapFishMsg(module, action);
+            wrapper.SetParam("gameId", 9999);
+            NetCenter.Send(wrapper.jobj);
+        }
+
+        /// <summary>
+        /// Breaks 10 crystals of the kind down.
+        /// </summary>
+        public static void RequestResolve(int kindId)
+        {
+            SendFishMsg("item", "resolve", "itemId", kindId);
+        }
+
+        /// <summary>
+        /// Combines 10 bombs into a super bomb.
+        /// </summary>
+        public static void ComboNbomb()
+        {
+            SendFishMsg("item", "combo_nbomb");
+        }
+
+        /// <summary>
+        /// Combines 10 artifact fragments of the kind.
+        /// </summary>
+        public static void ComboArtifact(int kindId)
+        {
+            SendFishMsg("item", "combo_artifact", "itemId", kindId);
+        }
+
+        /// <summary>
+        /// Equips a weapon item; the id is the weapon's serve id.
+        /// </summary>
+        public static void WeaponUseFromBag(int serveId)
+        {
+            SendFishMsg("item", "use_weapon", "serveId", serveId);
+        }
+
+        /// <summary>
+        /// Opens a laser box; action names the box's kind.
+        /// </summary>
+        public static void BagUseLaserBox(string action, int itemId)
+        {
+            SendFishMsg("item", "use_laser_box", "box", action, "itemId", itemId + 10000);
+        }
+
+        /// <summary>
+        /// Upgrades a cannon with an upgrade item.
+        /// </summary>
+        public static void BatteryUpgrade(int itemId, int batteryId)
+        {
+            SendFishMsg("game", "battery_upgrade", "itemId", itemId + 10000, "batteryId", batteryId);
+        }
+
+        public static void SendUseWingBox(int kindId)
+        {
+            SendFishMsg("item", "use_wing_box", "itemId", kindId);
+        }
     }
 }

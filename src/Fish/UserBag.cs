@@ -155,7 +155,7 @@ namespace Fish
             }
 
 
-            string ln = item.light_effect;
+            int ln = item.light_effect;
 
             // Zero actions hide both buttons. One action centres the left button at x 0; two
             // actions place the buttons at -90 and +90. The chosen action strings are kept for
@@ -189,9 +189,9 @@ namespace Fish
         private string GetOverDueTime(int expires)
         {
             long servertime = Utils.GetServerNowTime();
-            // expires is scaled by 1000 before the server time is subtracted. An expiry already
-            // past returns an empty string.
-            int countdowm = (int)(expires * 1000 - Utils.GetServerNowTime());
+            // expires is in seconds and the server time in milliseconds. An expiry already past
+            // returns an empty string.
+            int countdowm = (int)(expires - Utils.GetServerNowTime() / 1000);
             if (countdowm <= 0)
                 return "";
 
@@ -211,7 +211,7 @@ namespace Fish
                     timeStr = string.Format(Config.Str("string_Xfenzhong"), Math.Round(num));
                     if(Math.Round(num) < 1)
                     {
-                        timeStr = string.Format(Config.Str("string_Xmiao"), Math.Round(num));
+                        timeStr = string.Format(Config.Str("string_Xmiao"), countdowm);
                     }
                 }
             }

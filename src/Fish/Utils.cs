@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 namespace Fish
 {
@@ -33,6 +34,17 @@ namespace Fish
                 return count.ToString();
             }
             return (count / 1000 / 10.0).ToString("0.#") + "万";
+        }
+
+        /// <summary>
+        /// Destroys every child of the node (at the end of the frame).
+        /// </summary>
+        public static void ClearChildren(Transform node)
+        {
+            foreach (Transform child in node)
+            {
+                UnityEngine.Object.Destroy(child.gameObject);
+            }
         }
     }
 }

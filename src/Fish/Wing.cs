@@ -11,5 +11,9 @@ namespace Fish
         /// The worn wing's id, 0 when none is worn.
         /// </summary>
         public int dressedWingId;
+        /// <summary>
+        /// The worn wing raises fury one tier.
+        /// </summary>
+        public bool furyUp;
     }
 }

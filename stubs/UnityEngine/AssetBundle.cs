@@ -121,6 +121,8 @@ namespace UnityEngine
         }
 
         // The bundle is a folder; null (and an error) when it does not exist.
+        private static readonly Dictionary<string, AssetBundle> s_Open = new Dictionary<string, AssetBundle>();
+
         public static AssetBundle LoadFromFile(string path)
         {
             if (string.IsNullOrEmpty(path) || !Directory.Exists(path))
@@ -128,9 +130,17 @@ namespace UnityEngine
                 Debug.LogError("Unable to open archive file: " + path);
                 return null;
             }
-            var bundle = new AssetBundle();
+            // A folder already open gives the same bundle (Unity refuses to load one twice).
+            string full = Path.GetFullPath(path);
+            AssetBundle bundle;
+            if (s_Open.TryGetValue(full, out bundle) && !bundle.m_Unloaded)
+            {
+                return bundle;
+            }
+            bundle = new AssetBundle();
             bundle.name = Path.GetFileName(path.TrimEnd('/', '\\'));
             bundle.m_Folder = new AssetFolder(path);
+            s_Open[full] = bundle;
             return bundle;
         }
 
@@ -346,6 +356,10 @@ namespace UnityEngine
             {
                 kind = "prefab";
             }
+            else if (type == typeof(Font))
+            {
+                kind = "font";
+            }
             else
             {
                 kind = null;
@@ -389,6 +403,10 @@ namespace UnityEngine
             else if (kind == "texture")
             {
                 asset = new Texture2D(0, 0);
+            }
+            else if (kind == "font")
+            {
+                asset = new Font(assetName);
             }
             else
             {

@@ -233,6 +233,25 @@ namespace UnityEngine
 
         private static Type Search(string name)
         {
+            // Assemblies load when first used: load those the loaded ones reference, so that a
+            // component type named before any of its code ran is found.
+            foreach (Assembly loaded in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (ReferencesEngine(loaded))
+                {
+                    foreach (AssemblyName referenced in loaded.GetReferencedAssemblies())
+                    {
+                        try
+                        {
+                            Assembly.Load(referenced);
+                        }
+                        catch (Exception)
+                        {
+                            // Not shipped beside the program; its types are not wanted here.
+                        }
+                    }
+                }
+            }
             var assemblies = new List<Assembly>();
             foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
             {
@@ -273,7 +292,7 @@ namespace UnityEngine
             {
                 foreach (AssemblyName reference in assembly.GetReferencedAssemblies())
                 {
-                    if (reference.Name == "UnityEngine")
+                    if (reference.Name.StartsWith("UnityEngine", StringComparison.Ordinal))
                     {
                         return true;
                     }

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Fish
+{
+    /// <summary>
+    /// A tab of the artifact window; its button calls Artifact.SelectItem with its index.
+    /// </summary>
+    public class ArtifactItem : MonoBehaviour
+    {
+    }
+}
