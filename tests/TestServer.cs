@@ -69,6 +69,21 @@ namespace Fish.Tests
             return report;
         }
 
+        /// <summary>
+        /// The next BI report of that event, passing over others (a report sent by an earlier
+        /// test may arrive late), or null.
+        /// </summary>
+        public JObject Report(int eventId)
+        {
+            JObject report;
+            do
+            {
+                report = Report();
+            }
+            while (report != null && (int)report["event"] != eventId);
+            return report;
+        }
+
         public void Dispose()
         {
             bi.Close();

@@ -24,9 +24,7 @@ namespace Fish.Tests
 
         private static void AssertReport(TestServer server, int eventId)
         {
-            JObject report = server.Report();
-            Assert.NotNull(report);
-            Assert.Equal(eventId, (int)report["event"]);
+            Assert.NotNull(server.Report(eventId));
         }
 
         [Fact]
@@ -58,7 +56,6 @@ namespace Fish.Tests
 
                 win.OnBtnRating();
                 server.Request();
-                server.Report();
                 PlayerLoop.Pause(true);
                 Thread.Sleep(6000);
                 PlayerLoop.Pause(false);
@@ -85,7 +82,6 @@ namespace Fish.Tests
                 Me.super_vip = 0;
                 UIPopup.Load<RatingMainAndroid>("ui_rating", "rating_main_android").OnBtnSuggest();
                 Assert.Equal("com.game.sdk.SdkBridge.showElva(0, 3)", AndroidJavaClass.calls.Last());
-                server.Report();
 
                 UIPopup.Load<RatingMainAndroid>("ui_rating", "rating_main_android").BtnClose();
                 AssertReport(server, 120104);
@@ -102,8 +98,7 @@ namespace Fish.Tests
                 Rating.source = Rating.Source.CatchTurtle;
                 RatingMain win = UIPopup.Load<RatingMain>("ui_rating", "rating_main");
                 PlayerLoop.RunFrame();
-                JObject report = server.Report();
-                Assert.Equal(120101, (int)report["event"]);
+                JObject report = server.Report(120101);
                 Assert.Equal(3, (int)report["proj_source"]);
                 Assert.Equal((Rating.Source)0, Rating.source);
 
@@ -116,7 +111,6 @@ namespace Fish.Tests
 
                 win = UIPopup.Load<RatingMain>("ui_rating", "rating_main");
                 PlayerLoop.RunFrame();
-                server.Report();
                 win.OnBtnSuggest();
                 AssertReport(server, 120103);
                 PlayerLoop.RunFrame();

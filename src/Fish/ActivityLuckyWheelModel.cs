@@ -1,14 +1,10 @@
 using System.Collections.Generic;
-using DG.Tweening;
 using LitJson;
-using cn.sharesdk.unity3d;
-using Debugger;
 using Fish;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Message = Fish.Message;
 using Random = UnityEngine.Random;
 
 namespace Fish

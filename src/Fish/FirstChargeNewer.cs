@@ -43,7 +43,7 @@ public class FirstChargeNewer : WindowBase
     public void OnBtnClose()
     {
         if (isShowShop)
-            Shop.ShowWindow(shopType, false);
+            NewerShop.ShowWindow(shopType, false);
         Destroy(gameObject);
     }
 

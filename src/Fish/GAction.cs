@@ -37,6 +37,19 @@ namespace Fish
             return new ScaleToAction() { duration = duration, to = new Vector3(x, y, z) };
         }
 
+        public static GAction DelayTime(float duration)
+        {
+            return new GAction() { duration = duration };
+        }
+
+        /// <summary>
+        /// Runs the action again each time it ends, until stopped.
+        /// </summary>
+        public static GAction RepeatForever(GAction action)
+        {
+            return new RepeatForeverAction() { action = action };
+        }
+
         /// <summary>
         /// Destroys the target.
         /// </summary>
@@ -128,6 +141,25 @@ namespace Fish
             protected override void Apply(GameObject target, float t)
             {
                 Object.Destroy(target);
+            }
+        }
+
+        private class RepeatForeverAction : GAction
+        {
+            public GAction action;
+
+            public override void Start(GameObject target)
+            {
+                action.Start(target);
+            }
+
+            public override bool Step(GameObject target, float dt)
+            {
+                if (action.Step(target, dt))
+                {
+                    action.Start(target);
+                }
+                return false;
             }
         }
 

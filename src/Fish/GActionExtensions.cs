@@ -13,5 +13,14 @@ namespace Fish
             }
             runner.Run(action);
         }
+
+        public static void StopAllActions(this GameObject go)
+        {
+            GActionRunner runner = go.GetComponent<GActionRunner>();
+            if (runner != null)
+            {
+                runner.StopAll();
+            }
+        }
     }
 }

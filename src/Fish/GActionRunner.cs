@@ -16,6 +16,11 @@ namespace Fish
             actions.Add(action);
         }
 
+        public void StopAll()
+        {
+            actions.Clear();
+        }
+
         void Update()
         {
             foreach (GAction action in actions.ToArray())

@@ -1,4 +1,3 @@
-using MotionFramework.Event;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -11,6 +11,7 @@ namespace Fish
         public static HandlerPlayerProperty inst = new HandlerPlayerProperty();
 
         public long diamond;
+        public int conch;
 
         private class PropertyEvent
         {
@@ -31,13 +32,22 @@ namespace Fish
         }
 
         /// <summary>
-        /// Takes the local player's diamond balance from an asset change that carries it.
+        /// Takes the local player's diamond and conch balances from an asset change that carries
+        /// them.
         /// </summary>
         public void ChangeData(MsgChg msg)
         {
-            if (msg.userId == Me.userId && msg.ud != null && msg.ud.diamond >= 0)
+            if (msg.userId != Me.userId || msg.ud == null)
+            {
+                return;
+            }
+            if (msg.ud.diamond >= 0)
             {
                 diamond = msg.ud.diamond;
+            }
+            if (msg.ud.conch >= 0)
+            {
+                conch = msg.ud.conch;
             }
         }
 

@@ -5,8 +5,27 @@ namespace Fish
     /// </summary>
     public static class Me
     {
+        /// <summary>
+        /// Takes the player's data from the server's user info.
+        /// </summary>
+        public static void SetUserInfo(MsgUserInfo msg)
+        {
+            userId = msg.userId;
+            vipLevel = msg.vipLevel;
+            vipExp = msg.vipExp;
+            vipExpNext = msg.vipExpNext;
+            super_vip = msg.super_vip;
+            weaponId = msg.weaponId;
+            laserSaleStatus = msg.laserSaleStatus;
+        }
+
         public static long userId;
         public static int vipLevel;
+        /// <summary>
+        /// VIP experience, and what the next level needs.
+        /// </summary>
+        public static int vipExp;
+        public static int vipExpNext;
         /// <summary>
         /// Above 0 for a super VIP; -1 when the server leaves it to the VIP level.
         /// </summary>

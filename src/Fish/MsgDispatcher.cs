@@ -8,8 +8,8 @@ namespace Fish
     /// <summary>
     /// Turns each message from the game server, {"msgId": id, "result": {...}} (a few room messages
     /// carry their fields beside msgId instead), into its Msg class and hands it on: to the handler
-    /// that takes it, or else as an EventCenter event with the message as args[0]. The event is the
-    /// one its listeners wait for, or else the class's name.
+    /// that takes it, if any, then as an EventCenter event with the message as args[0]. The event
+    /// is the one its listeners wait for, or else the class's name.
     /// </summary>
     public static class MsgDispatcher
     {
@@ -31,11 +31,18 @@ namespace Fish
                 HandlerPlayerProperty.inst.ChangeData((MsgChg)m);
                 Bag.inst.ChangeData((MsgChg)m);
             });
-            Add(1003, o => new MsgGameData(o), null, m => Bag.inst.SetGameData((MsgGameData)m));
-            Add(1004, o => new MsgCheckIdentify(o));
+            Add(1003, o => new MsgGameData(o), null, m =>
+            {
+                Bag.inst.SetGameData((MsgGameData)m);
+                ActivityLuckyWheelModel.SetGameData((MsgGameData)m);
+            });
+            Add(1004, o => new MsgCheckIdentify(o), null, m => Certificate.inst.isCertification = ((MsgCheckIdentify)m).verified);
             Add(1005, o => new MsgCertificationReward(o));
             Add(1006, o => new MsgBindUser(o));
             Add(1007, o => new MsgItemBuy(o), null, m => EventCenter.Trigger("bag_item_buy", ((MsgItemBuy)m).code));
+            Add(1008, o => new MsgGameNotify(o), null, m => GameNotify.Inst.OnMsgGameNotify((MsgGameNotify)m));
+            Add(1009, o => new MsgGameNotifyReport(o), null, m => GameNotify.Inst.OnMsgGameNotifyUpdate((MsgGameNotifyReport)m));
+            Add(1010, o => new MsgUserInfo(o), null, m => Me.SetUserInfo((MsgUserInfo)m));
             // Activities.
             Add(2018, o => new MsgNewActivityUpdate(o));
             Add(2103, o => new MsgNewBattreryReward(o));
@@ -47,11 +54,14 @@ namespace Fish
             Add(2131, o => new MsgNewBieRewardInfo(o));
             Add(2132, o => new MsgNewBieRewardLottery(o));
             Add(2133, o => new MsgNewBieRewardHuanqu(o));
-            Add(2140, o => new MsgCannonGiftList(o));
-            Add(2141, o => new MsgBuyProduct(o), "evt_gunbox_buy_product");
-            Add(2142, o => new MsgOpenCannonGift(o));
-            Add(2143, o => new MsgNewGiftStore(o));
-            Add(2144, o => new MsgNewGiftStoreReward(o));
+            Add(2140, o => new MsgCannonGiftList(o), null, m => CannonGift.SetProducts((MsgCannonGiftList)m));
+            // A gift box bought or opened: its windows close on the event, and the rewards show.
+            Add(2141, o => new MsgBuyProduct(o), null, m => GunboxReward(m, ((MsgBuyProduct)m).rewards));
+            Add(2142, o => new MsgOpenCannonGift(o), null, m => GunboxReward(m, ((MsgOpenCannonGift)m).rewards));
+            Add(2143, o => new MsgNewGiftStore(o), null, m => ShopData.inst.SetGiftStore((MsgNewGiftStore)m));
+            Add(2144, o => new MsgNewGiftStoreReward(o), null, m => ShowReward(((MsgNewGiftStoreReward)m).rewards));
+            Add(2145, o => new MsgStoreProducts(o), null, m => ShopData.inst.SetProducts((MsgStoreProducts)m));
+            Add(2146, o => new MsgShopThemeAddition(o), "shop_theme_addition");
             Add(2150, o => new MsgMonopolyMove(o));
             Add(2151, o => new MsgMonopolyGetTaskInfo(o), "monopoly_get_task_info");
             Add(2152, o => new MsgMonopolyGetTaskReward(o), "monopoly_get_task_reward");
@@ -75,6 +85,23 @@ namespace Fish
             Add(3008, o => new MsgChatEmoji(o));
             Add(3009, o => new MsgGetBossSlotLeftTimes(o));
             Add(3010, o => new MsgNewBatteryChangeBatteryGame(o));
+        }
+
+        private static void GunboxReward(MsgBase msg, List<MsgGiftItem> rewards)
+        {
+            EventCenter.Trigger("evt_gunbox_buy_product", msg);
+            ShowReward(rewards);
+        }
+
+        /// <summary>
+        /// A reply that grants nothing (a failure code) shows no popup.
+        /// </summary>
+        private static void ShowReward(List<MsgGiftItem> rewards)
+        {
+            if (rewards.Count > 0)
+            {
+                GameReward.Inst.ShowReward(rewards);
+            }
         }
 
         private static void Add(int msgId, Func<JObject, MsgBase> parse, string evt = null, Action<MsgBase> handler = null)
@@ -102,10 +129,7 @@ namespace Fish
                 {
                     route.handler(msg);
                 }
-                else
-                {
-                    EventCenter.Trigger(route.evt ?? msg.GetType().Name, msg);
-                }
+                EventCenter.Trigger(route.evt ?? msg.GetType().Name, msg);
             }
             catch (Exception e)
             {

@@ -5,7 +5,7 @@ namespace Fish
 {
     /// <summary>
     /// Per-game data: {"result": {"gameId", "gdata": {"tradeStatus", "present_limit_items": [kind
-    /// ids], "sellLists": {"itemId": 0|1}}}}.
+    /// ids], "sellLists": {"itemId": 0|1}, "lucky_wheel_shop_info": [productId]}}}.
     /// </summary>
     public class MsgGameData : MsgBase
     {
@@ -14,6 +14,10 @@ namespace Fish
             public int tradeStatus;
             public List<int> present_limit_items = new List<int>();
             public Dictionary<string, int> sellLists = new Dictionary<string, int>();
+            /// <summary>
+            /// The shop products that the lucky wheel event counts (game 28).
+            /// </summary>
+            public List<string> lucky_wheel_shop_info = new List<string>();
         }
 
         public int gameId;
@@ -32,6 +36,10 @@ namespace Fish
             if (gd["present_limit_items"] is JArray)
             {
                 gdata.present_limit_items = gd["present_limit_items"].ToObject<List<int>>();
+            }
+            if (gd["lucky_wheel_shop_info"] is JArray)
+            {
+                gdata.lucky_wheel_shop_info = gd["lucky_wheel_shop_info"].ToObject<List<string>>();
             }
             if (gd["sellLists"] is JObject)
             {

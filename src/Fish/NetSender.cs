@@ -112,6 +112,27 @@ namespace Fish
             SendFishMsg("game", "battery_upgrade", "itemId", itemId + 10000, "batteryId", batteryId);
         }
 
+        /// <summary>
+        /// Buys a product with conch.
+        /// </summary>
+        public static void OrderTransaction(string productId)
+        {
+            SendFishMsg("store", "order_transaction", "productId", productId);
+        }
+
+        /// <summary>
+        /// Asks for the shop's products and the gift store.
+        /// </summary>
+        public static void SendNewShopData()
+        {
+            SendFishMsg("store", "shop_data");
+        }
+
+        public static void ChangeWeapon(int weaponId)
+        {
+            SendFishMsg("game", "change_weapon", "weaponId", weaponId);
+        }
+
         public static void SendUseWingBox(int kindId)
         {
             SendFishMsg("item", "use_wing_box", "itemId", kindId);

@@ -76,7 +76,7 @@ public class NewerGift : MonoBehaviour
         if (first.prodId == "TY28GIFTSTORE12001")
         {
             var obj = scrollView.Copy(0);
-            var script = obj.GetComponent<NewerShopGiftItem>();
+            var script = obj.GetComponent<ShopGiftItem>();
             obj.transform.localPosition = new Vector3(0, 0, 0);
             script.SetData(first);
 
@@ -98,7 +98,7 @@ public class NewerGift : MonoBehaviour
         {
             // Indices shift by the number of inserted cannon gifts so both kinds share one
             // sequence of slots.
-            var script = scrollView.Copy(i + giftNum).GetComponent<NewerShopGiftItem>();
+            var script = scrollView.Copy(i + giftNum).GetComponent<ShopGiftItem>();
             script.SetData(lists[i]);
         }
     }

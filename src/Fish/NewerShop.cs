@@ -129,19 +129,19 @@ public class NewerShop : WindowBase
 			case ShopType.Chip:     // 金币
 				for (int i = 0; i < ShopData.inst.chipList.Count; ++i)
 				{
-					Asset.LoadPrefab<NewerShopItem>(scrollRect.content.transform, "ui_shop_newer", "newer_shop_item").SetChipItemData(ShopData.inst.chipList[i]);
+					Asset.LoadPrefab<ShopItem>(scrollRect.content.transform, "ui_shop_newer", "newer_shop_item").SetChipItemData(ShopData.inst.chipList[i]);
 				}
 				break;
 			case ShopType.Diamond:  // 钻石
 				for (int i = 0; i < ShopData.inst.diamondList.Count; ++i)
 				{
-					Asset.LoadPrefab<NewerShopItem>(scrollRect.content.transform, "ui_shop_newer", "newer_shop_item").SetDiamondItemData(ShopData.inst.diamondList[i]);
+					Asset.LoadPrefab<ShopItem>(scrollRect.content.transform, "ui_shop_newer", "newer_shop_item").SetDiamondItemData(ShopData.inst.diamondList[i]);
 				}
 				break;
 			case ShopType.Conch:       // 话费券
 				for (int i = 0; i < ShopData.inst.conchList.Count; ++i)
 				{
-					Asset.LoadPrefab<NewerShopItem>(scrollRect.content.transform, "ui_shop_newer", "newer_shop_item").SetConchItemData(ShopData.inst.conchList[i]);
+					Asset.LoadPrefab<ShopItem>(scrollRect.content.transform, "ui_shop_newer", "newer_shop_item").SetConchItemData(ShopData.inst.conchList[i]);
 				}
 				break;
 			case ShopType.DayGift:   // 每日直购礼包
@@ -205,7 +205,7 @@ public class NewerShop : WindowBase
                 break;
             case 3:
                 btnMonthGift.image.sprite = Asset.LoadSprite("atlas_shop_new", "shop_btn_blue_common");
-                textMonthGift.sprite = Asset.LoadSprite("atlas_shop_newer", "shop_txt_white_mont");
+                textMonthGift.sprite = Asset.LoadSprite("atlas_shop_newer", "shop_txt_white_month");
                 textMonthGift.SetNativeSize();
                 break;
 			case 4:
@@ -293,6 +293,16 @@ public class NewerShop : WindowBase
             var win = UIPopup.Load<NewerShop>("ui_shop_newer", "newer_gift");
             if (win != null) win.OnBtnTab((int)type);
         }
+    }
+
+    /// <summary>
+    /// Opens the shop on a tab named as other windows name it ("chip", "diamond", "conch",
+    /// "gift").
+    /// </summary>
+    public static void ShowWindow(string type, bool isShowPenny = true)
+    {
+        ShowWindow(ShopType.None, isShowPenny);
+        EventCenter.Trigger("shop_change_tab", type);
     }
 
     /// <summary>

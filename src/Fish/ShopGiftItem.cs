@@ -40,7 +40,7 @@ namespace Fish
         private int nPrice;
         private string limit_type;
 
-        public void SetData(MsgGiftStore.Package package)
+        public void SetData(MsgNewGiftStore.Package package)
         {
             prodId = package.prodId;
 
@@ -267,7 +267,7 @@ namespace Fish
             icon.SetNativeSize();
         }
 
-        private void CheckArtifactAddtin(MsgGiftStore.Package package)
+        private void CheckArtifactAddtin(MsgNewGiftStore.Package package)
         {
             if (package.addition > 0)
             {
@@ -303,7 +303,7 @@ namespace Fish
         /// Three or more use all slots at ±60, and any items past the third are not shown. An empty
         /// list hides every slot.
         /// </summary>
-        private void SetItems(MsgGiftStore.Package package)
+        private void SetItems(MsgNewGiftStore.Package package)
         {
             if (package.items.Count == 1)
             {

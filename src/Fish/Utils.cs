@@ -16,6 +16,22 @@ namespace Fish
         }
 
         /// <summary>
+        /// Milliseconds of the game's clock, for timing what the player does.
+        /// </summary>
+        public static long Tick
+        {
+            get { return (long)(Time.realtimeSinceStartup * 1000); }
+        }
+
+        /// <summary>
+        /// The server's clock in seconds.
+        /// </summary>
+        public static long GetTimeStamp()
+        {
+            return GetServerNowTime() / 1000;
+        }
+
+        /// <summary>
         /// The server's clock in milliseconds.
         /// </summary>
         public static long GetServerNowTime()
@@ -34,6 +50,24 @@ namespace Fish
                 return count.ToString();
             }
             return (count / 1000 / 10.0).ToString("0.#") + "万";
+        }
+
+        /// <summary>
+        /// An amount in at most maxLength characters: as it is, else in 万, else in 亿.
+        /// </summary>
+        public static string MoneyFormat(long count, int maxLength)
+        {
+            string text = count.ToString();
+            if (text.Length <= maxLength)
+            {
+                return text;
+            }
+            text = (count / 10000) + "万";
+            if (text.Length <= maxLength)
+            {
+                return text;
+            }
+            return (count / 100000000) + "亿";
         }
 
         /// <summary>

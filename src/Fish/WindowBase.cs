@@ -7,6 +7,11 @@ namespace Fish
     /// </summary>
     public class WindowBase : MonoBehaviour
     {
+        /// <summary>
+        /// Where the window mounts its sub-panels.
+        /// </summary>
+        public Transform anchor;
+
         public void CloseWindow()
         {
             Destroy(gameObject);

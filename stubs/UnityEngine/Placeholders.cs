@@ -14,8 +14,9 @@ namespace UnityEngine
     // component type names (full or simple name, looked up in the loaded assemblies). They are added
     // without messages: a prefab is not live. Then each unset serialized field of those components
     // (public or [SerializeField], not static, readonly or [NonSerialized], declared on the game's own
-    // classes) whose type is GameObject, Transform, RectTransform or a concrete engine component gets a
-    // blank child named after the field (a child of that name is reused) holding that component;
+    // classes) whose type is GameObject, Transform, RectTransform, a concrete engine component or a
+    // concrete MonoBehaviour of the game's own (whose fields are then filled the same way, a few levels
+    // deep) gets a blank child named after the field (a child of that name is reused) holding it;
     // arrays and List<T> of those get "arrays"["Type.field"] elements (default 0), children
     // "<field>0", "<field>1", ...
     // Every object of a placeholder prefab, of its instances and every child made on demand is marked:
@@ -334,12 +335,22 @@ namespace UnityEngine
         private const BindingFlags InstanceFields =
             BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
+        // Fields of the game's own component types get placeholders too (a full prefab would have
+        // them wired), and their fields in turn, a few levels deep.
+        private const int MaxDepth = 3;
+
         private static bool IsPlaceholderType(Type type)
         {
-            return type == typeof(GameObject) || type == typeof(Transform) || CanAnswer(type);
+            return type == typeof(GameObject) || type == typeof(Transform) || CanAnswer(type) || IsGameComponent(type);
         }
 
-        private static void FillFields(Component c, Dictionary<string, int> arrays)
+        private static bool IsGameComponent(Type type)
+        {
+            return typeof(MonoBehaviour).IsAssignableFrom(type) && !type.IsAbstract && !type.ContainsGenericParameters
+                && !IsStandInType(type);
+        }
+
+        private static void FillFields(Component c, Dictionary<string, int> arrays, int depth = 0)
         {
             GameObject go = c.m_GameObject;
             if (go == null || go.m_Destroyed)
@@ -361,7 +372,7 @@ namespace UnityEngine
                     {
                         if (value == null)
                         {
-                            f.SetValue(c, MakeFieldPlaceholder(go, f.Name, ft));
+                            f.SetValue(c, MakeFieldPlaceholder(go, f.Name, ft, arrays, depth));
                         }
                     }
                     else if (ft.IsArray && ft.GetArrayRank() == 1 && IsPlaceholderType(ft.GetElementType()))
@@ -374,7 +385,7 @@ namespace UnityEngine
                             Array array = Array.CreateInstance(element, size);
                             for (int i = 0; i < size; i++)
                             {
-                                array.SetValue(MakeFieldPlaceholder(go, f.Name + i, element), i);
+                                array.SetValue(MakeFieldPlaceholder(go, f.Name + i, element, arrays, depth), i);
                             }
                             f.SetValue(c, array);
                         }
@@ -390,7 +401,7 @@ namespace UnityEngine
                             IList list = current ?? (IList)Activator.CreateInstance(ft);
                             for (int i = 0; i < size; i++)
                             {
-                                list.Add(MakeFieldPlaceholder(go, f.Name + i, element));
+                                list.Add(MakeFieldPlaceholder(go, f.Name + i, element, arrays, depth));
                             }
                             f.SetValue(c, list);
                         }
@@ -412,7 +423,7 @@ namespace UnityEngine
             return 0;
         }
 
-        private static object MakeFieldPlaceholder(GameObject owner, string name, Type type)
+        private static object MakeFieldPlaceholder(GameObject owner, string name, Type type, Dictionary<string, int> arrays, int depth)
         {
             GameObject child = FindChild(owner, name) ?? CreateChild(owner.m_Transform, name);
             if (type == typeof(GameObject))
@@ -427,7 +438,21 @@ namespace UnityEngine
             {
                 return child.m_Transform;
             }
-            return child.FindComponent(type) ?? child.AddComponent(type);
+            Component found = child.FindComponent(type);
+            if (found != null)
+            {
+                return found;
+            }
+            if (IsGameComponent(type) && depth >= MaxDepth)
+            {
+                return null;
+            }
+            Component added = child.AddComponent(type);
+            if (added != null && IsGameComponent(type))
+            {
+                FillFields(added, arrays, depth + 1);
+            }
+            return added;
         }
     }
 }
