@@ -27,6 +27,7 @@ public class Framework4Unity : MonoBehaviour
     {
         // Loads every config table, then the data built on them.
         Config.Reset();
+        Setting.Init();
         luaState = new LuaState();
         luaState.Start();
         LuaBinder.Bind(luaState);

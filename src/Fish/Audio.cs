@@ -11,5 +11,15 @@ namespace Fish
         {
             return FmodSoundStudioEmitter.Play(name);
         }
+
+        public static void SetMusicVolume(float volume)
+        {
+            FmodSoundStudioEmitter.SetBusVolume("music", volume);
+        }
+
+        public static void SetEffectVolume(float volume)
+        {
+            FmodSoundStudioEmitter.SetBusVolume("effect", volume);
+        }
     }
 }

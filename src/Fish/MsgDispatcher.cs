@@ -18,6 +18,10 @@ namespace Fish
             public Func<JObject, MsgBase> parse;
             public string evt;
             public Action<MsgBase> handler;
+            /// <summary>
+            /// For a consumer that reads the message itself.
+            /// </summary>
+            public Action<JObject> raw;
         }
 
         private static Dictionary<int, Route> routes = new Dictionary<int, Route>();
@@ -74,6 +78,10 @@ namespace Fish
             Add(2171, o => new MsgGetBossSlotTenRewards(o));
             Add(2180, o => new MsgCardBookInfo(o));
             Add(2181, o => new MsgCardBookMainInfo(o));
+            Add(2190, o => new MsgGetShareInfo(o), null, m => ShareMgr.inst.OnMsgGetShareInfo((MsgGetShareInfo)m));
+            AddRaw(2191, o => ActivityPushGiftModel.inst.HandleGiftInfoMessage(o));
+            AddRaw(2192, o => ActivityPushGiftModel.inst.HandleGetGiftMessage(o));
+            AddRaw(2193, o => ActivityPushGiftModel.inst.HandlePushNoticeInfoMessage(o));
             // Room.
             Add(3001, o => new MsgFireResponse(o));
             Add(3002, o => new MsgFireBroadcast(o));
@@ -109,6 +117,11 @@ namespace Fish
             routes[msgId] = new Route() { parse = parse, evt = evt, handler = handler };
         }
 
+        private static void AddRaw(int msgId, Action<JObject> raw)
+        {
+            routes[msgId] = new Route() { raw = raw };
+        }
+
         /// <summary>
         /// A message that can't be read is reported and dropped; the next one goes on.
         /// </summary>
@@ -121,6 +134,11 @@ namespace Fish
                 if (!routes.TryGetValue((int)obj["msgId"], out route))
                 {
                     Debug.LogWarning("Unknown message: " + line);
+                    return;
+                }
+                if (route.raw != null)
+                {
+                    route.raw(obj);
                     return;
                 }
                 MsgBase msg = route.parse(obj);

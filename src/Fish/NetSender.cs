@@ -29,6 +29,17 @@ namespace Fish
         }
 
         /// <summary>
+        /// A request in the room: it names the room and the seat (-1, the player's own).
+        /// </summary>
+        public static JObjectWrapper WrapTableMsg(string cmd, string action, int seatId = -1)
+        {
+            JObjectWrapper wrapper = WrapFishMsg(cmd, action);
+            wrapper.SetParam("roomId", Game.roomId);
+            wrapper.SetParam("seatId", seatId == -1 ? Game.seatId : seatId);
+            return wrapper;
+        }
+
+        /// <summary>
         /// keyValues are name/value pairs added to the params.
         /// </summary>
         public static void SendFishMsg(string module, string action, params object[] keyValues)
@@ -131,6 +142,19 @@ namespace Fish
         public static void ChangeWeapon(int weaponId)
         {
             SendFishMsg("game", "change_weapon", "weaponId", weaponId);
+        }
+
+        public static void GetPushNoticeInfo()
+        {
+            SendFishMsg("game", "push_notice_info");
+        }
+
+        /// <summary>
+        /// Claims the reward of a share.
+        /// </summary>
+        public static void SendShareReward(string shareKey)
+        {
+            SendFishMsg("game", "share_reward", "key", shareKey);
         }
 
         public static void SendUseWingBox(int kindId)

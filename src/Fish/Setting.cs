@@ -1,6 +1,3 @@
-using BIEntity;
-using Logic;
-using RenderHeads.Media.AVProVideo;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

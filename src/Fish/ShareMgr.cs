@@ -1,4 +1,3 @@
-using BIEntity;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

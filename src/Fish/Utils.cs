@@ -53,6 +53,14 @@ namespace Fish
         }
 
         /// <summary>
+        /// The item a server name ("user:chip", "item:13101" ...) stands for, or null.
+        /// </summary>
+        public static Config.Item GetItem(string name)
+        {
+            return Config.GetItem(Config.GetItemId(name));
+        }
+
+        /// <summary>
         /// An amount in at most maxLength characters: as it is, else in 万, else in 亿.
         /// </summary>
         public static string MoneyFormat(long count, int maxLength)

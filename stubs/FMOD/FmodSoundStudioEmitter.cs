@@ -12,7 +12,17 @@ namespace FmodSound
         public static List<string> played = new List<string>();
         public static List<FmodSoundStudioEmitter> playing = new List<FmodSoundStudioEmitter>();
 
+        /// <summary>
+        /// The volume of each bus (music, effect), 1 when not set.
+        /// </summary>
+        public static Dictionary<string, float> busVolumes = new Dictionary<string, float>();
+
         public string eventName;
+
+        public static void SetBusVolume(string bus, float volume)
+        {
+            busVolumes[bus] = volume;
+        }
 
         public static FmodSoundStudioEmitter Play(string eventName)
         {
