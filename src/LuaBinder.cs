@@ -14,6 +14,7 @@ public static class LuaBinder
         Fish_AutoFireWrap.Register(L);
         Fish_BagBuyItemWrap.Register(L);
         Fish_LogicWrap.Register(L);
+        Fish_LuaUtilsWrap.Register(L);
         Fish_PositionWrap.Register(L);
         Fish_PropertyEventsWrap.Register(L);
         L.BeginModule("Config");

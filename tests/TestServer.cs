@@ -17,6 +17,7 @@ namespace Fish.Tests
         private TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         private TcpClient client;
         private StreamReader reader;
+        private StreamWriter writer;
         private HttpListener bi = new HttpListener();
         private BlockingCollection<JObject> reports = new BlockingCollection<JObject>();
 
@@ -27,6 +28,7 @@ namespace Fish.Tests
             client = listener.AcceptTcpClient();
             client.ReceiveTimeout = 2000;
             reader = new StreamReader(client.GetStream());
+            writer = new StreamWriter(client.GetStream()) { AutoFlush = true };
             // Until the client's writer is set, a request would be dropped.
             Thread.Sleep(100);
             bi.Prefixes.Add(new Uri(Config.BIReportUrl()).GetLeftPart(UriPartial.Authority) + "/");
@@ -57,6 +59,14 @@ namespace Fish.Tests
         public JObject Request()
         {
             return JObject.Parse(reader.ReadLine());
+        }
+
+        /// <summary>
+        /// Sends the client a message line (single quotes stand for double quotes).
+        /// </summary>
+        public void Send(string json)
+        {
+            writer.WriteLine(json.Replace('\'', '"'));
         }
 
         /// <summary>

@@ -17,6 +17,8 @@ namespace Fish
             super_vip = msg.super_vip;
             weaponId = msg.weaponId;
             laserSaleStatus = msg.laserSaleStatus;
+            isInvestNewUser = msg.investNewUser;
+            isFromFishGame = msg.fromFishGame;
         }
 
         public static long userId;
@@ -35,5 +37,11 @@ namespace Fish
         /// Allows selling items 3106 to 3109 that the server's sell list does not name.
         /// </summary>
         public static bool laserSaleStatus;
+        /// <summary>
+        /// Account flags: a new player of the investment offer, and one who came from the fishing
+        /// game.
+        /// </summary>
+        public static bool isInvestNewUser;
+        public static bool isFromFishGame;
     }
 }

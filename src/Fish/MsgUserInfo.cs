@@ -4,7 +4,7 @@ namespace Fish
 {
     /// <summary>
     /// The local player's data: {"result": {"userId", "vipLevel", "vipExp", "vipExpNext",
-    /// "super_vip", "weaponId", "laserSaleStatus"}}.
+    /// "super_vip", "weaponId", "laserSaleStatus", "investNewUser", "fromFishGame"}}.
     /// </summary>
     public class MsgUserInfo : MsgBase
     {
@@ -15,6 +15,8 @@ namespace Fish
         public int super_vip;
         public int weaponId;
         public bool laserSaleStatus;
+        public bool investNewUser;
+        public bool fromFishGame;
 
         public MsgUserInfo(JObject obj)
         {
@@ -26,6 +28,8 @@ namespace Fish
             super_vip = Int(result, "super_vip", -1);
             weaponId = Int(result, "weaponId");
             laserSaleStatus = Bool(result, "laserSaleStatus");
+            investNewUser = Bool(result, "investNewUser");
+            fromFishGame = Bool(result, "fromFishGame");
         }
     }
 }

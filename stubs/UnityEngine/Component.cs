@@ -70,6 +70,16 @@ namespace UnityEngine
             return m_GameObject.GetComponentInChildren<T>(includeInactive);
         }
 
+        public Component GetComponentInChildren(Type type)
+        {
+            return m_GameObject.GetComponentInChildren(type, false);
+        }
+
+        public Component GetComponentInChildren(Type type, bool includeInactive)
+        {
+            return m_GameObject.GetComponentInChildren(type, includeInactive);
+        }
+
         public T[] GetComponentsInChildren<T>()
         {
             return m_GameObject.GetComponentsInChildren<T>();

@@ -334,6 +334,28 @@ namespace UnityEngine
             return default(T);
         }
 
+        public Component GetComponentInChildren(Type type, bool includeInactive = false)
+        {
+            if (!includeInactive && !IsActiveChain())
+            {
+                return null;
+            }
+            Component found = FindComponent(type);
+            if (found != null)
+            {
+                return found;
+            }
+            foreach (Transform child in m_Transform.m_Children)
+            {
+                found = child.m_GameObject.GetComponentInChildren(type, includeInactive);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
         public T[] GetComponentsInChildren<T>()
         {
             return GetComponentsInChildren<T>(false);
