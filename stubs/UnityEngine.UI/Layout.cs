@@ -20,27 +20,4 @@ namespace UnityEngine.UI
     public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup
     {
     }
-
-    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup
-    {
-    }
-
-    public class GridLayoutGroup : LayoutGroup
-    {
-        [SerializeField] private Vector2 m_Spacing = Vector2.zero;
-
-        public Vector2 spacing
-        {
-            get { return m_Spacing; }
-            set { m_Spacing = value; }
-        }
-    }
-
-    public static class LayoutRebuilder
-    {
-        // Nothing to rebuild: no layout is computed here.
-        public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot)
-        {
-        }
-    }
 }

@@ -1,21 +1,9 @@
-// Stand-in for the Unity engine (UnityEngine): Application (paths, platform, quit, log event).
+// Stand-in for the Unity engine (UnityEngine): Application (paths and the log event).
 using System;
 using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform
-    {
-        OSXEditor,
-        OSXPlayer,
-        WindowsPlayer,
-        WindowsEditor,
-        IPhonePlayer,
-        Android,
-        LinuxPlayer,
-        LinuxEditor,
-    }
-
     public static class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
@@ -55,44 +43,6 @@ namespace UnityEngine
         {
             get { return s_StreamingAssetsPath ?? Path.Combine(AppContext.BaseDirectory, "assets"); }
             set { s_StreamingAssetsPath = value; }
-        }
-
-        public static string dataPath
-        {
-            get { return AppContext.BaseDirectory; }
-        }
-
-        public static RuntimePlatform platform
-        {
-            get { return RuntimePlatform.Android; }
-        }
-
-        public static bool isEditor
-        {
-            get { return false; }
-        }
-
-        public static bool isPlaying
-        {
-            get { return true; }
-        }
-
-        public static bool isMobilePlatform
-        {
-            get { return true; }
-        }
-
-        public static string version
-        {
-            get { return "1.0.0"; }
-        }
-
-        public static int targetFrameRate { get; set; } = -1;
-
-        // Sets PlayerLoop.QuitRequested and calls OnApplicationQuit; the host ends the program.
-        public static void Quit()
-        {
-            PlayerLoop.Quit();
         }
 
         internal static void RaiseLog(string condition, string stackTrace, LogType type)

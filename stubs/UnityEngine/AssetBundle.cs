@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): asset bundles (plain folders), Resources and the asset types.
+// Stand-in for the Unity engine (UnityEngine): asset bundles (plain folders) and the asset types.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -178,32 +178,6 @@ namespace UnityEngine
                 m_Folder.DestroyLoaded();
             }
             m_Unloaded = true;
-        }
-    }
-
-    // Reads from the folder "Resources" under Application.streamingAssetsPath, like a bundle.
-    public static class Resources
-    {
-        private static AssetFolder s_Folder;
-
-        public static T Load<T>(string path) where T : Object
-        {
-            return Load(path, typeof(T)) as T;
-        }
-
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
-        }
-
-        public static Object Load(string path, Type systemTypeInstance)
-        {
-            string root = Path.Combine(Application.streamingAssetsPath, "Resources");
-            if (s_Folder == null || s_Folder.Root != root)
-            {
-                s_Folder = new AssetFolder(root);
-            }
-            return s_Folder.Load(path, systemTypeInstance);
         }
     }
 

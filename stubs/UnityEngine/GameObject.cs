@@ -186,8 +186,7 @@ namespace UnityEngine
             {
                 return EnsureRectTransform();
             }
-            if (typeof(Transform).IsAssignableFrom(componentType)
-                || (componentType.IsDefined(typeof(DisallowMultipleComponent), true) && HasExactComponent(componentType)))
+            if (typeof(Transform).IsAssignableFrom(componentType))
             {
                 Debug.LogError("Can't add component '" + componentType.Name + "' to " + name + " because such a component is already added to the game object!");
                 return null;
@@ -225,18 +224,6 @@ namespace UnityEngine
                 PlayerLoop.RefreshBehaviour(mb);
             }
             return c;
-        }
-
-        private bool HasExactComponent(Type t)
-        {
-            foreach (Component c in m_Components)
-            {
-                if (c.GetType() == t)
-                {
-                    return true;
-                }
-            }
-            return false;
         }
 
         // On a placeholder, a missing concrete engine component is added blank (see Placeholders).

@@ -716,11 +716,6 @@ namespace UnityEngine
                     co.m_ResumeAt = Time.s_Time + ((WaitForSeconds)yielded).m_Seconds;
                     return;
                 }
-                if (yielded is CustomYieldInstruction)
-                {
-                    co.m_Wait = yielded;
-                    return;
-                }
                 Coroutine other = yielded as Coroutine;
                 if (other != null)
                 {
@@ -738,7 +733,7 @@ namespace UnityEngine
                     co.m_Stack.Push(nested);
                     continue;
                 }
-                return; // null, WaitForEndOfFrame, WaitForFixedUpdate, anything else: next frame
+                return; // null, WaitForEndOfFrame, anything else: next frame
             }
         }
 
@@ -777,19 +772,7 @@ namespace UnityEngine
                 {
                     ready = Time.s_Time + Epsilon >= co.m_ResumeAt;
                 }
-                else if (wait is CustomYieldInstruction)
-                {
-                    try
-                    {
-                        ready = !((CustomYieldInstruction)wait).keepWaiting;
-                    }
-                    catch (Exception e)
-                    {
-                        Debug.LogException(e);
-                        Finish(co, false);
-                        continue;
-                    }
-                }
+
                 else if (wait is Coroutine)
                 {
                     ready = ((Coroutine)wait).m_Finished;
