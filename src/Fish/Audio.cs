@@ -12,6 +12,25 @@ namespace Fish
             return FmodSoundStudioEmitter.Play(name);
         }
 
+        /// <summary>
+        /// Plays a looping event, such as an activity's music, unless it already plays.
+        /// </summary>
+        public static void SetParameterEffect(string name)
+        {
+            if (!FmodSoundStudioEmitter.playing.Exists(e => e.eventName == name))
+            {
+                FmodSoundStudioEmitter.Play(name);
+            }
+        }
+
+        public static void StopEffect(string name)
+        {
+            foreach (FmodSoundStudioEmitter emitter in FmodSoundStudioEmitter.playing.FindAll(e => e.eventName == name))
+            {
+                emitter.Stop();
+            }
+        }
+
         public static void SetMusicVolume(float volume)
         {
             FmodSoundStudioEmitter.SetBusVolume("music", volume);

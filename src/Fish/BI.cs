@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
 using Newtonsoft.Json.Linq;
@@ -14,6 +15,18 @@ namespace Fish
         public static BI Inst = new BI();
 
         private static HttpClient http = new HttpClient();
+        private static HashSet<int> reportedOnce = new HashSet<int>();
+
+        /// <summary>
+        /// Reports the event the first time only, once a run.
+        /// </summary>
+        public void ReportBiJustOnce(int eventId)
+        {
+            if (reportedOnce.Add(eventId))
+            {
+                ReportBi(eventId);
+            }
+        }
 
         /// <summary>
         /// Sends one report of the event with its name/value pairs.

@@ -37,6 +37,40 @@ namespace Fish
             return new ScaleToAction() { duration = duration, to = new Vector3(x, y, z) };
         }
 
+        public static GAction Show()
+        {
+            return new CallAction() { func = target => target.SetActive(true) };
+        }
+
+        public static GAction CallFunc(System.Action func)
+        {
+            return new CallAction() { func = target => func() };
+        }
+
+        /// <summary>
+        /// Tints the target's sprite to the colour (alpha kept).
+        /// </summary>
+        public static GAction TintTo(float duration, float r, float g, float b)
+        {
+            return new TintToAction() { duration = duration, to = new Color(r, g, b) };
+        }
+
+        /// <summary>
+        /// A hit flash: the target's renderer lights up and fades back in 0.1 s.
+        /// </summary>
+        public static GAction Flash()
+        {
+            return new MaterialFloatAction() { duration = 0.1f, property = "_Flash", from = 1f, to = 0f };
+        }
+
+        /// <summary>
+        /// Fades every renderer under the target to the alpha.
+        /// </summary>
+        public static GAction BlendTo(float duration, float alpha)
+        {
+            return new MaterialFloatAction() { duration = duration, property = "_Alpha", to = alpha, children = true };
+        }
+
         public static GAction DelayTime(float duration)
         {
             return new GAction() { duration = duration };
@@ -133,6 +167,66 @@ namespace Fish
             protected override void Apply(GameObject target, float t)
             {
                 target.transform.localPosition = from + (Vector3)(delta * t);
+            }
+        }
+
+        private class CallAction : GAction
+        {
+            public System.Action<GameObject> func;
+
+            protected override void Apply(GameObject target, float t)
+            {
+                func(target);
+            }
+        }
+
+        private class TintToAction : GAction
+        {
+            public Color to;
+            private SpriteRenderer sprite;
+            private Color from;
+
+            public override void Start(GameObject target)
+            {
+                base.Start(target);
+                sprite = target.GetComponent<SpriteRenderer>();
+                from = sprite.color;
+                to.a = from.a;
+            }
+
+            protected override void Apply(GameObject target, float t)
+            {
+                sprite.color = Color.Lerp(from, to, t);
+            }
+        }
+
+        /// <summary>
+        /// Moves a float of the renderers' materials (the target's, or all under it) to a value,
+        /// from the given one or from where it stands.
+        /// </summary>
+        private class MaterialFloatAction : GAction
+        {
+            public string property;
+            public float? from;
+            public float to;
+            public bool children;
+            private Material[] materials;
+            private float[] starts;
+
+            public override void Start(GameObject target)
+            {
+                base.Start(target);
+                Renderer[] renderers = children ? target.GetComponentsInChildren<Renderer>() : new[] { target.GetComponent<Renderer>() };
+                materials = System.Array.ConvertAll(renderers, r => r.material);
+                starts = System.Array.ConvertAll(materials, m => from ?? (m.HasProperty(property) ? m.GetFloat(property) : 1f));
+            }
+
+            protected override void Apply(GameObject target, float t)
+            {
+                for (int i = 0; i < materials.Length; i++)
+                {
+                    materials[i].SetFloat(property, Mathf.Lerp(starts[i], to, t));
+                }
             }
         }
 

@@ -14,6 +14,11 @@ namespace Fish
         /// </summary>
         public static int seatId;
         /// <summary>
+        /// The local player is in a room, playing.
+        /// </summary>
+        public static bool playing;
+        public static GamePlayers players = new GamePlayers();
+        /// <summary>
         /// Whether the hostess voice plays on rewards.
         /// </summary>
         public static bool isLzlAudioOpen = true;

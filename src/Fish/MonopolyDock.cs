@@ -24,9 +24,10 @@ namespace Fish
             EventCenter.Listen("evt_monopoly_info", OnEvtMonopolyInfo);
             EventCenter.Listen("evt_monopoly_item_change", OnEvtMonopolyItemChange);
             EventCenter.Listen("item_info_chg", OnEventItemChange);
-            // This is the static hook that flying items call when they land. The last dock started
-            // owns it.
+            // This is the static hook that flying items call when they land
+            // (MonopolyAnniversaryDock.itemDrop). The last dock started owns it.
             itemDrop = SetOnPositionEffect;
+            MonopolyAnniversaryDock.itemDrop = SetOnPositionEffect;
             NetSender.SendFishMsg("game", "monopoly_map");
         }
 
@@ -431,9 +432,6 @@ namespace Fish
         {
             this.fishId = fishId;
             destPos = tran.localPosition + new Vector3(-30, 0, 0);
-            // fishPos is still unset here, so flyTime comes from the zero vector or from the
-            // previous call's value, not from this fish's position.
-            flyTime = Vector2.Distance(fishPos, destPos) / 750.0f;
             itemCount = count;
             evtId = _evtId;
             FishView fish = GameView.inst.GetFishByFishId(fishId);
@@ -446,6 +444,7 @@ namespace Fish
             {
                 fishPos = fish.transform.position;
             }
+            flyTime = Vector2.Distance(fishPos, destPos) / 750.0f;
 
             InitEffect();
             // This matches the item timeline: 0.5 delay plus 0.2 scale-in, plus 0.2 per item of

@@ -34,6 +34,7 @@ namespace Fish
             {
                 HandlerPlayerProperty.inst.ChangeData((MsgChg)m);
                 Bag.inst.ChangeData((MsgChg)m);
+                EventCenter.Trigger("item_info_chg");
             });
             Add(1003, o => new MsgGameData(o), null, m =>
             {
@@ -66,11 +67,17 @@ namespace Fish
             Add(2144, o => new MsgNewGiftStoreReward(o), null, m => ShowReward(((MsgNewGiftStoreReward)m).rewards));
             Add(2145, o => new MsgStoreProducts(o), null, m => ShopData.inst.SetProducts((MsgStoreProducts)m));
             Add(2146, o => new MsgShopThemeAddition(o), "shop_theme_addition");
-            Add(2150, o => new MsgMonopolyMove(o));
+            Add(2150, o => new MsgMonopolyMove(o), null, m =>
+            {
+                MonopolyData.SetMove((MsgMonopolyMove)m);
+                EventCenter.Trigger("evt_monopoly_item_change");
+            });
             Add(2151, o => new MsgMonopolyGetTaskInfo(o), "monopoly_get_task_info");
             Add(2152, o => new MsgMonopolyGetTaskReward(o), "monopoly_get_task_reward");
             Add(2153, o => new MsgMonopolyGetDailyReward(o));
-            Add(2154, o => new MsgMonopolyNotifyDailyReward(o), "monopoly_notify_daily_reward");
+            Add(2154, o => new MsgMonopolyNotifyDailyReward(o), "monopoly_notify_daily_reward", m => MonopolyData.SetDailyReward((MsgMonopolyNotifyDailyReward)m));
+            Add(2155, o => new MsgMonopolyMap(o), "evt_monopoly_map", m => MonopolyData.SetMap((MsgMonopolyMap)m));
+            Add(2156, o => new MsgMonopolyInfo(o), "evt_monopoly_info", m => MonopolyData.SetInfo((MsgMonopolyInfo)m));
             Add(2160, o => new MsgChristmasBuyYuBi(o));
             Add(2161, o => new MsgChristmasEggActInfo(o));
             Add(2162, o => new MsgChristmasEggGetReward(o));

@@ -60,7 +60,7 @@ namespace Fish
         }
 
         public int code;
-        public List<Item> items;
+        public List<Item> items = new List<Item>();
 
         public MsgMonopolyGetTaskInfo(JObject jobj)
         {
@@ -71,8 +71,7 @@ namespace Fish
                 return;
             }
 
-            // items stays null when code is nonzero.
-            items = new List<Item>();
+            // items stays empty when code is nonzero.
             JArray questArray = (JArray)result["quest_task_info"];
             for (int i = 0; i < questArray.Count; i++)
             {

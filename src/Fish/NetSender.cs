@@ -157,6 +157,30 @@ namespace Fish
             SendFishMsg("game", "share_reward", "key", shareKey);
         }
 
+        /// <summary>
+        /// Asks for the dice tasks.
+        /// </summary>
+        public static void MonopolyGetTaskInfo()
+        {
+            SendFishMsg("game", "monopoly_quest_task_info");
+        }
+
+        /// <summary>
+        /// Claims a dice task's reward; a null task id claims every claimable one.
+        /// </summary>
+        public static void MonopolyGetTaskReward(string taskId)
+        {
+            SendFishMsg("game", "monopoly_quest_task_reward", "task_id", taskId);
+        }
+
+        /// <summary>
+        /// Asks for the ballinko heat progress; isOpen when its window opens.
+        /// </summary>
+        public static void SendBallInkoHeatProInfo(bool isOpen)
+        {
+            SendFishMsg("game", "ballinko_heat_pro_info", "isOpen", isOpen);
+        }
+
         public static void SendUseWingBox(int kindId)
         {
             SendFishMsg("item", "use_wing_box", "itemId", kindId);

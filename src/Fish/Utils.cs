@@ -61,6 +61,27 @@ namespace Fish
         }
 
         /// <summary>
+        /// A gain as shown, in 万 above 10000.
+        /// </summary>
+        public static string GetGainNumberString(long count)
+        {
+            return AbbrWan(count);
+        }
+
+        /// <summary>
+        /// Greys an image out, as for a button that can't be used.
+        /// </summary>
+        public static void SetGray(UnityEngine.UI.Image image)
+        {
+            image.color = Color.gray;
+        }
+
+        public static void SetNormal(UnityEngine.UI.Image image)
+        {
+            image.color = Color.white;
+        }
+
+        /// <summary>
         /// An amount in at most maxLength characters: as it is, else in 万, else in 亿.
         /// </summary>
         public static string MoneyFormat(long count, int maxLength)

@@ -274,9 +274,23 @@ namespace UnityEngine
             get { return rotation * Vector3.right; }
         }
 
+        // Setting up turns the transform the shortest way from world up to the value.
         public Vector3 up
         {
             get { return rotation * Vector3.up; }
+            set
+            {
+                Vector3 to = value.normalized;
+                Vector3 axis = Vector3.Cross(Vector3.up, to);
+                if (axis.sqrMagnitude < 1e-12f)
+                {
+                    rotation = Vector3.Dot(Vector3.up, to) >= 0 ? Quaternion.identity : Quaternion.AngleAxis(180f, Vector3.forward);
+                }
+                else
+                {
+                    rotation = Quaternion.AngleAxis(Vector3.Angle(Vector3.up, to), axis.normalized);
+                }
+            }
         }
 
         public Vector3 forward

@@ -1,0 +1,251 @@
+using System.Collections.Generic;
+using System.Linq;
+using FmodSound;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Fish.Tests
+{
+    public class MonopolyTests
+    {
+        private const string Map = "{'msgId':2155,'result':{'code':0,'mission_id':1,'left_seconds':90000,'addition':0.25,'row':6,'col':10,'chess_index':1,'final_pos':60,"
+            + "'pointers':[30],'rewards':[5,8],'transfers':{'27':8,'3':25},'mission_rewards':[[{'name':'user:chip','count':5000}],[{'name':'user:chip','count':8000},{'name':'item:13101','count':2}]],"
+            + "'final_rewards':[{'name':'user:chip','count':20000},{'name':'item:13102','count':1}]}}";
+
+        public MonopolyTests()
+        {
+            Boot.Start();
+            Game.playing = false;
+            Dispatch("{'msgId':1001,'result':{'tabs':[{'items':[{'id':1,'kindId':13564,'count':3}]}]}}");
+        }
+
+        private static void Dispatch(string json)
+        {
+            MsgDispatcher.Dispatch(json.Replace('\'', '"'));
+        }
+
+        private static T Window<T>() where T : Component
+        {
+            return UI.canvas.GetComponentInChildren<T>();
+        }
+
+        private static JObject Action(TestServer server, string action)
+        {
+            JObject request;
+            do
+            {
+                request = server.Request();
+            }
+            while ((string)request["params"]["action"] != action);
+            return request;
+        }
+
+        [Fact]
+        public void OpensFromTheDocksAndTheLobbyButtonReportingOnce()
+        {
+            using (TestServer server = new TestServer())
+            {
+                Asset.LoadPrefab<MonopolyDock>(UI.canvas, "ui_monopoly", "monopoly_dock").OnBtnMonopoly();
+                Assert.NotNull(Window<Monopoly>());
+                Asset.LoadPrefab<MonopolyAnniversaryDock>(UI.canvas, "ui_monopoly", "monopoly_anniversary_dock").OnBtnMonopoly();
+                Asset.LoadPrefab<MonopolyLobbyBtn>(UI.canvas, "ui_monopoly", "monopoly_lobby_btn").OnBtnMonopolyLobby();
+                Assert.Equal(3, UI.canvas.GetComponentsInChildren<Monopoly>().Length);
+                server.Report(120212);
+                Assert.Null(server.Report(120212));
+            }
+        }
+
+        [Fact]
+        public void DockBarFollowsTheInfoAndTheDiceCount()
+        {
+            MonopolyDock dock = Asset.LoadPrefab<MonopolyDock>(UI.canvas, "ui_monopoly", "monopoly_dock");
+            PlayerLoop.RunFrame();
+            Dispatch("{'msgId':2156,'result':{'spin_bar_value':3,'spin_bar_total':4}}");
+            Assert.Equal(0.75f, dock.slider.fillAmount);
+            Assert.Equal("75%", dock.percent.text);
+            Assert.Equal("3", dock.leftSpin.text);
+            Dispatch("{'msgId':2156,'result':{'spin_bar_value':5,'spin_bar_total':4}}");
+            Assert.Equal("100%", dock.percent.text);
+            Dispatch("{'msgId':1002,'result':{'userId':0,'itm':{'item:13564':9}}}");
+            Assert.Equal("9", dock.leftSpin.text);
+        }
+
+        [Fact]
+        public void DroppedDiceFlyFromTheFishAndAreCreditedWhenTheyLand()
+        {
+            GameObject view = new GameObject("GameView");
+            view.AddComponent<GameView>();
+            FishView fish = new GameObject("fish").AddComponent<FishView>();
+            fish.transform.SetParent(view.transform);
+            fish.fishId = 7;
+            fish.transform.position = new Vector3(300, 100, 0);
+            MonopolyDock dock = Asset.LoadPrefab<MonopolyDock>(UI.canvas, "ui_monopoly", "monopoly_dock");
+            PlayerLoop.RunFrame();
+            dock.DropEffect.SetActive(false);
+
+            List<object[]> released = new List<object[]>();
+            EventCenter.Handler onRelease = args => released.Add(args);
+            EventCenter.Listen(PropertyEvents.event_add_property_lua, onRelease);
+            Dispatch("{'msgId':2156,'result':{'fishId':7,'drop_count':2}}");
+            MonopolyItem item = UI.view.GetComponentInChildren<MonopolyItem>();
+            Assert.NotNull(item);
+            PlayerLoop.Run(1f);
+            Assert.Empty(released);
+            // Child 0 is the icon the flying ones are copied from.
+            Assert.Equal(new Vector3(300, 100, 0), item.transform.GetChild(1).position);
+            PlayerLoop.Run(1.5f);
+            EventCenter.Ignore(PropertyEvents.event_add_property_lua, onRelease);
+            Assert.Equal(new object[] { 3564, 2L }, released.Single());
+            Assert.True(dock.DropEffect.activeSelf);
+        }
+
+        [Fact]
+        public void TheActivityEndsOnceAndTheDockAsksForNewActivities()
+        {
+            using (TestServer server = new TestServer())
+            {
+                Asset.LoadPrefab<MonopolyDock>(UI.canvas, "ui_monopoly", "monopoly_dock");
+                PlayerLoop.RunFrame();
+                MonopolyData.activityLeftSecond = 0.5f;
+                int over = 0;
+                EventCenter.Handler onOver = args => over++;
+                EventCenter.Listen("monopoly_activity_over", onOver);
+                PlayerLoop.Run(3f);
+                EventCenter.Ignore("monopoly_activity_over", onOver);
+                Assert.Equal(1, over);
+                Action(server, "new_activity");
+            }
+        }
+
+        [Fact]
+        public void TheWindowBuildsItsBoardFromTheMap()
+        {
+            using (TestServer server = new TestServer())
+            {
+                Monopoly monopoly = UIPopup.Load<Monopoly>("ui_monopoly", "monopoly");
+                Action(server, "monopoly_map");
+                Action(server, "monopoly_quest_task_info");
+                Assert.Contains("activity_bgm_monopoly", FmodSoundStudioEmitter.playing.Select(e => e.eventName));
+                Dispatch(Map);
+                Assert.True(monopoly.monoRoot.activeSelf);
+                Assert.Equal("monopoly_title_1", monopoly.titleImage.sprite.name);
+                Assert.Equal("25%", monopoly.additionText.text);
+                Assert.True(monopoly.singleTitleReward.activeSelf);
+                PlayerLoop.Run(1.1f);
+                Assert.Equal("5000", monopoly.singlePoolText.text);
+
+                // A pointer, two rewards, two transfers and the final reward; a transfer ends full
+                // size, the others shrink.
+                Transform items = monopoly.map.itemRoot;
+                Assert.Equal(6, items.childCount);
+                Assert.Equal(new Vector3(0.75f, 0.75f, 0.75f), items.GetChild(1).Find("icon").localScale);
+                Assert.Equal(10004, MonopolyMap.mapMoveType[27]);
+                Assert.True((monopoly.map.GetPt(3) - new Vector2(-261.25f, -265)).magnitude < 0.01f);
+
+                Dispatch("{'msgId':2155,'result':{'code':3}}");
+                PlayerLoop.RunFrame();
+                Assert.True(monopoly == null);
+            }
+        }
+
+        [Fact]
+        public void AFullDailyTaskOpensTheTreasureOnce()
+        {
+            Monopoly monopoly = UIPopup.Load<Monopoly>("ui_monopoly", "monopoly");
+            Dispatch("{'msgId':2154,'result':{'totalCount':4,'dayUseCount':3,'recvFlag':false}}");
+            Assert.Equal("75%", monopoly.dailyRewardSliderText.text);
+            Assert.Equal(0, Treasures(monopoly));
+            Dispatch("{'msgId':2154,'result':{'totalCount':4,'dayUseCount':4,'recvFlag':false}}");
+            Assert.Equal(1f, monopoly.dailyRewardSliderImage.fillAmount);
+            Assert.Equal(1, Treasures(monopoly));
+            Dispatch("{'msgId':2154,'result':{'totalCount':4,'dayUseCount':4,'recvFlag':false}}");
+            Assert.Equal(1, Treasures(monopoly));
+        }
+
+        private static int Treasures(Monopoly monopoly)
+        {
+            return monopoly.GetComponentsInChildren<Transform>().Count(t => t.name == "monopoly_treasure");
+        }
+
+        [Fact]
+        public void DiceTasksListClaimAndGo()
+        {
+            using (TestServer server = new TestServer())
+            {
+                Monopoly monopoly = UIPopup.Load<Monopoly>("ui_monopoly", "monopoly");
+                monopoly.OnBtnGetDice();
+                MonopolyGetDice panel = monopoly.GetComponentInChildren<MonopolyGetDice>();
+                PlayerLoop.RunFrame();
+                Dispatch("{'msgId':2151,'result':{'code':0,'quest_task_info':["
+                    + "{'task_id':'10008','desc':'打鱼','cur_progress':1,'max_progress':5,'reward_items':[{'name':'item:13564','count':1}]},"
+                    + "{'task_id':'10001','desc':'签到','cur_progress':1,'max_progress':1,'reward_items':[{'name':'item:13564','count':2}]}]}}");
+                MonopolyGetDiceItem[] rows = panel.scrollView.content.GetComponentsInChildren<MonopolyGetDiceItem>();
+                Assert.Equal(new[] { "签到", "打鱼" }, rows.Select(r => r.desc.text));
+                Assert.True(rows[0].btnGet.activeSelf && rows[1].btnGo.activeSelf);
+                Assert.True(monopoly.getDiceDot.activeSelf);
+                Assert.Equal("2", monopoly.diceCount.text);
+                Assert.True(panel.btnGetAll.enabled);
+
+                rows[0].OnBtnGet();
+                Assert.Equal("10001", (string)Action(server, "monopoly_quest_task_reward")["params"]["task_id"]);
+                panel.OnBtnGetAll();
+                Assert.Equal(JTokenType.Null, Action(server, "monopoly_quest_task_reward")["params"]["task_id"].Type);
+                Dispatch("{'msgId':2152,'result':{'code':0,'reward_items':[{'name':'item:13564','count':2}]}}");
+                Assert.NotNull(Window<GameRewardView>());
+                Dispatch("{'msgId':2151,'result':{'code':1}}");
+                Assert.False(monopoly.getDiceDot.activeSelf);
+
+                rows[1].OnBtnGo();
+                Assert.Equal(0, (int)Action(server, "enter_room")["params"]["roomId"]);
+                Game.playing = true;
+                rows[1].OnBtnGo();
+                PlayerLoop.RunFrame();
+                Assert.True(monopoly == null);
+            }
+        }
+
+        [Fact]
+        public void LevelsCountdownAndClose()
+        {
+            Dispatch(Map.Replace("'mission_id':1", "'mission_id':2"));
+            Monopoly monopoly = UIPopup.Load<Monopoly>("ui_monopoly", "monopoly");
+            monopoly.OnBtnLevel();
+            PlayerLoop.RunFrame();
+            MonopolyLevel levels = monopoly.GetComponentInChildren<MonopolyLevel>();
+            // The passed level goes last.
+            Assert.Equal(new[] { 2, 1 }, levels.content.GetComponentsInChildren<MonopolyLevelItem>().Select(i => i.level));
+            Assert.Equal("1天", levels.timeCounterText.text);
+            Assert.Equal("2万", levels.levelRewardText_two.text);
+            MonopolyData.activityLeftSecond = 3725;
+            PlayerLoop.RunFrame();
+            Assert.Equal("01:02:05", levels.timeCounterText.text);
+
+            monopoly.OnBtnClose();
+            PlayerLoop.RunFrame();
+            Assert.True(monopoly == null);
+            Assert.NotNull(UI.canvas.Find("anniversary_main"));
+            Assert.Contains("activity_bgm_anniversary", FmodSoundStudioEmitter.playing.Select(e => e.eventName));
+        }
+
+        [Fact]
+        public void MoveRewardsAndTheFinalRewardsAtTheLastMission()
+        {
+            Dispatch(Map.Replace("'mission_id':1", "'mission_id':2"));
+            List<object[]> released = new List<object[]>();
+            EventCenter.Handler onRelease = args => released.Add(args);
+            EventCenter.Listen(PropertyEvents.event_add_property_lua, onRelease);
+            Monopoly monopoly = UIPopup.Load<Monopoly>("ui_monopoly", "monopoly");
+            Dispatch("{'msgId':2150,'result':{'code':0,'move_result':{'spin_num':3,'move_path_list':[2,3,4],"
+                + "'move_reward_list':[{'type':'empty'},{'type':'common','reward':[{'name':'item:13101','count':1}]},{'type':'mission','reward':[{'name':'user:chip','count':500}]}]}}}");
+            Assert.Equal(4, MonopolyData.chessIndex);
+            PlayerLoop.Run(1.1f);
+            EventCenter.Ignore(PropertyEvents.event_add_property_lua, onRelease);
+            // The step rewards as the chess lands, and the final rewards at once, being the last
+            // mission.
+            Assert.Equal(new[] { "101:20000", "101:500", "3101:1", "3102:1" }, released.Select(a => a[0] + ":" + a[1]).OrderBy(x => x));
+            Assert.True((monopoly.board.chess.position - (Vector3)monopoly.map.GetPt(4)).magnitude < 0.01f);
+        }
+    }
+}
