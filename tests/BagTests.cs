@@ -16,23 +16,13 @@ namespace Fish.Tests
             Me.laserSaleStatus = false;
         }
 
-        private static void Dispatch(string json)
-        {
-            MsgDispatcher.Dispatch(json.Replace('\'', '"'));
-        }
-
         /// <summary>
         /// Trade rules, then a bag list through the dispatcher.
         /// </summary>
         private static void FillBag(string items, int tradeStatus = 1)
         {
-            Dispatch("{'msgId':1003,'result':{'gameId':9999,'gdata':{'tradeStatus':" + tradeStatus + ",'present_limit_items':[13107],'sellLists':{'3106':0}}}}");
-            Dispatch("{'msgId':1001,'result':{'tabs':[{'items':[" + items + "]}]}}");
-        }
-
-        private static T Window<T>() where T : Component
-        {
-            return UI.canvas.GetComponentInChildren<T>();
+            Boot.Dispatch("{'msgId':1003,'result':{'gameId':9999,'gdata':{'tradeStatus':" + tradeStatus + ",'present_limit_items':[13107],'sellLists':{'3106':0}}}}");
+            Boot.Dispatch("{'msgId':1001,'result':{'tabs':[{'items':[" + items + "]}]}}");
         }
 
         [Fact]
@@ -85,20 +75,6 @@ namespace Fish.Tests
             }
         }
 
-        /// <summary>
-        /// The next request other than the bag list that each bag window asks for.
-        /// </summary>
-        private static JObject NextAction(TestServer server)
-        {
-            JObject request;
-            do
-            {
-                request = server.Request();
-            }
-            while ((string)request["params"]["action"] == "list");
-            return request;
-        }
-
         private static UserBag OpenOn(int itemId)
         {
             UserBag bag = UIPopup.Load<UserBag>("ui_bag", "main");
@@ -116,11 +92,11 @@ namespace Fish.Tests
             {
                 // Buy: the VIP gate, the maximum count, then the buy dialog.
                 OpenOn(3110).OnBtnRight();
-                Assert.Equal("需要VIP2才能购买核弹技能哦", Window<MessageBox>().content.text);
+                Assert.Equal("需要VIP2才能购买核弹技能哦", Boot.Window<MessageBox>().content.text);
                 OpenOn(3101).OnBtnLeft();
                 Assert.Equal("道具数量已达上限", UI.canvas.GetComponentsInChildren<MessageBox>().Last().content.text);
                 OpenOn(3102).OnBtnLeft();
-                Assert.NotNull(Window<BagBuyItem>());
+                Assert.NotNull(Boot.Window<BagBuyItem>());
 
                 OpenOn(3111).OnBtnLeft();
                 Assert.Equal("您的紫水晶不足10个", UI.canvas.GetComponentsInChildren<MessageBox>().Last().content.text);
@@ -128,15 +104,15 @@ namespace Fish.Tests
                 MessageBox confirm = UI.canvas.GetComponentsInChildren<MessageBox>().Last();
                 Assert.Equal("是否分解10个蓝水晶？", confirm.content.text);
                 confirm.OnBtnOk();
-                Assert.Equal(13112, (int)NextAction(server)["params"]["itemId"]);
+                Assert.Equal(13112, (int)server.Request("resolve")["params"]["itemId"]);
 
                 OpenOn(3140).OnBtnLeft();
-                Assert.Equal(2140, (int)NextAction(server)["params"]["serveId"]);
+                Assert.Equal(2140, (int)server.Request("use_weapon")["params"]["serveId"]);
                 OpenOn(3150).OnBtnLeft();
-                JObject laser = NextAction(server);
+                JObject laser = server.Request("use_laser_box");
                 Assert.Equal("jiguangbaoxiang1", (string)laser["params"]["box"]);
                 OpenOn(3160).OnBtnLeft();
-                Assert.Equal(13160, (int)NextAction(server)["params"]["itemId"]);
+                Assert.Equal(13160, (int)server.Request("use_wing_box")["params"]["itemId"]);
 
                 object[] pvp = null;
                 EventCenter.Handler onPvp = args => pvp = args;
@@ -148,13 +124,13 @@ namespace Fish.Tests
                 UserBag bag = OpenOn(3555);
                 bag.OnBtnLeft();
                 Assert.Equal("jubaopen", Artifact.initArtifact);
-                Assert.NotNull(Window<Artifact>());
+                Assert.NotNull(Boot.Window<Artifact>());
                 OpenOn(3621).OnBtnLeft();
                 PlayerLoop.RunFrame();
                 Assert.NotNull(UI.canvas.Find("hatch_main"));
                 Assert.True(bag == null);
 
-                Dispatch("{'msgId':1007,'result':{'code':1}}");
+                Boot.Dispatch("{'msgId':1007,'result':{'code':1}}");
                 Assert.Equal("钻石不足", UI.canvas.GetComponentsInChildren<MessageBox>().Last().content.text);
             }
         }
@@ -189,7 +165,7 @@ namespace Fish.Tests
                 Assert.Equal(13102, (int)sent["params"]["itemId"]);
                 Assert.Equal(8, (int)sent["params"]["count"]);
                 PlayerLoop.RunFrame();
-                Assert.Null(Window<BagBuyItem>());
+                Assert.Null(Boot.Window<BagBuyItem>());
             }
         }
 
@@ -218,7 +194,7 @@ namespace Fish.Tests
             }
             art.OnBtnClose();
             PlayerLoop.RunFrame();
-            Assert.Null(Window<Artifact>());
+            Assert.Null(Boot.Window<Artifact>());
         }
 
         [Fact]

@@ -14,26 +14,16 @@ namespace Fish.Tests
             HandlerPlayerProperty.inst.conch = 0;
         }
 
-        private static void Dispatch(string json)
-        {
-            MsgDispatcher.Dispatch(json.Replace('\'', '"'));
-        }
-
         /// <summary>
         /// A product list with one gift on sale for the given seconds.
         /// </summary>
         private static MsgCannonGiftList.Product Listed(long seconds)
         {
             long now = Utils.GetTimeStamp();
-            Dispatch("{'msgId':2140,'result':{'code':0,'res':{'prodlist':[{'product_id':'gunbox_1','title':'无极炮台','icon':'gunbox_icon','preview':'炮台:10%|钻石:90%|说明',"
+            Boot.Dispatch("{'msgId':2140,'result':{'code':0,'res':{'prodlist':[{'product_id':'gunbox_1','title':'无极炮台','icon':'gunbox_icon','preview':'炮台:10%|钻石:90%|说明',"
                 + "'tips':'礼包说明','once_buy_max':20,'price':{'old':120,'new':50},'open_time':[" + (now - 10) + "," + (now + seconds) + "],'gun_crgid':115,"
                 + "'wings':['item:13901','item:13902'],'content':[{'name':'item:13452','count':1},{'name':'item:13101','count':5}]}]}}}");
             return CannonGift.GetValidProducts().Single();
-        }
-
-        private static T Window<T>() where T : Component
-        {
-            return UI.canvas.GetComponentInChildren<T>();
         }
 
         [Fact]
@@ -47,7 +37,7 @@ namespace Fish.Tests
             Assert.Equal("原价120元", cell.oldPrice.text);
             Assert.Equal("50点券", cell.price.text);
             cell.OnBtn();
-            CannonGiftWindow window = Window<CannonGiftWindow>();
+            CannonGiftWindow window = Boot.Window<CannonGiftWindow>();
             Assert.Equal("礼包说明", window.desc.text);
 
             product.endTime = Utils.GetTimeStamp();
@@ -59,7 +49,7 @@ namespace Fish.Tests
             Assert.Equal("gunbox_1", ended[0]);
             Assert.Empty(CannonGift.GetValidProducts());
             PlayerLoop.RunFrame();
-            Assert.Null(Window<CannonGiftWindow>());
+            Assert.Null(Boot.Window<CannonGiftWindow>());
         }
 
         [Fact]
@@ -129,17 +119,17 @@ namespace Fish.Tests
                 Assert.Equal("gunbox_1", (string)buy["params"]["product_id"]);
                 Assert.Equal(2, (int)buy["params"]["buy_count"]);
 
-                Dispatch("{'msgId':2141,'result':{'code':0,'res':{'items':[{'name':'item:13452','count':2}]}}}");
+                Boot.Dispatch("{'msgId':2141,'result':{'code':0,'res':{'items':[{'name':'item:13452','count':2}]}}}");
                 PlayerLoop.RunFrame();
-                Assert.Null(Window<CannonGiftWindow>());
-                Assert.NotNull(Window<GameRewardView>());
+                Assert.Null(Boot.Window<CannonGiftWindow>());
+                Assert.NotNull(Boot.Window<GameRewardView>());
             }
         }
 
         [Fact]
         public void OpeningAGiftBoxFromTheBagSendsTheCountAndShowsTheRewards()
         {
-            Dispatch("{'msgId':1001,'result':{'tabs':[{'items':[{'id':3,'kindId':13190,'count':3}]}]}}");
+            Boot.Dispatch("{'msgId':1001,'result':{'tabs':[{'items':[{'id':3,'kindId':13190,'count':3}]}]}}");
             using (TestServer server = new TestServer())
             {
                 UserBag bag = UIPopup.Load<UserBag>("ui_bag", "main");
@@ -147,7 +137,7 @@ namespace Fish.Tests
                 server.Request();
                 EventCenter.Trigger("click_bag_item", 3190);
                 bag.OnBtnLeft();
-                CannonGiftOpen open = Window<CannonGiftOpen>();
+                CannonGiftOpen open = Boot.Window<CannonGiftOpen>();
                 PlayerLoop.RunFrame();
                 Assert.Equal("3", open.count.text);
                 open.OnBtnSub();
@@ -157,10 +147,10 @@ namespace Fish.Tests
                 Assert.Equal(13190, (int)sent["params"]["kind_id"]);
                 Assert.Equal(2, (int)sent["params"]["open_times"]);
 
-                Dispatch("{'msgId':2142,'result':{'code':0,'res':{'rewards':[{'name':'item:13453','count':1}]}}}");
+                Boot.Dispatch("{'msgId':2142,'result':{'code':0,'res':{'rewards':[{'name':'item:13453','count':1}]}}}");
                 PlayerLoop.RunFrame();
-                Assert.Null(Window<CannonGiftOpen>());
-                Assert.Equal("icon_paotai_125", Window<GameRewardView>().bg.transform.Find("1").GetComponent<GameRewardItem>().icon.sprite.name);
+                Assert.Null(Boot.Window<CannonGiftOpen>());
+                Assert.Equal("icon_paotai_125", Boot.Window<GameRewardView>().bg.transform.Find("1").GetComponent<GameRewardItem>().icon.sprite.name);
             }
         }
 

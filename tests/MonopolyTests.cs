@@ -18,28 +18,7 @@ namespace Fish.Tests
         {
             Boot.Start();
             Game.playing = false;
-            Dispatch("{'msgId':1001,'result':{'tabs':[{'items':[{'id':1,'kindId':13564,'count':3}]}]}}");
-        }
-
-        private static void Dispatch(string json)
-        {
-            MsgDispatcher.Dispatch(json.Replace('\'', '"'));
-        }
-
-        private static T Window<T>() where T : Component
-        {
-            return UI.canvas.GetComponentInChildren<T>();
-        }
-
-        private static JObject Action(TestServer server, string action)
-        {
-            JObject request;
-            do
-            {
-                request = server.Request();
-            }
-            while ((string)request["params"]["action"] != action);
-            return request;
+            Boot.Dispatch("{'msgId':1001,'result':{'tabs':[{'items':[{'id':1,'kindId':13564,'count':3}]}]}}");
         }
 
         [Fact]
@@ -48,7 +27,7 @@ namespace Fish.Tests
             using (TestServer server = new TestServer())
             {
                 Asset.LoadPrefab<MonopolyDock>(UI.canvas, "ui_monopoly", "monopoly_dock").OnBtnMonopoly();
-                Assert.NotNull(Window<Monopoly>());
+                Assert.NotNull(Boot.Window<Monopoly>());
                 Asset.LoadPrefab<MonopolyAnniversaryDock>(UI.canvas, "ui_monopoly", "monopoly_anniversary_dock").OnBtnMonopoly();
                 Asset.LoadPrefab<MonopolyLobbyBtn>(UI.canvas, "ui_monopoly", "monopoly_lobby_btn").OnBtnMonopolyLobby();
                 Assert.Equal(3, UI.canvas.GetComponentsInChildren<Monopoly>().Length);
@@ -62,13 +41,13 @@ namespace Fish.Tests
         {
             MonopolyDock dock = Asset.LoadPrefab<MonopolyDock>(UI.canvas, "ui_monopoly", "monopoly_dock");
             PlayerLoop.RunFrame();
-            Dispatch("{'msgId':2156,'result':{'spin_bar_value':3,'spin_bar_total':4}}");
+            Boot.Dispatch("{'msgId':2156,'result':{'spin_bar_value':3,'spin_bar_total':4}}");
             Assert.Equal(0.75f, dock.slider.fillAmount);
             Assert.Equal("75%", dock.percent.text);
             Assert.Equal("3", dock.leftSpin.text);
-            Dispatch("{'msgId':2156,'result':{'spin_bar_value':5,'spin_bar_total':4}}");
+            Boot.Dispatch("{'msgId':2156,'result':{'spin_bar_value':5,'spin_bar_total':4}}");
             Assert.Equal("100%", dock.percent.text);
-            Dispatch("{'msgId':1002,'result':{'userId':0,'itm':{'item:13564':9}}}");
+            Boot.Dispatch("{'msgId':1002,'result':{'userId':0,'itm':{'item:13564':9}}}");
             Assert.Equal("9", dock.leftSpin.text);
         }
 
@@ -88,7 +67,7 @@ namespace Fish.Tests
             List<object[]> released = new List<object[]>();
             EventCenter.Handler onRelease = args => released.Add(args);
             EventCenter.Listen(PropertyEvents.event_add_property_lua, onRelease);
-            Dispatch("{'msgId':2156,'result':{'fishId':7,'drop_count':2}}");
+            Boot.Dispatch("{'msgId':2156,'result':{'fishId':7,'drop_count':2}}");
             MonopolyItem item = UI.view.GetComponentInChildren<MonopolyItem>();
             Assert.NotNull(item);
             PlayerLoop.Run(1f);
@@ -115,7 +94,7 @@ namespace Fish.Tests
                 PlayerLoop.Run(3f);
                 EventCenter.Ignore("monopoly_activity_over", onOver);
                 Assert.Equal(1, over);
-                Action(server, "new_activity");
+                server.Request("new_activity");
             }
         }
 
@@ -125,10 +104,10 @@ namespace Fish.Tests
             using (TestServer server = new TestServer())
             {
                 Monopoly monopoly = UIPopup.Load<Monopoly>("ui_monopoly", "monopoly");
-                Action(server, "monopoly_map");
-                Action(server, "monopoly_quest_task_info");
+                server.Request("monopoly_map");
+                server.Request("monopoly_quest_task_info");
                 Assert.Contains("activity_bgm_monopoly", FmodSoundStudioEmitter.playing.Select(e => e.eventName));
-                Dispatch(Map);
+                Boot.Dispatch(Map);
                 Assert.True(monopoly.monoRoot.activeSelf);
                 Assert.Equal("monopoly_title_1", monopoly.titleImage.sprite.name);
                 Assert.Equal("25%", monopoly.additionText.text);
@@ -144,7 +123,7 @@ namespace Fish.Tests
                 Assert.Equal(10004, MonopolyMap.mapMoveType[27]);
                 Assert.True((monopoly.map.GetPt(3) - new Vector2(-261.25f, -265)).magnitude < 0.01f);
 
-                Dispatch("{'msgId':2155,'result':{'code':3}}");
+                Boot.Dispatch("{'msgId':2155,'result':{'code':3}}");
                 PlayerLoop.RunFrame();
                 Assert.True(monopoly == null);
             }
@@ -154,13 +133,13 @@ namespace Fish.Tests
         public void AFullDailyTaskOpensTheTreasureOnce()
         {
             Monopoly monopoly = UIPopup.Load<Monopoly>("ui_monopoly", "monopoly");
-            Dispatch("{'msgId':2154,'result':{'totalCount':4,'dayUseCount':3,'recvFlag':false}}");
+            Boot.Dispatch("{'msgId':2154,'result':{'totalCount':4,'dayUseCount':3,'recvFlag':false}}");
             Assert.Equal("75%", monopoly.dailyRewardSliderText.text);
             Assert.Equal(0, Treasures(monopoly));
-            Dispatch("{'msgId':2154,'result':{'totalCount':4,'dayUseCount':4,'recvFlag':false}}");
+            Boot.Dispatch("{'msgId':2154,'result':{'totalCount':4,'dayUseCount':4,'recvFlag':false}}");
             Assert.Equal(1f, monopoly.dailyRewardSliderImage.fillAmount);
             Assert.Equal(1, Treasures(monopoly));
-            Dispatch("{'msgId':2154,'result':{'totalCount':4,'dayUseCount':4,'recvFlag':false}}");
+            Boot.Dispatch("{'msgId':2154,'result':{'totalCount':4,'dayUseCount':4,'recvFlag':false}}");
             Assert.Equal(1, Treasures(monopoly));
         }
 
@@ -178,7 +157,7 @@ namespace Fish.Tests
                 monopoly.OnBtnGetDice();
                 MonopolyGetDice panel = monopoly.GetComponentInChildren<MonopolyGetDice>();
                 PlayerLoop.RunFrame();
-                Dispatch("{'msgId':2151,'result':{'code':0,'quest_task_info':["
+                Boot.Dispatch("{'msgId':2151,'result':{'code':0,'quest_task_info':["
                     + "{'task_id':'10008','desc':'打鱼','cur_progress':1,'max_progress':5,'reward_items':[{'name':'item:13564','count':1}]},"
                     + "{'task_id':'10001','desc':'签到','cur_progress':1,'max_progress':1,'reward_items':[{'name':'item:13564','count':2}]}]}}");
                 MonopolyGetDiceItem[] rows = panel.scrollView.content.GetComponentsInChildren<MonopolyGetDiceItem>();
@@ -189,16 +168,16 @@ namespace Fish.Tests
                 Assert.True(panel.btnGetAll.enabled);
 
                 rows[0].OnBtnGet();
-                Assert.Equal("10001", (string)Action(server, "monopoly_quest_task_reward")["params"]["task_id"]);
+                Assert.Equal("10001", (string)server.Request("monopoly_quest_task_reward")["params"]["task_id"]);
                 panel.OnBtnGetAll();
-                Assert.Equal(JTokenType.Null, Action(server, "monopoly_quest_task_reward")["params"]["task_id"].Type);
-                Dispatch("{'msgId':2152,'result':{'code':0,'reward_items':[{'name':'item:13564','count':2}]}}");
-                Assert.NotNull(Window<GameRewardView>());
-                Dispatch("{'msgId':2151,'result':{'code':1}}");
+                Assert.Equal(JTokenType.Null, server.Request("monopoly_quest_task_reward")["params"]["task_id"].Type);
+                Boot.Dispatch("{'msgId':2152,'result':{'code':0,'reward_items':[{'name':'item:13564','count':2}]}}");
+                Assert.NotNull(Boot.Window<GameRewardView>());
+                Boot.Dispatch("{'msgId':2151,'result':{'code':1}}");
                 Assert.False(monopoly.getDiceDot.activeSelf);
 
                 rows[1].OnBtnGo();
-                Assert.Equal(0, (int)Action(server, "enter_room")["params"]["roomId"]);
+                Assert.Equal(0, (int)server.Request("enter_room")["params"]["roomId"]);
                 Game.playing = true;
                 rows[1].OnBtnGo();
                 PlayerLoop.RunFrame();
@@ -209,7 +188,7 @@ namespace Fish.Tests
         [Fact]
         public void LevelsCountdownAndClose()
         {
-            Dispatch(Map.Replace("'mission_id':1", "'mission_id':2"));
+            Boot.Dispatch(Map.Replace("'mission_id':1", "'mission_id':2"));
             Monopoly monopoly = UIPopup.Load<Monopoly>("ui_monopoly", "monopoly");
             monopoly.OnBtnLevel();
             PlayerLoop.RunFrame();
@@ -232,12 +211,12 @@ namespace Fish.Tests
         [Fact]
         public void MoveRewardsAndTheFinalRewardsAtTheLastMission()
         {
-            Dispatch(Map.Replace("'mission_id':1", "'mission_id':2"));
+            Boot.Dispatch(Map.Replace("'mission_id':1", "'mission_id':2"));
             List<object[]> released = new List<object[]>();
             EventCenter.Handler onRelease = args => released.Add(args);
             EventCenter.Listen(PropertyEvents.event_add_property_lua, onRelease);
             Monopoly monopoly = UIPopup.Load<Monopoly>("ui_monopoly", "monopoly");
-            Dispatch("{'msgId':2150,'result':{'code':0,'move_result':{'spin_num':3,'move_path_list':[2,3,4],"
+            Boot.Dispatch("{'msgId':2150,'result':{'code':0,'move_result':{'spin_num':3,'move_path_list':[2,3,4],"
                 + "'move_reward_list':[{'type':'empty'},{'type':'common','reward':[{'name':'item:13101','count':1}]},{'type':'mission','reward':[{'name':'user:chip','count':500}]}]}}}");
             Assert.Equal(4, MonopolyData.chessIndex);
             PlayerLoop.Run(1.1f);

@@ -17,16 +17,6 @@ namespace Fish.Tests
             AndroidJavaClass.calls.Clear();
         }
 
-        private static void Dispatch(string json)
-        {
-            MsgDispatcher.Dispatch(json.Replace('\'', '"'));
-        }
-
-        private static MessageBox LastBox()
-        {
-            return UI.canvas.GetComponentsInChildren<MessageBox>().Last();
-        }
-
         private static Toggle Child(UIToggleGroup group, int index)
         {
             return group.transform.GetChild(index).GetComponent<Toggle>();
@@ -54,16 +44,16 @@ namespace Fish.Tests
             Assert.Equal(0, PlayerPrefs.GetInt("quality_level"));
             // Level 2 asks first; cancelling puts the toggle back.
             Child(setting.groupQuality, 2).isOn = true;
-            LastBox().OnBtnCancel();
+            Boot.LastBox().OnBtnCancel();
             Assert.True(Child(setting.groupQuality, 0).isOn);
             Child(setting.groupFPS, 2).isOn = true;
-            LastBox().OnBtnOk();
+            Boot.LastBox().OnBtnOk();
             EventCenter.Ignore("set_graphic_quality", onQuality);
             Assert.Equal(new object[] { 0, 2 }, quality);
             Assert.Equal(2, PlayerPrefs.GetInt("fps_level"));
 
             Child(setting.groupReplay, 1).isOn = true;
-            Assert.Equal("权限申请失败！", LastBox().content.text);
+            Assert.Equal("权限申请失败！", Boot.LastBox().content.text);
             Assert.False(ReplayKitMgr.Instance.ReplayPlayerSettingStates);
 
             setting.OnBtnDeleteAccount();
@@ -104,7 +94,7 @@ namespace Fish.Tests
         {
             PlayerPrefs.DeleteKey("PUSH_NOTICE_TYPE_10001");
             PlayerPrefs.SetInt("PUSH_NOTICE_TYPE_10003", 0);
-            Dispatch(Notices);
+            Boot.Dispatch(Notices);
             Assert.Equal(3, ActivityPushGiftModel.inst.Notices.Count);
             Assert.Contains("com.game.sdk.SdkBridge.pushLocalNotification(10001, 60000, 签到, , 来签到, 10001)", AndroidJavaClass.calls);
             Assert.Contains("com.game.sdk.SdkBridge.cancelLocalNotification(10003)", AndroidJavaClass.calls);
@@ -134,8 +124,8 @@ namespace Fish.Tests
             int updates = 0;
             EventCenter.Handler onUpdate = args => updates++;
             EventCenter.Listen("evt_push_gift_update", onUpdate);
-            Dispatch("{'msgId':2191,'result':{'code':0,'res':{'state':2,'next_ts':1700000000}}}");
-            Dispatch("{'msgId':2191,'result':{'code':3}}");
+            Boot.Dispatch("{'msgId':2191,'result':{'code':0,'res':{'state':2,'next_ts':1700000000}}}");
+            Boot.Dispatch("{'msgId':2191,'result':{'code':3}}");
             EventCenter.Ignore("evt_push_gift_update", onUpdate);
             Assert.Equal(1, updates);
             Assert.Equal(3, ActivityPushGiftModel.inst.ErrorCode);
@@ -146,13 +136,13 @@ namespace Fish.Tests
                 ActivityPushGiftModel.inst.SendGetGiftMessage();
                 JObject get = server.Request();
                 Assert.Equal("get_push_gift_reward", (string)get["params"]["action"]);
-                Dispatch("{'msgId':2192,'result':{'code':0,'res':{'rewards':[{'name':'user:diamond','count':20}]}}}");
+                Boot.Dispatch("{'msgId':2192,'result':{'code':0,'res':{'rewards':[{'name':'user:diamond','count':20}]}}}");
                 Assert.Equal("push_gift_info", (string)server.Request()["params"]["action"]);
                 Assert.True(ActivityPushGiftModel.inst.IsGetReward());
                 GameRewardView view = UI.canvas.GetComponentInChildren<GameRewardView>();
                 Assert.Equal("20", view.bg.transform.Find("1").GetComponent<GameRewardItem>().num.text);
             }
-            Dispatch("{'msgId':2192,'result':{'code':1}}");
+            Boot.Dispatch("{'msgId':2192,'result':{'code':1}}");
             Assert.Equal("领取通知礼包失败！", UI.canvas.GetComponentInChildren<MessageTip>().content.text);
         }
 
@@ -162,10 +152,10 @@ namespace Fish.Tests
             int raised = 0;
             EventCenter.Handler onNotify = args => raised++;
             EventCenter.Listen("game_notify", onNotify);
-            Dispatch("{'msgId':1008,'result':{'notify':{'message':1,'dailyTask':0,'gift_store_TY28GIFTSTORE12203':0}}}");
+            Boot.Dispatch("{'msgId':1008,'result':{'notify':{'message':1,'dailyTask':0,'gift_store_TY28GIFTSTORE12203':0}}}");
             Assert.True(GameNotify.Inst.GetNotify("lobby_menu"));
             Assert.False(GameNotify.Inst.GetNotify("dailyTask"));
-            Dispatch("{'msgId':1009,'result':{'notify':{'message':0,'dailyTask':2,'gift_store_TY28GIFTSTORE12203':1}}}");
+            Boot.Dispatch("{'msgId':1009,'result':{'notify':{'message':0,'dailyTask':2,'gift_store_TY28GIFTSTORE12203':1}}}");
             EventCenter.Ignore("game_notify", onNotify);
             Assert.Equal(2, raised);
             Assert.False(GameNotify.Inst.GetNotify("lobby_menu"));

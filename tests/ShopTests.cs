@@ -16,26 +16,11 @@ namespace Fish.Tests
             HandlerPlayerProperty.inst.conch = 0;
             Certificate.inst.isCertification = false;
             ShopData.inst.isBuyNewerFirstCharge = true;
-            MsgDispatcher.Dispatch(Line("{'msgId':2145,'result':{'first_charge':true,'chip':["
+            Boot.Dispatch("{'msgId':2145,'result':{'first_charge':true,'chip':["
                 + "{'productId':'chip_60','price':60,'icon':'icon_gold3','number':600000,'name':'60万金币','addChipRation':0.1},"
                 + "{'productId':'chip_6','price':6,'icon':'icon_gold1','number':12345678,'name':'金币'}],"
                 + "'diamond':[{'productId':'dia_30','price':30,'icon':'icon_diamond2','number':300,'name':'300钻石','isFirstBuy':true}],"
-                + "'conch':[{'productId':'conch_10','buyType':'money','price':10,'icon':'icon_conch','number':100,'name':'100点券'}]}}"));
-        }
-
-        private static string Line(string json)
-        {
-            return json.Replace('\'', '"');
-        }
-
-        private static T Window<T>() where T : Component
-        {
-            return UI.canvas.GetComponentInChildren<T>();
-        }
-
-        private static MessageBox LastBox()
-        {
-            return UI.canvas.GetComponentsInChildren<MessageBox>().Last();
+                + "'conch':[{'productId':'conch_10','buyType':'money','price':10,'icon':'icon_conch','number':100,'name':'100点券'}]}}");
         }
 
         private static ShopItem[] Cells(NewerShop shop)
@@ -47,7 +32,7 @@ namespace Fish.Tests
         public void ShopOpensOnATabWithItsProducts()
         {
             NewerShop.ShowWindow(NewerShop.ShopType.Chip, false);
-            NewerShop shop = Window<NewerShop>();
+            NewerShop shop = Boot.Window<NewerShop>();
             ShopItem[] chips = Cells(shop);
             Assert.Equal(new[] { "60点券", "6点券" }, chips.Select(c => c.textPrice.text));
             Assert.Equal("60万金币", chips[0].textName.text);
@@ -72,11 +57,11 @@ namespace Fish.Tests
             {
                 NewerShop.ShowWindow(NewerShop.ShopType.Chip, false);
                 server.Request();
-                NewerShop shop = Window<NewerShop>();
+                NewerShop shop = Boot.Window<NewerShop>();
                 HandlerPlayerProperty.inst.conch = 60;
                 Cells(shop)[0].OnBtnItem();
-                Assert.Equal("是否消耗60点券兑换60万金币？", LastBox().content.text);
-                LastBox().OnBtnOk();
+                Assert.Equal("是否消耗60点券兑换60万金币？", Boot.LastBox().content.text);
+                Boot.LastBox().OnBtnOk();
                 JObject order = server.Request();
                 Assert.Equal("order_transaction", (string)order["params"]["action"]);
                 Assert.Equal("chip_60", (string)order["params"]["productId"]);
@@ -86,8 +71,8 @@ namespace Fish.Tests
                 EventCenter.Handler onTip = args => tip = args;
                 EventCenter.Listen("certification_tip", onTip);
                 Cells(shop)[0].OnBtnItem();
-                Assert.Equal("点券不足，请充值", LastBox().content.text);
-                LastBox().OnBtnOk();
+                Assert.Equal("点券不足，请充值", Boot.LastBox().content.text);
+                Boot.LastBox().OnBtnOk();
                 EventCenter.Ignore("certification_tip", onTip);
                 Assert.Equal(2, tip[0]);
                 PlayerLoop.RunFrame();
@@ -104,13 +89,13 @@ namespace Fish.Tests
                 server.Request();
                 Certificate.inst.isCertification = true;
                 BillingClient.purchases.Clear();
-                Cells(Window<NewerShop>())[0].OnBtnItem();
+                Cells(Boot.Window<NewerShop>())[0].OnBtnItem();
                 Assert.Equal(new[] { "chip_60" }, BillingClient.purchases);
                 NetSender.SendFishMsg("game", "marker");
                 Assert.Equal("marker", (string)server.Request()["params"]["action"]);
 
                 BillingClient.paid = true;
-                Cells(Window<NewerShop>())[1].OnBtnItem();
+                Cells(Boot.Window<NewerShop>())[1].OnBtnItem();
                 BillingClient.paid = false;
                 JObject verify = server.Request();
                 Assert.Equal("verify_order", (string)verify["params"]["action"]);
@@ -127,9 +112,9 @@ namespace Fish.Tests
         [Fact]
         public void GiftStoreCellsShowTheirPackagesAndEndTheirCountdown()
         {
-            MsgDispatcher.Dispatch(Line(GiftStore));
+            Boot.Dispatch(GiftStore);
             NewerShop.ShowWindow(NewerShop.ShopType.DayGift, false);
-            NewerGift gift = Window<NewerShop>().gift;
+            NewerGift gift = Boot.Window<NewerShop>().gift;
             ShopGiftItem[] cells = gift.scrollView.content.GetComponentsInChildren<ShopGiftItem>();
             Assert.Equal(2, cells.Length);
             Assert.Equal("每日限购1次", cells[0].title.text);
@@ -142,15 +127,15 @@ namespace Fish.Tests
             PlayerLoop.Run(3.1f);
             Assert.True(cells[1].soldOut.activeSelf);
 
-            Window<NewerShop>().OnBtnTab((int)NewerShop.ShopType.WeekGift);
+            Boot.Window<NewerShop>().OnBtnTab((int)NewerShop.ShopType.WeekGift);
             PlayerLoop.RunFrame();
-            ShopGiftItem week = Window<NewerShop>().gift.scrollView.content.GetComponentsInChildren<ShopGiftItem>().Single();
+            ShopGiftItem week = Boot.Window<NewerShop>().gift.scrollView.content.GetComponentsInChildren<ShopGiftItem>().Single();
             Assert.True(week.soldOut.activeSelf);
             week.OnSoldOut();
-            Assert.Equal(Config.Str("string_libaoshouqin2"), LastBox().content.text);
+            Assert.Equal(Config.Str("string_libaoshouqin2"), Boot.LastBox().content.text);
 
-            MsgDispatcher.Dispatch(Line("{'msgId':2144,'result':{'code':0,'rwd':[{'name':'item:13101','count':2}]}}"));
-            Assert.NotNull(Window<GameRewardView>());
+            Boot.Dispatch("{'msgId':2144,'result':{'code':0,'rwd':[{'name':'item:13101','count':2}]}}");
+            Assert.NotNull(Boot.Window<GameRewardView>());
         }
 
         [Fact]
@@ -161,14 +146,14 @@ namespace Fish.Tests
             {
                 NewerShop.ShowWindow(NewerShop.ShopType.Chip);
                 Assert.Equal("shop_data", (string)server.Request()["params"]["action"]);
-                FirstChargeNewer charge = Window<FirstChargeNewer>();
-                Assert.Null(Window<NewerShop>());
+                FirstChargeNewer charge = Boot.Window<FirstChargeNewer>();
+                Assert.Null(Boot.Window<NewerShop>());
                 PlayerLoop.RunFrame();
                 Assert.Equal("charge", charge.ani.lastPlayed);
 
                 HandlerPlayerProperty.inst.conch = 10;
                 charge.OnBtnBuy();
-                LastBox().OnBtnOk();
+                Boot.LastBox().OnBtnOk();
                 Assert.Equal("TY28P000110102", (string)server.Request()["params"]["productId"]);
 
                 ShopData.inst.isBuyNewerFirstCharge = true;
@@ -176,8 +161,8 @@ namespace Fish.Tests
                 charge.OnBtnClose();
                 server.Request();
                 PlayerLoop.RunFrame();
-                Assert.Null(Window<FirstChargeNewer>());
-                Assert.Equal("300钻石", Cells(Window<NewerShop>()).Single().textName.text);
+                Assert.Null(Boot.Window<FirstChargeNewer>());
+                Assert.Equal("300钻石", Cells(Boot.Window<NewerShop>()).Single().textName.text);
             }
         }
 
@@ -188,14 +173,14 @@ namespace Fish.Tests
             NewerShopClientNotice notice = new GameObject("notice").AddComponent<NewerShopClientNotice>();
             notice.dot = new GameObject("dot");
             notice.giftType = "dailyGift";
-            MsgDispatcher.Dispatch(Line("{'msgId':1008,'result':{'notify':{'gift_store_TY28GIFTSTORE12202':1}}}"));
+            Boot.Dispatch("{'msgId':1008,'result':{'notify':{'gift_store_TY28GIFTSTORE12202':1}}}");
             PlayerLoop.RunFrame();
             Assert.Equal(GameNotify.Inst.GetNotifyShopGift(), notice.dot.activeSelf);
 
-            MsgDispatcher.Dispatch(Line(GiftStore));
+            Boot.Dispatch(GiftStore);
             Assert.True(notice.dot.activeSelf);
             notice.giftType = "weeklyGift";
-            MsgDispatcher.Dispatch(Line(GiftStore));
+            Boot.Dispatch(GiftStore);
             Assert.False(notice.dot.activeSelf);
         }
 
@@ -203,9 +188,9 @@ namespace Fish.Tests
         public void LuckyWheelListMarksItsShopProductsAndAnEmptyOneClosesTheEvent()
         {
             ActivityLuckyWheelModel.isActivityOpen = true;
-            MsgDispatcher.Dispatch(Line("{'msgId':1003,'result':{'gameId':28,'gdata':{'lucky_wheel_shop_info':['chip_6']}}}"));
+            Boot.Dispatch("{'msgId':1003,'result':{'gameId':28,'gdata':{'lucky_wheel_shop_info':['chip_6']}}}");
             NewerShop.ShowWindow(NewerShop.ShopType.Chip, false);
-            ShopItem[] chips = Cells(Window<NewerShop>());
+            ShopItem[] chips = Cells(Boot.Window<NewerShop>());
             chips[0].luckyWheelPanel.SetActive(false);
             chips[1].luckyWheelPanel.SetActive(false);
             chips[0].SetChipItemData(ShopData.inst.chipList[0]);
@@ -213,7 +198,7 @@ namespace Fish.Tests
             Assert.False(chips[0].luckyWheelPanel.activeSelf);
             Assert.True(chips[1].luckyWheelPanel.activeSelf);
             Assert.True(ActivityLuckyWheelModel.isActivityOpen);
-            MsgDispatcher.Dispatch(Line("{'msgId':1003,'result':{'gameId':28,'gdata':{'lucky_wheel_shop_info':[]}}}"));
+            Boot.Dispatch("{'msgId':1003,'result':{'gameId':28,'gdata':{'lucky_wheel_shop_info':[]}}}");
             Assert.False(ActivityLuckyWheelModel.isActivityOpen);
         }
     }

@@ -62,6 +62,20 @@ namespace Fish.Tests
         }
 
         /// <summary>
+        /// The next request of that action, passing over others.
+        /// </summary>
+        public JObject Request(string action)
+        {
+            JObject request;
+            do
+            {
+                request = Request();
+            }
+            while ((string)request["params"]["action"] != action);
+            return request;
+        }
+
+        /// <summary>
         /// Sends the client a message line (single quotes stand for double quotes).
         /// </summary>
         public void Send(string json)

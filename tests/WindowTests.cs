@@ -17,11 +17,6 @@ namespace Fish.Tests
             AndroidJavaClass.calls.Clear();
         }
 
-        private static T Window<T>() where T : Component
-        {
-            return UI.canvas.GetComponentInChildren<T>();
-        }
-
         private static void AssertReport(TestServer server, int eventId)
         {
             Assert.NotNull(server.Report(eventId));
@@ -32,9 +27,9 @@ namespace Fish.Tests
         {
             GameObject rating = UIPopup.Load("ui_rating", "rating", false);
             PlayerLoop.Run(2.9f);
-            Assert.Null(Window<RatingMainAndroid>());
+            Assert.Null(Boot.Window<RatingMainAndroid>());
             PlayerLoop.Run(0.2f);
-            Assert.NotNull(Window<RatingMainAndroid>());
+            Assert.NotNull(Boot.Window<RatingMainAndroid>());
             Assert.True(rating == null);
         }
 
@@ -52,7 +47,7 @@ namespace Fish.Tests
                 // Back at once: asked to finish rating, the window stays.
                 PlayerLoop.Pause(true);
                 PlayerLoop.Pause(false);
-                Assert.Equal("需要完成评分才能领奖哦！", Window<MessageBox>().content.text);
+                Assert.Equal("需要完成评分才能领奖哦！", Boot.Window<MessageBox>().content.text);
 
                 win.OnBtnRating();
                 server.Request();
@@ -62,7 +57,7 @@ namespace Fish.Tests
                 Assert.Equal("reward_tu_cao", (string)server.Request()["params"]["action"]);
                 AssertReport(server, 120105);
                 PlayerLoop.RunFrame();
-                Assert.Null(Window<RatingMainAndroid>());
+                Assert.Null(Boot.Window<RatingMainAndroid>());
             }
         }
 
@@ -77,7 +72,7 @@ namespace Fish.Tests
                 Assert.Equal("com.game.sdk.SdkBridge.showElva(1, 3)", AndroidJavaClass.calls.Last());
                 AssertReport(server, 120103);
                 PlayerLoop.RunFrame();
-                Assert.Null(Window<RatingMainAndroid>());
+                Assert.Null(Boot.Window<RatingMainAndroid>());
 
                 Me.super_vip = 0;
                 UIPopup.Load<RatingMainAndroid>("ui_rating", "rating_main_android").OnBtnSuggest();
@@ -114,8 +109,8 @@ namespace Fish.Tests
                 win.OnBtnSuggest();
                 AssertReport(server, 120103);
                 PlayerLoop.RunFrame();
-                Assert.Null(Window<RatingMain>());
-                Assert.NotNull(Window<RatingSuggest>());
+                Assert.Null(Boot.Window<RatingMain>());
+                Assert.NotNull(Boot.Window<RatingSuggest>());
             }
         }
 
@@ -158,7 +153,7 @@ namespace Fish.Tests
 
             GameReward.Inst.ShowReward(new[] { new MsgGiftItem(3101, 2), new MsgGiftItem(101, 15000) },
                 new MsgArtifactAddition() { itemId = 3555, ratio = 10 });
-            GameRewardView view = Window<GameRewardView>();
+            GameRewardView view = Boot.Window<GameRewardView>();
             GameRewardItem[] items = { view.bg.transform.Find("1").GetComponent<GameRewardItem>(), view.bg.transform.Find("2").GetComponent<GameRewardItem>() };
             Assert.Equal("icon_gold5", items[0].icon.sprite.name);
             Assert.Equal("1.5万", items[0].num.text);
@@ -172,12 +167,12 @@ namespace Fish.Tests
 
             // The countdown closes it after about 3 s; closing shows the held gains.
             PlayerLoop.Run(4f);
-            Assert.Null(Window<GameRewardView>());
+            Assert.Null(Boot.Window<GameRewardView>());
             Assert.Equal(new[] { "101:15000", "3101:2" }, released.Select(a => a[0] + ":" + a[1]).OrderBy(s => s));
             EventCenter.Ignore(PropertyEvents.event_add_property_lua, onRelease);
 
             GameReward.Inst.ShowReward(new List<MsgGiftItem>());
-            Assert.Null(Window<GameRewardView>());
+            Assert.Null(Boot.Window<GameRewardView>());
         }
 
         [Fact]

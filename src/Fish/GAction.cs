@@ -42,6 +42,11 @@ namespace Fish
             return new CallAction() { func = target => target.SetActive(true) };
         }
 
+        public static GAction Hide()
+        {
+            return new CallAction() { func = target => target.SetActive(false) };
+        }
+
         public static GAction CallFunc(System.Action func)
         {
             return new CallAction() { func = target => func() };

@@ -6,21 +6,22 @@ namespace Fish
     {
         public static void RunAction(this GameObject go, GAction action)
         {
-            GActionRunner runner = go.GetComponent<GActionRunner>();
-            if (runner == null)
-            {
-                runner = go.AddComponent<GActionRunner>();
-            }
-            runner.Run(action);
+            GActionRunner.Run(go, action);
+        }
+
+        public static void RunAction(this Component component, GAction action)
+        {
+            GActionRunner.Run(component.gameObject, action);
+        }
+
+        public static void StopAllActions(this Component component)
+        {
+            GActionRunner.StopAll(component.gameObject);
         }
 
         public static void StopAllActions(this GameObject go)
         {
-            GActionRunner runner = go.GetComponent<GActionRunner>();
-            if (runner != null)
-            {
-                runner.StopAll();
-            }
+            GActionRunner.StopAll(go);
         }
     }
 }

@@ -4,30 +4,55 @@ using UnityEngine;
 namespace Fish
 {
     /// <summary>
-    /// Advances the actions run on its GameObject each frame.
+    /// Advances every running action each frame, whether or not its target is active (so Show
+    /// can bring a hidden one back); an action whose target is destroyed is dropped.
     /// </summary>
     public class GActionRunner : MonoBehaviour
     {
-        private List<GAction> actions = new List<GAction>();
-
-        public void Run(GAction action)
+        private class Running
         {
-            action.Start(gameObject);
-            actions.Add(action);
+            public GameObject target;
+            public GAction action;
         }
 
-        public void StopAll()
+        private static GActionRunner inst;
+        private List<Running> running = new List<Running>();
+
+        private static GActionRunner Inst
         {
-            actions.Clear();
+            get
+            {
+                if (inst == null)
+                {
+                    GameObject go = new GameObject("GActionRunner");
+                    DontDestroyOnLoad(go);
+                    inst = go.AddComponent<GActionRunner>();
+                }
+                return inst;
+            }
+        }
+
+        public static void Run(GameObject target, GAction action)
+        {
+            action.Start(target);
+            Inst.running.Add(new Running() { target = target, action = action });
+        }
+
+        public static void StopAll(GameObject target)
+        {
+            if (inst != null)
+            {
+                inst.running.RemoveAll(r => r.target == target);
+            }
         }
 
         void Update()
         {
-            foreach (GAction action in actions.ToArray())
+            foreach (Running r in running.ToArray())
             {
-                if (action.Step(gameObject, Time.deltaTime))
+                if (r.target == null || r.action.Step(r.target, Time.deltaTime))
                 {
-                    actions.Remove(action);
+                    running.Remove(r);
                 }
             }
         }

@@ -45,10 +45,19 @@ namespace Fish
             {
                 diamond = msg.ud.diamond;
             }
-            if (msg.ud.conch >= 0)
+            if (msg.ud.conch >= 0 && msg.ud.conch != conch)
             {
                 conch = msg.ud.conch;
+                EventCenter.Trigger("evt_conch_success");
             }
+        }
+
+        /// <summary>
+        /// Takes a spend off the shown diamonds before the server's asset change arrives.
+        /// </summary>
+        public void SubtractDiamond(int count)
+        {
+            diamond -= count;
         }
 
         /// <summary>

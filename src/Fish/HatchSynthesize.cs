@@ -33,9 +33,10 @@ namespace Fish
             //动态更新
             Hatch.Instance.tabType = Hatch.TabType.Synthesize;
             // Each time the tab opens it starts grey with empty slots and cleared merge data.
-            // Stale selections from an earlier visit are dropped.
+            // Stale selections from an earlier visit, and a merge left unanswered, are dropped.
             Utils.SetGray(btnSynthes.GetComponent<Graphic>(), true);
             Hatch.Instance.synthesizeData.ClearData();
+            isSynthes = false;
             left.InitEgg();
             right.InitEgg();
             InitEggList();
@@ -103,8 +104,7 @@ namespace Fish
 
         void OnEvtSynthesizeSuccess(params object[] arr)
         {
-            // Always true here, so the fail sound branch never runs from this handler.
-            bool isSuccess =  true;
+            bool isSuccess = (bool)arr[0];
             // The resulting egg id is read from the second event argument.
             int getEgg = (int)arr[1];
             Utils.SetGray(btnSynthes.GetComponent<Graphic>(), true);
@@ -196,7 +196,7 @@ namespace Fish
 
         /// <summary>
         /// Checks run in order: two eggs placed, enough diamonds, no request already pending.
-        /// isSynthes blocks repeat sends until the success event clears it.
+        /// isSynthes blocks repeat sends until the merge's answer (success or not) clears it.
         /// </summary>
         public void OnBtnSynthes()
         {

@@ -31,6 +31,8 @@ namespace Fish
             EventCenter.Listen("hatch_on_click_egg", OnEvtClickEggItem);
             EventCenter.Listen("hatch_on_hatch_start", OnEvtHatchStart);
             EventCenter.Listen("hatch_on_del_hatch_pos", OnEvtDelPosition);
+            EventCenter.Listen("hatch_on_click_put", OnEvtClickPut);
+            EventCenter.Listen("evt_conch_success", OnEvtConchInfoChange);
             EventCenter.Listen("hatch_get_hatch_reward", OnEvtUpdateList);
             // These event names end in a space. Listen and Ignore must use the exact same string,
             // and triggers must match it too.
@@ -47,7 +49,7 @@ namespace Fish
             EventCenter.Ignore("hatch_on_click_egg", OnEvtClickEggItem);
             EventCenter.Ignore("hatch_on_hatch_start", OnEvtHatchStart);
             EventCenter.Ignore("hatch_on_del_hatch_pos", OnEvtDelPosition);
-            // This handler is never registered in OnEnable, so this Ignore has nothing to remove.
+            EventCenter.Ignore("hatch_on_click_put", OnEvtClickPut);
             EventCenter.Ignore("evt_conch_success", OnEvtConchInfoChange);
             EventCenter.Ignore("hatch_get_hatch_reward", OnEvtUpdateList);
             EventCenter.Ignore("hatch_unclock_position ", OnEvtUnclockPosition);

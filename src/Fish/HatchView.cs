@@ -17,14 +17,14 @@ namespace Fish
         {
             NetSender.GetHatchTotalInfo();
             Hatch.Instance.isShowWindow = false;
-            // The ripeness check starts 1 s after enabling and repeats every 5 s. It is never
-            // cancelled in OnDisable.
+            // The ripeness check starts 1 s after enabling and repeats every 5 s until disabled.
             InvokeRepeating(nameof(TictGameDot), 1f, 5);
             EventCenter.Listen("hatch_total_info", OnEvtHatchTotlaInfo);
         }
 
         private void OnDisable()
         {
+            CancelInvoke(nameof(TictGameDot));
             EventCenter.Ignore("hatch_total_info", OnEvtHatchTotlaInfo);
         }
 

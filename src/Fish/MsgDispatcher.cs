@@ -49,7 +49,7 @@ namespace Fish
             Add(1009, o => new MsgGameNotifyReport(o), null, m => GameNotify.Inst.OnMsgGameNotifyUpdate((MsgGameNotifyReport)m));
             Add(1010, o => new MsgUserInfo(o), null, m => Me.SetUserInfo((MsgUserInfo)m));
             // Activities.
-            Add(2018, o => new MsgNewActivityUpdate(o));
+            Add(2018, o => new MsgNewActivityUpdate(o), null, m => Hall.SetActivities((MsgNewActivityUpdate)m));
             Add(2103, o => new MsgNewBattreryReward(o));
             Add(2104, o => new MsgNewBattreryLevelUp(o));
             Add(2119, o => new MsgMonthMemReward(o));
@@ -85,6 +85,18 @@ namespace Fish
             Add(2171, o => new MsgGetBossSlotTenRewards(o));
             Add(2180, o => new MsgCardBookInfo(o));
             Add(2181, o => new MsgCardBookMainInfo(o));
+            // Hatching.
+            Add(2200, o => new MsgHatchStaticInfo(o), null, m => Hatch.Instance.SetStaticInfo((MsgHatchStaticInfo)m));
+            Add(2201, o => new MsgHatchTotalInfo(o), "hatch_total_info", m => Hatch.Instance.SetTotalInfo((MsgHatchTotalInfo)m));
+            Add(2202, o => new MsgHatchResult(o), null, m => HatchReply((MsgHatchResult)m, "hatch_on_hatch_start", "hatch_update_egg_list "));
+            Add(2203, o => new MsgHatchResult(o), null, m =>
+            {
+                MsgHatchResult r = (MsgHatchResult)m;
+                EventCenter.Trigger("hatch_get_hatch_reward", r.mult, r.rewards, r.eggId);
+            });
+            Add(2204, o => new MsgHatchResult(o), null, m => HatchReply((MsgHatchResult)m, "hatch_unclock_position "));
+            Add(2205, o => new MsgHatchResult(o), null, m => EventCenter.Trigger("hatch_synthesize_success", ((MsgHatchResult)m).code == 0, ((MsgHatchResult)m).eggId));
+            Add(2206, o => new MsgHatchResult(o), null, m => ShowReward(((MsgHatchResult)m).rewards));
             Add(2190, o => new MsgGetShareInfo(o), null, m => ShareMgr.inst.OnMsgGetShareInfo((MsgGetShareInfo)m));
             AddRaw(2191, o => ActivityPushGiftModel.inst.HandleGiftInfoMessage(o));
             AddRaw(2192, o => ActivityPushGiftModel.inst.HandleGetGiftMessage(o));
@@ -100,6 +112,20 @@ namespace Fish
             Add(3008, o => new MsgChatEmoji(o));
             Add(3009, o => new MsgGetBossSlotLeftTimes(o));
             Add(3010, o => new MsgNewBatteryChangeBatteryGame(o));
+        }
+
+        /// <summary>
+        /// A hatch action that went through raises its events.
+        /// </summary>
+        private static void HatchReply(MsgHatchResult msg, params string[] events)
+        {
+            if (msg.code == 0)
+            {
+                foreach (string evt in events)
+                {
+                    EventCenter.Trigger(evt);
+                }
+            }
         }
 
         private static void GunboxReward(MsgBase msg, List<MsgGiftItem> rewards)

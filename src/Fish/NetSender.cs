@@ -181,6 +181,48 @@ namespace Fish
             SendFishMsg("game", "ballinko_heat_pro_info", "isOpen", isOpen);
         }
 
+        /// <summary>
+        /// Asks for the hatching rules, then for the player's hatching.
+        /// </summary>
+        public static void GetHatchStaticInfo()
+        {
+            SendFishMsg("game", "hatch_static_info");
+        }
+
+        public static void GetHatchTotalInfo()
+        {
+            SendFishMsg("game", "hatch_total_info");
+        }
+
+        /// <summary>
+        /// Puts an egg (kind id) into a hatch slot.
+        /// </summary>
+        public static void GetStartHatch(int position, int kindId)
+        {
+            SendFishMsg("game", "hatch_start", "position", position, "kindId", kindId);
+        }
+
+        /// <summary>
+        /// Merges two eggs (kind ids).
+        /// </summary>
+        public static void GetHatchEggSynthesize(int kindId1, int kindId2)
+        {
+            SendFishMsg("game", "hatch_synthesize", "kindId1", kindId1, "kindId2", kindId2);
+        }
+
+        /// <summary>
+        /// Unlocks the next hatch slot with conch.
+        /// </summary>
+        public static void GetHatchUnclockPosition()
+        {
+            SendFishMsg("game", "hatch_unlock_position");
+        }
+
+        public static void GetHatchTaskRewards(string taskId)
+        {
+            SendFishMsg("game", "hatch_task_reward", "taskId", taskId);
+        }
+
         public static void SendUseWingBox(int kindId)
         {
             SendFishMsg("item", "use_wing_box", "itemId", kindId);

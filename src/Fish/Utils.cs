@@ -69,16 +69,26 @@ namespace Fish
         }
 
         /// <summary>
-        /// Greys an image out, as for a button that can't be used.
+        /// Greys a graphic out, as for a button that can't be used; with children, the graphics
+        /// under it too.
         /// </summary>
-        public static void SetGray(UnityEngine.UI.Image image)
+        public static void SetGray(UnityEngine.UI.Graphic graphic, bool children = false)
         {
-            image.color = Color.gray;
+            SetColor(graphic, children, Color.gray);
         }
 
-        public static void SetNormal(UnityEngine.UI.Image image)
+        public static void SetNormal(UnityEngine.UI.Graphic graphic, bool children = false)
         {
-            image.color = Color.white;
+            SetColor(graphic, children, Color.white);
+        }
+
+        private static void SetColor(UnityEngine.UI.Graphic graphic, bool children, Color color)
+        {
+            UnityEngine.UI.Graphic[] graphics = children ? graphic.GetComponentsInChildren<UnityEngine.UI.Graphic>() : new[] { graphic };
+            foreach (UnityEngine.UI.Graphic g in graphics)
+            {
+                g.color = color;
+            }
         }
 
         /// <summary>

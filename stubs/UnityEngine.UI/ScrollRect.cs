@@ -1,4 +1,6 @@
 // Stand-in for Unity UI (UnityEngine.UI): ScrollRect, which holds its content and scroll position; nothing scrolls by itself.
+using UnityEngine.Events;
+
 namespace UnityEngine.UI
 {
     [RequireComponent(typeof(RectTransform))]
@@ -6,6 +8,13 @@ namespace UnityEngine.UI
     {
         [SerializeField] private RectTransform m_Content;
         private Vector2 m_NormalizedPosition = new Vector2(0f, 1f); // at the top left
+
+        public class ScrollRectEvent : UnityEvent<Vector2>
+        {
+        }
+
+        // Raised when the scroll position changes.
+        public ScrollRectEvent onValueChanged = new ScrollRectEvent();
 
         // On a placeholder without one it is "Viewport/Content" (made blank if missing), as in
         // the scroll view that the editor makes.
@@ -26,19 +35,26 @@ namespace UnityEngine.UI
         public Vector2 normalizedPosition
         {
             get { return m_NormalizedPosition; }
-            set { m_NormalizedPosition = value; }
+            set
+            {
+                if (value != m_NormalizedPosition)
+                {
+                    m_NormalizedPosition = value;
+                    onValueChanged.Invoke(value);
+                }
+            }
         }
 
         public float horizontalNormalizedPosition
         {
             get { return m_NormalizedPosition.x; }
-            set { m_NormalizedPosition.x = value; }
+            set { normalizedPosition = new Vector2(value, m_NormalizedPosition.y); }
         }
 
         public float verticalNormalizedPosition
         {
             get { return m_NormalizedPosition.y; }
-            set { m_NormalizedPosition.y = value; }
+            set { normalizedPosition = new Vector2(m_NormalizedPosition.x, value); }
         }
     }
 }

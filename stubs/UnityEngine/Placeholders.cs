@@ -18,7 +18,7 @@ namespace UnityEngine
     // concrete MonoBehaviour of the game's own (whose fields are then filled the same way, a few levels
     // deep) gets a blank child named after the field (a child of that name is reused) holding it;
     // arrays and List<T> of those get "arrays"["Type.field"] elements (default 0), children
-    // "<field>0", "<field>1", ...
+    // "<field>0", "<field>1", ... A field held elsewhere is pointed at by "refs": {"Type.field": "path"}.
     // Every object of a placeholder prefab, of its instances and every child made on demand is marked:
     // Transform.Find makes a missing path as blank children, and GetComponent (not GetComponents or the
     // InChildren/InParent forms) adds a missing concrete engine component blank, with Awake/OnEnable
@@ -152,11 +152,38 @@ namespace UnityEngine
                         }
                     }
                 }
+                if (doc.RootElement.TryGetProperty("refs", out element) && element.ValueKind == JsonValueKind.Object)
+                {
+                    foreach (JsonProperty p in element.EnumerateObject())
+                    {
+                        SetRef(prefab, created, p.Name, p.Value.GetString(), file);
+                    }
+                }
                 foreach (Component c in created)
                 {
                     FillFields(c, arrays);
                 }
             }
+        }
+
+        // "Type.field": "path": the field of the described component of that type points at the
+        // object at the path (for a field held elsewhere than a direct child named after it).
+        private static void SetRef(GameObject prefab, List<Component> created, string typeField, string path, string file)
+        {
+            int dot = typeField.LastIndexOf('.');
+            string typeName = dot < 0 ? "" : typeField.Substring(0, dot);
+            Component owner = created.Find(c => c.GetType().Name == typeName || c.GetType().FullName == typeName);
+            FieldInfo field = owner == null ? null : owner.GetType().GetField(typeField.Substring(dot + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (field == null)
+            {
+                Debug.LogError("Prefab description '" + file + "': refs." + typeField + " names no field of a described component.");
+                return;
+            }
+            GameObject target = MakePath(prefab, path);
+            object value = field.FieldType == typeof(GameObject) ? target
+                : field.FieldType == typeof(Transform) ? (object)target.m_Transform
+                : target.FindComponent(field.FieldType);
+            field.SetValue(owner, value);
         }
 
         private static GameObject MakePath(GameObject root, string path)
