@@ -53,8 +53,9 @@ namespace Fish.Tests
             Assert.Equal(2, PlayerPrefs.GetInt("fps_level"));
 
             Child(setting.groupReplay, 1).isOn = true;
-            Assert.Equal("权限申请失败！", Boot.LastBox().content.text);
-            Assert.False(ReplayKitMgr.Instance.ReplayPlayerSettingStates);
+            Assert.Equal("权限申请成功！", Boot.LastBox().content.text);
+            Assert.True(ReplayKitMgr.Instance.ReplayPlayerSettingStates);
+            ReplayKitMgr.Instance.ReplayPlayerSettingStates = false;
 
             setting.OnBtnDeleteAccount();
             Assert.Equal("com.game.sdk.SdkBridge.deleteAccount()", AndroidJavaClass.calls.Last());

@@ -7,7 +7,7 @@ namespace Fish
         public void OnBtnShare()
         {
             // Sends the share, then logs it under the same key.
-            NetSender.SendShareInfo("wx_share_3d_activity", (int)ShareMgr.inst.shareFrom[0], 0); //分享活动页面，分享来源 活动
+            NetSender.SendShareInfo("wx_share_3d_activity", ShareMgr.inst.shareFrom[0], 0); //分享活动页面，分享来源 活动
             NetSender.ReportNotify("wx_share_3d_activity");//分享日志
         }
 

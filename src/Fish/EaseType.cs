@@ -4,5 +4,7 @@ namespace Fish
     {
         Linear,
         QuadOut,
+        CubicIn,
+        BackOut,
     }
 }

@@ -130,8 +130,25 @@ namespace Fish
         {
             elapsed += dt;
             float t = duration <= 0 ? 1f : Mathf.Clamp01(elapsed / duration);
-            Apply(target, ease == EaseType.QuadOut ? t * (2f - t) : t);
+            Apply(target, Eased(t));
             return t >= 1f;
+        }
+
+        private float Eased(float t)
+        {
+            switch (ease)
+            {
+                case EaseType.QuadOut:
+                    return t * (2f - t);
+                case EaseType.CubicIn:
+                    return t * t * t;
+                case EaseType.BackOut:
+                    // Passes the end by a tenth, then settles back.
+                    t -= 1f;
+                    return t * t * (2.70158f * t + 1.70158f) + 1f;
+                default:
+                    return t;
+            }
         }
 
         protected virtual void Apply(GameObject target, float t)

@@ -21,6 +21,11 @@ namespace Fish
             Show(null, null, text);
         }
 
+        public void Show(MessageCallback ok, string text)
+        {
+            Show(ok, null, text);
+        }
+
         public void Show(MessageCallback ok, MessageCallback cancel, string text)
         {
             this.ok = ok;

@@ -150,6 +150,22 @@ namespace Fish
         }
 
         /// <summary>
+        /// Asks what to share; the reply (MsgGetShareInfo) carries it back with the source.
+        /// </summary>
+        public static void SendShareInfo(string shareKey, string from, int bossId)
+        {
+            SendFishMsg("game", "share_info", "key", shareKey, "from", from, "bossId", bossId);
+        }
+
+        /// <summary>
+        /// Logs a share.
+        /// </summary>
+        public static void ReportNotify(string shareKey)
+        {
+            SendFishMsg("game", "share_notify", "key", shareKey);
+        }
+
+        /// <summary>
         /// Claims the reward of a share.
         /// </summary>
         public static void SendShareReward(string shareKey)

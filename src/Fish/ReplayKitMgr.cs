@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using UnityEngine.Apple.ReplayKit;
 
@@ -22,6 +23,17 @@ namespace Fish
             /// Shares a filmed video instead; nothing is recorded.
             /// </summary>
             ShareHumanVideo,
+        }
+
+        /// <summary>
+        /// Where the share video made from the last recording stands.
+        /// </summary>
+        public enum MakeStates
+        {
+            Idle,
+            Progressing,
+            Succeed,
+            Failed,
         }
 
         private const string PlayerSettingKey = "replay_player_setting";
@@ -49,6 +61,13 @@ namespace Fish
         public EVideoShareType VideoShareType = EVideoShareType.ShareReplayVideo;
 
         /// <summary>
+        /// The share video made from the last recording.
+        /// </summary>
+        public string ShareVideoPath;
+
+        private MakeStates _makeState = MakeStates.Idle;
+
+        /// <summary>
         /// The player's choice to record, kept in PlayerPrefs.
         /// </summary>
         public bool ReplayPlayerSettingStates
@@ -70,6 +89,35 @@ namespace Fish
             return !ReplayKit.isRecording;
         }
 
+        public bool IsRecording()
+        {
+            return ReplayKit.isRecording;
+        }
+
+        public MakeStates GetMakeStates()
+        {
+            return _makeState;
+        }
+
+        public bool IsShareVideoAvaliable()
+        {
+            return _makeState == MakeStates.Succeed && File.Exists(ShareVideoPath);
+        }
+
+        public void SaveVideoToGallery(string path)
+        {
+            Framework4Unity.Instance.sdkInterface.SaveVideoToGallery(path);
+        }
+
+        /// <summary>
+        /// Saves the video to the album, then opens the app to share it from there.
+        /// </summary>
+        public void ShareVideoToAPP(string path, string appCode)
+        {
+            SaveVideoToGallery(path);
+            Framework4Unity.Instance.sdkInterface.OpenApp(appCode);
+        }
+
         /// <summary>
         /// Records a three-second test clip.
         /// </summary>
@@ -79,26 +127,42 @@ namespace Fish
         }
 
         /// <summary>
-        /// Records each round from its begin to its end, in seconds from now.
+        /// Records each round from its begin to its end, in seconds from now; after the last one the
+        /// share video is made from the recording.
         /// </summary>
         public void StartRecording(List<Config.RecordRound> rounds)
         {
-            foreach (Config.RecordRound round in rounds)
-            {
-                StartCoroutine(Record(round));
-            }
+            _makeState = MakeStates.Idle;
+            StartCoroutine(Record(rounds));
         }
 
-        private IEnumerator Record(Config.RecordRound round)
+        private IEnumerator Record(List<Config.RecordRound> rounds)
         {
-            yield return new WaitForSeconds(round.BeginTime);
-            if (!ReplayKit.StartRecording())
+            float now = 0f;
+            foreach (Config.RecordRound round in rounds)
             {
-                Debug.LogWarning("Screen recording did not start: " + ReplayKit.lastError);
-                yield break;
+                yield return new WaitForSeconds(round.BeginTime - now);
+                if (!ReplayKit.StartRecording())
+                {
+                    Debug.LogWarning("Screen recording did not start: " + ReplayKit.lastError);
+                    yield break;
+                }
+                yield return new WaitForSeconds(round.EndTime - round.BeginTime);
+                ReplayKit.StopRecording();
+                now = round.EndTime;
             }
-            yield return new WaitForSeconds(round.EndTime - round.BeginTime);
-            ReplayKit.StopRecording();
+            MakeShareVideo(ShareMgr.inst.bossId);
+        }
+
+        private void MakeShareVideo(int bossId)
+        {
+            _makeState = MakeStates.Progressing;
+            string path = System.IO.Path.Combine(Application.persistentDataPath, "share_" + bossId + ".mp4");
+            FFmpegMgr.Instance.MakeShareVideo(bossId, path, succeed =>
+            {
+                ShareVideoPath = path;
+                _makeState = succeed ? MakeStates.Succeed : MakeStates.Failed;
+            });
         }
     }
 }

@@ -76,6 +76,19 @@ namespace Fish
             bridge.CallStatic("sharePic", shareType, title, contents, path);
         }
 
+        public void SaveVideoToGallery(string path)
+        {
+            bridge.CallStatic("saveVideoToGallery", path);
+        }
+
+        /// <summary>
+        /// Opens the app ("weixin", "qq", "douyin") to share from the phone's album.
+        /// </summary>
+        public void OpenApp(string appCode)
+        {
+            bridge.CallStatic("openApp", appCode);
+        }
+
         /// <summary>
         /// Opens customer service; vipFlag "1" gives the VIP line.
         /// </summary>

@@ -1,4 +1,3 @@
-using MotionFramework.Network;
 using MotionFramework.Utility;
 using Newtonsoft.Json;
 using UnityEngine;

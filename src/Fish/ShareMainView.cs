@@ -1,6 +1,5 @@
 using System.Collections;
 using System.IO;
-using MotionFramework.Network;
 using RenderHeads.Media.AVProVideo;
 using UnityEngine;
 using UnityEngine.UI;

@@ -176,6 +176,10 @@ namespace Fish
             ShowLog($"Try show share entry : ShareType = {LatestBossShareInfo.ShareType} BossID = {LatestBossShareInfo.BossID}");
             if(LatestBossShareInfo.BossID > 0) // Boss分享，显示分享的入口
             {
+                if (GameObject.Find("share_entry") == null)
+                {
+                    UIPopup.Load("ui_share", "share_entry", false);
+                }
                 EventCenter.Trigger("evt_show_share_dock");
                 // Marks that the share entry has been shown, which ends the first-share bypass in
                 // the Check*ShareCondition methods.

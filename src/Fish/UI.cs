@@ -17,6 +17,11 @@ namespace Fish
                 if (_canvas == null)
                 {
                     _canvas = CreateRoot("Canvas");
+                    // The canvas is drawn by a UI camera that sees the UI space, in canvas units.
+                    Camera camera = CreateRoot("UICamera").gameObject.AddComponent<Camera>();
+                    camera.orthographic = true;
+                    camera.orthographicSize = Position.halfUIHeight;
+                    _canvas.gameObject.AddComponent<Canvas>().worldCamera = camera;
                 }
                 return _canvas;
             }

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Net.Http;
 using UnityEngine;
 
 namespace Fish
@@ -118,6 +120,26 @@ namespace Fish
             {
                 UnityEngine.Object.Destroy(child.gameObject);
             }
+        }
+
+        private static HttpClient http = new HttpClient();
+
+        /// <summary>
+        /// Downloads the share picture to the sandbox (beauty_share.png), where the SDK's picture
+        /// share reads it.
+        /// </summary>
+        public static void HttpImgPngToNative(string url)
+        {
+            string path = System.IO.Path.Combine(Application.persistentDataPath, "beauty_share.png");
+            http.GetByteArrayAsync(url).ContinueWith(task =>
+            {
+                if (task.IsFaulted)
+                {
+                    Debug.LogWarning("Share picture not downloaded: " + task.Exception.GetBaseException().Message);
+                    return;
+                }
+                File.WriteAllBytes(path, task.Result);
+            });
         }
     }
 }

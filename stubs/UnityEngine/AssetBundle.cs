@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): asset bundles (plain folders) and the asset types.
 using System;
+using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
@@ -81,12 +82,105 @@ namespace UnityEngine
         }
     }
 
+    public enum TextureFormat
+    {
+        RGBA32 = 4,
+    }
+
+    // Holds its pixels (row 0 at the bottom); the screen it reads from is blank (opaque black).
     public class Texture2D : Texture
     {
+        private Color32[] m_Pixels;
+
         public Texture2D(int width, int height)
         {
             m_Width = width;
             m_Height = height;
+            m_Pixels = new Color32[width * height];
+        }
+
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
+            : this(width, height)
+        {
+        }
+
+        public void SetPixels32(Color32[] colors)
+        {
+            if (colors.Length != m_Pixels.Length)
+            {
+                throw new ArgumentException("Texture2D.SetPixels32: size of data to be filled was larger than the size of the texture.");
+            }
+            colors.CopyTo(m_Pixels, 0);
+        }
+
+        public Color32[] GetPixels32()
+        {
+            return (Color32[])m_Pixels.Clone();
+        }
+
+        public void Apply()
+        {
+        }
+
+        public void ReadPixels(Rect source, int destX, int destY)
+        {
+            for (int y = 0; y < (int)source.height && destY + y < m_Height; y++)
+            {
+                for (int x = 0; x < (int)source.width && destX + x < m_Width; x++)
+                {
+                    m_Pixels[(destY + y) * m_Width + destX + x] = new Color32(0, 0, 0, 255);
+                }
+            }
+        }
+
+        // A PNG file of the pixels: 8-bit RGBA, rows top first, each unfiltered.
+        public byte[] EncodeToPNG()
+        {
+            var raw = new MemoryStream();
+            for (int y = m_Height - 1; y >= 0; y--)
+            {
+                raw.WriteByte(0);
+                for (int x = 0; x < m_Width; x++)
+                {
+                    Color32 c = m_Pixels[y * m_Width + x];
+                    raw.Write(new[] { c.r, c.g, c.b, c.a }, 0, 4);
+                }
+            }
+            var packed = new MemoryStream();
+            using (var zlib = new System.IO.Compression.ZLibStream(packed, System.IO.Compression.CompressionLevel.Optimal, true))
+            {
+                raw.WriteTo(zlib);
+            }
+            var png = new MemoryStream();
+            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
+            byte[] header = new byte[13];
+            BinaryPrimitives.WriteInt32BigEndian(header, m_Width);
+            BinaryPrimitives.WriteInt32BigEndian(header.AsSpan(4), m_Height);
+            header[8] = 8;
+            header[9] = 6;
+            WriteChunk(png, "IHDR", header);
+            WriteChunk(png, "IDAT", packed.ToArray());
+            WriteChunk(png, "IEND", new byte[0]);
+            return png.ToArray();
+        }
+
+        private static void WriteChunk(Stream png, string type, byte[] data)
+        {
+            byte[] buffer = new byte[data.Length + 12];
+            BinaryPrimitives.WriteInt32BigEndian(buffer, data.Length);
+            Encoding.ASCII.GetBytes(type, 0, 4, buffer, 4);
+            data.CopyTo(buffer, 8);
+            uint crc = 0xFFFFFFFF;
+            for (int i = 4; i < data.Length + 8; i++)
+            {
+                crc ^= buffer[i];
+                for (int k = 0; k < 8; k++)
+                {
+                    crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
+                }
+            }
+            BinaryPrimitives.WriteUInt32BigEndian(buffer.AsSpan(data.Length + 8), ~crc);
+            png.Write(buffer, 0, buffer.Length);
         }
     }
 

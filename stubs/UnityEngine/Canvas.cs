@@ -6,6 +6,7 @@ namespace UnityEngine
     {
         private int m_SortingOrder;
         private bool m_OverrideSorting;
+        private Camera m_WorldCamera;
 
         public int sortingOrder
         {
@@ -17,6 +18,12 @@ namespace UnityEngine
         {
             get { return m_OverrideSorting; }
             set { m_OverrideSorting = value; }
+        }
+
+        public Camera worldCamera
+        {
+            get { return m_WorldCamera; }
+            set { m_WorldCamera = value; }
         }
     }
 

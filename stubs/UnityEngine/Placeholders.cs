@@ -166,14 +166,14 @@ namespace UnityEngine
             }
         }
 
-        // "Type.field": "path": the field of the described component of that type points at the
+        // "Type.field": "path": the field of each described component of that type points at the
         // object at the path (for a field held elsewhere than a direct child named after it).
         private static void SetRef(GameObject prefab, List<Component> created, string typeField, string path, string file)
         {
             int dot = typeField.LastIndexOf('.');
             string typeName = dot < 0 ? "" : typeField.Substring(0, dot);
-            Component owner = created.Find(c => c.GetType().Name == typeName || c.GetType().FullName == typeName);
-            FieldInfo field = owner == null ? null : owner.GetType().GetField(typeField.Substring(dot + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            List<Component> owners = created.FindAll(c => c.GetType().Name == typeName || c.GetType().FullName == typeName);
+            FieldInfo field = owners.Count == 0 ? null : owners[0].GetType().GetField(typeField.Substring(dot + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (field == null)
             {
                 Debug.LogError("Prefab description '" + file + "': refs." + typeField + " names no field of a described component.");
@@ -183,7 +183,10 @@ namespace UnityEngine
             object value = field.FieldType == typeof(GameObject) ? target
                 : field.FieldType == typeof(Transform) ? (object)target.m_Transform
                 : target.FindComponent(field.FieldType);
-            field.SetValue(owner, value);
+            foreach (Component owner in owners)
+            {
+                field.SetValue(owner, value);
+            }
         }
 
         private static GameObject MakePath(GameObject root, string path)
