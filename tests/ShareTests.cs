@@ -19,6 +19,11 @@ namespace Fish.Tests
             Boot.Start();
             PlayerPrefs.DeleteKey("STR_FIRST_SHARE_KEY");
             AndroidJavaClass.calls.Clear();
+            // A recording that an earlier test left running ends with it.
+            if (ReplayKit.isRecording)
+            {
+                ReplayKit.StopRecording();
+            }
             ReplayKit.calls.Clear();
             ReplayKitMgr.Instance.ReplayPlayerSettingStates = false;
             ShareMgr.inst.LatestBossShareInfo = null;

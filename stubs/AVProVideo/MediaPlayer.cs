@@ -78,11 +78,6 @@ namespace RenderHeads.Media.AVProVideo
             m_Playback.Advance(Time.deltaTime);
         }
 
-        private void OnDestroy()
-        {
-            CloseMedia();
-        }
-
         private sealed class Playback : IMediaControl, IMediaInfo
         {
             private bool m_Open;
@@ -134,7 +129,7 @@ namespace RenderHeads.Media.AVProVideo
             // Clamped to 0..duration; nothing open: no effect.
             public void Seek(double time)
             {
-                if (!m_Open || double.IsNaN(time))
+                if (!m_Open)
                 {
                     return;
                 }
