@@ -13,6 +13,15 @@ namespace Fish
         }
 
         /// <summary>
+        /// loop marks an event that repeats until stopped; whether it repeats is the event's own
+        /// setting, so both play the same way.
+        /// </summary>
+        public static FmodSoundStudioEmitter PlayEffect(string name, bool loop)
+        {
+            return PlayEffect(name);
+        }
+
+        /// <summary>
         /// Plays a looping event, such as an activity's music, unless it already plays.
         /// </summary>
         public static void SetParameterEffect(string name)

@@ -37,6 +37,14 @@ namespace Fish
             return new ScaleToAction() { duration = duration, to = new Vector3(x, y, z) };
         }
 
+        /// <summary>
+        /// Turns the target by the angle in degrees, about its z axis.
+        /// </summary>
+        public static GAction RotateBy(float duration, float angle)
+        {
+            return new RotateByAction() { duration = duration, angle = angle };
+        }
+
         public static GAction Show()
         {
             return new CallAction() { func = target => target.SetActive(true) };
@@ -322,6 +330,23 @@ namespace Fish
             protected override void Apply(GameObject target, float t)
             {
                 target.transform.localScale = Vector3.Lerp(from, to, t);
+            }
+        }
+
+        private class RotateByAction : GAction
+        {
+            public float angle;
+            private Vector3 from;
+
+            public override void Start(GameObject target)
+            {
+                base.Start(target);
+                from = target.transform.localEulerAngles;
+            }
+
+            protected override void Apply(GameObject target, float t)
+            {
+                target.transform.localEulerAngles = from + new Vector3(0, 0, angle * t);
             }
         }
 

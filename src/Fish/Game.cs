@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace Fish
 {
     /// <summary>
@@ -18,9 +20,47 @@ namespace Fish
         /// </summary>
         public static bool playing;
         public static GamePlayers players = new GamePlayers();
+        public static GamePlay play = new GamePlay();
         /// <summary>
         /// Whether the hostess voice plays on rewards.
         /// </summary>
         public static bool isLzlAudioOpen = true;
+
+        /// <summary>
+        /// The server seated the player: the room's clock and open cannons are set, and its view
+        /// is made with its seats and fish.
+        /// </summary>
+        public static void Enter(MsgEnterRoom msg)
+        {
+            Release();
+            roomId = msg.roomId;
+            seatId = msg.seatId;
+            playing = true;
+            Utils.SetServerTime(msg.time);
+            Config.RefreshCannon(msg.cannons);
+            new GameObject("GameView").AddComponent<GameView>();
+            foreach (PlayerInfo player in msg.players)
+            {
+                GameView.inst.AddPlayer(player);
+            }
+            GameView.inst.AddFishes(msg.fishes);
+            EventCenter.Trigger("set_lock_mark", players.me.lockFishId);
+        }
+
+        /// <summary>
+        /// Leaves the room: its view goes, and the session starts empty.
+        /// </summary>
+        public static void Release()
+        {
+            if (GameView.inst != null)
+            {
+                Object.Destroy(GameView.inst.gameObject);
+                GameView.inst = null;
+            }
+            roomId = 0;
+            playing = false;
+            players = new GamePlayers();
+            play = new GamePlay();
+        }
     }
 }

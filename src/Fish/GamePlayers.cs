@@ -10,6 +10,14 @@ namespace Fish
         private Dictionary<int, PlayerInfo> bySeat = new Dictionary<int, PlayerInfo>();
 
         /// <summary>
+        /// The local player.
+        /// </summary>
+        public PlayerInfo me
+        {
+            get { return Get(Game.seatId); }
+        }
+
+        /// <summary>
         /// The player on the seat, or null for an empty seat.
         /// </summary>
         public PlayerInfo Get(int seatId)
@@ -17,6 +25,11 @@ namespace Fish
             PlayerInfo player;
             bySeat.TryGetValue(seatId, out player);
             return player;
+        }
+
+        public void Add(PlayerInfo player)
+        {
+            bySeat[player.seatId] = player;
         }
     }
 }

@@ -1,17 +1,128 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Fish
 {
     /// <summary>
-    /// The room's view of the fish: the fish views are its children.
+    /// The room while the player sits in it: the live fish, each a FishView prefab of the "fish"
+    /// bundle named by its resource id, placed in the view where the server says; and each seat's
+    /// cannon, wing and (the player's own) tips in the UI. It takes the room's messages while it
+    /// lives; Game.Release ends it.
     /// </summary>
     public class GameView : MonoBehaviour
     {
         public static GameView inst;
 
+        private List<FishNode> fishes = new List<FishNode>();
+        private Dictionary<int, PlayerWeapon> weapons = new Dictionary<int, PlayerWeapon>();
+        private Transform seats;
+        private bool frozen;
+
         void Awake()
         {
             inst = this;
+            seats = new GameObject("Seats", typeof(RectTransform)).transform;
+            seats.SetParent(UI.view, false);
+            gameObject.AddComponent<PlayerWingAutoLock>();
+        }
+
+        void OnDestroy()
+        {
+            Destroy(seats.gameObject);
+        }
+
+        void OnEnable()
+        {
+            EventCenter.Listen("MsgPlayerJoin", OnMsgPlayerJoin);
+            EventCenter.Listen("MsgFishAdd", OnMsgFishAdd);
+            EventCenter.Listen("MsgFireResponse", OnMsgFireResponse);
+            EventCenter.Listen("MsgFireBroadcast", OnMsgFireBroadcast);
+            EventCenter.Listen("MsgCatchSuccess", OnMsgCatchSuccess);
+            EventCenter.Listen("MsgCatchFailed", OnMsgCatchFailed);
+            EventCenter.Listen("MsgFury", OnMsgFury);
+            EventCenter.Listen("MsgLockFish", OnMsgLockFish);
+            EventCenter.Listen("MsgFreeze", OnMsgFreeze);
+            EventCenter.Listen("MsgWeaponUnlock", OnMsgWeaponUnlock);
+            EventCenter.Listen("MsgDressWing", OnMsgDressWing);
+            EventCenter.Listen("auto_lock_fish", OnEventAutoLockFish);
+        }
+
+        void OnDisable()
+        {
+            EventCenter.Ignore("MsgPlayerJoin", OnMsgPlayerJoin);
+            EventCenter.Ignore("MsgFishAdd", OnMsgFishAdd);
+            EventCenter.Ignore("MsgFireResponse", OnMsgFireResponse);
+            EventCenter.Ignore("MsgFireBroadcast", OnMsgFireBroadcast);
+            EventCenter.Ignore("MsgCatchSuccess", OnMsgCatchSuccess);
+            EventCenter.Ignore("MsgCatchFailed", OnMsgCatchFailed);
+            EventCenter.Ignore("MsgFury", OnMsgFury);
+            EventCenter.Ignore("MsgLockFish", OnMsgLockFish);
+            EventCenter.Ignore("MsgFreeze", OnMsgFreeze);
+            EventCenter.Ignore("MsgWeaponUnlock", OnMsgWeaponUnlock);
+            EventCenter.Ignore("MsgDressWing", OnMsgDressWing);
+            EventCenter.Ignore("auto_lock_fish", OnEventAutoLockFish);
+        }
+
+        /// <summary>
+        /// A fish whose path time is up leaves the screen; frozen fish wait.
+        /// </summary>
+        void Update()
+        {
+            if (frozen)
+            {
+                return;
+            }
+            foreach (FishNode fish in fishes.ToArray())
+            {
+                fish.leftTime -= Time.deltaTime;
+                if (fish.leftTime <= 0)
+                {
+                    FishDie(fish.fishId, FishDieBlendsReason.OUTSIDE, 0);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Seats the player: the cannon (ui_cannon) with its playerInfo set before it starts, the
+        /// wing, and on the player's own seat the tips.
+        /// </summary>
+        public void AddPlayer(PlayerInfo player)
+        {
+            Game.players.Add(player);
+            int relativeSeat = Position.GetRelativeSeat(player.seatId);
+            GameObject cannon = Asset.LoadPrefab(seats, "ui_cannon", "cannon_" + Config.GetCannonResStr(player.cannonId));
+            cannon.transform.localPosition = Position.GetCannonPositionUI(relativeSeat);
+            if (relativeSeat >= 2)
+            {
+                cannon.transform.localEulerAngles = new Vector3(0, 0, 180);
+            }
+            PlayerWeapon weapon = cannon.GetComponent<PlayerWeapon>();
+            weapon.playerInfo = player;
+            weapons[player.seatId] = weapon;
+            PlayerWing wing = new GameObject("wing_" + player.seatId).AddComponent<PlayerWing>();
+            wing.transform.SetParent(seats, false);
+            wing.transform.localPosition = Position.GetSwingPositionUI(relativeSeat);
+            wing.Init(player);
+            if (player.seatId == Game.seatId)
+            {
+                Asset.LoadPrefab(seats, "ui_game", "player_tips");
+            }
+        }
+
+        /// <summary>
+        /// Each fish starts on its path where the server's clock puts it.
+        /// </summary>
+        public void AddFishes(List<FishNode> list)
+        {
+            foreach (FishNode fish in list)
+            {
+                fish.view = Asset.LoadPrefab<FishView>(transform, "fish", fish.fishResId.ToString());
+                fish.view.transform.localPosition = Position.ConvertPtView(Position.Design2View(fish.pos));
+                fish.view.Init(fish.fishResId, fish.fishId, fish.enterTime, fish.frozenTime, fish.pathId);
+                List<float> times = Path.Get(fish.pathId).times;
+                fish.leftTime = (float)(times[times.Count - 1] - (Utils.GetServerTimeElapse(fish.frozenTime) - fish.enterTime));
+                fishes.Add(fish);
+            }
         }
 
         public FishView GetFishByFishId(int fishId)
@@ -24,6 +135,220 @@ namespace Fish
                 }
             }
             return null;
+        }
+
+        /// <summary>
+        /// Where the fish is, in UI units; the centre for a fish not in the room.
+        /// </summary>
+        public Vector2 GetFishPosUI(int fishId)
+        {
+            FishNode fish = fishes.Find(f => f.fishId == fishId);
+            return fish == null ? Vector2.zero : Position.View2UI(fish.view.transform.position);
+        }
+
+        /// <summary>
+        /// The live fish in view, in the order they came.
+        /// </summary>
+        public List<FishNode> GetFishesInScreen()
+        {
+            return fishes.FindAll(f => Position.CheckInScreenView(f.view.transform.position));
+        }
+
+        /// <summary>
+        /// The fish dies for the reason (FishDieBlendsReason) at the seat's hand: its view plays
+        /// the death and goes 3 s later, and fish_die (fishId, seatId, reason) is raised.
+        /// </summary>
+        public void FishDie(int fishId, int reason, int seatId, List<MsgCommonItem> items = null)
+        {
+            FishNode fish = fishes.Find(f => f.fishId == fishId);
+            if (fish == null)
+            {
+                Debug.LogWarning("No fish " + fishId + " in the room to die");
+                return;
+            }
+            fishes.Remove(fish);
+            fish.view.Die(reason, seatId, items);
+            Destroy(fish.view.gameObject, 3);
+            EventCenter.Trigger("fish_die", fishId, seatId, reason);
+            PlayerInfo me = Game.players.me;
+            if (me.lockFishId == fishId)
+            {
+                me.lockFishId = 0;
+                EventCenter.Trigger("set_lock_mark", 0);
+            }
+        }
+
+        void OnMsgPlayerJoin(object[] arr)
+        {
+            AddPlayer(((MsgPlayerJoin)arr[0]).player);
+        }
+
+        void OnMsgFishAdd(object[] arr)
+        {
+            AddFishes(((MsgFishAdd)arr[0]).fishes);
+        }
+
+        /// <summary>
+        /// The reply to the player's own shot: a reason other than 0 refuses it.
+        /// </summary>
+        void OnMsgFireResponse(object[] arr)
+        {
+            MsgFireResponse msg = (MsgFireResponse)arr[0];
+            EventCenter.Trigger("fire_allow", Game.seatId, msg.reason == 0);
+            if (msg.reason == 0)
+            {
+                Fire(Game.seatId, msg.weaponId, msg.totalGold);
+            }
+        }
+
+        void OnMsgFireBroadcast(object[] arr)
+        {
+            MsgFireBroadcast msg = (MsgFireBroadcast)arr[0];
+            Fire(msg.seatId, msg.weaponId, msg.gold);
+        }
+
+        /// <summary>
+        /// The seat's cannon fires with the weapon, leaving the player the gold.
+        /// </summary>
+        void Fire(int seatId, int weaponId, long gold)
+        {
+            PlayerInfo player = Game.players.Get(seatId);
+            if (player == null)
+            {
+                Debug.LogWarning("A shot from the empty seat " + seatId);
+                return;
+            }
+            player.gold = gold;
+            if (player.curWeapon.weaponId != weaponId)
+            {
+                player.curWeapon = new PlayerInfo.WeaponInfo(weaponId);
+            }
+            weapons[seatId].Fire();
+            EventCenter.Trigger("player_fire", player.userId);
+        }
+
+        void OnMsgCatchSuccess(object[] arr)
+        {
+            MsgCatchSuccess msg = (MsgCatchSuccess)arr[0];
+            FishDie(msg.fishId, FishDieBlendsReason.BULLET, msg.seatId, msg.items);
+        }
+
+        /// <summary>
+        /// A bullet hit the fish without catching it.
+        /// </summary>
+        void OnMsgCatchFailed(object[] arr)
+        {
+            FishNode fish = fishes.Find(f => f.fishId == ((MsgCatchFailed)arr[0]).fishId);
+            if (fish != null)
+            {
+                fish.view.OnBulletHit();
+            }
+        }
+
+        /// <summary>
+        /// Fury changes the cannon: rare guns change form while it lasts.
+        /// </summary>
+        void OnMsgFury(object[] arr)
+        {
+            MsgFury msg = (MsgFury)arr[0];
+            PlayerInfo player = Game.players.Get(msg.seatId);
+            if (player == null)
+            {
+                return;
+            }
+            player.isFury = msg.isFury;
+            if (msg.seatId == Game.seatId)
+            {
+                Game.play.isSkillFury = msg.isFury;
+                Me.furyLevel = msg.furyLevel;
+            }
+            if (msg.isFury)
+            {
+                weapons[msg.seatId].PlayRareGunEffect();
+            }
+            else
+            {
+                weapons[msg.seatId].StopRareGunEffect();
+            }
+        }
+
+        void OnMsgLockFish(object[] arr)
+        {
+            MsgLockFish msg = (MsgLockFish)arr[0];
+            PlayerInfo player = Game.players.Get(msg.seatId);
+            if (player == null)
+            {
+                return;
+            }
+            player.lockFishId = msg.fishId;
+            EventCenter.Trigger(msg.fishId != 0 ? "battery_lock_fish" : "battery_unlock_fish", msg.seatId, msg.fishId);
+            if (msg.seatId == Game.seatId)
+            {
+                EventCenter.Trigger("set_lock_mark", msg.fishId);
+            }
+        }
+
+        void OnMsgFreeze(object[] arr)
+        {
+            frozen = ((MsgFreeze)arr[0]).frozen;
+            foreach (FishNode fish in fishes)
+            {
+                if (frozen)
+                {
+                    fish.view.Freeze();
+                }
+                else
+                {
+                    fish.view.Unfreeze();
+                }
+            }
+        }
+
+        /// <summary>
+        /// weapon_upgrade (seatId, weaponId, award) shows the award on the player's own seat.
+        /// </summary>
+        void OnMsgWeaponUnlock(object[] arr)
+        {
+            MsgWeaponUnlock msg = (MsgWeaponUnlock)arr[0];
+            PlayerInfo player = Game.players.Get(msg.seatId);
+            if (player == null)
+            {
+                return;
+            }
+            player.maxWeapon = new PlayerInfo.WeaponInfo(msg.weaponId);
+            EventCenter.Trigger("weapon_upgrade", msg.seatId, msg.weaponId, msg.award);
+        }
+
+        /// <summary>
+        /// The seat's wing is swapped by PlayerWing; a wing of the player's own that locks by
+        /// itself looks for a fish when none is locked.
+        /// </summary>
+        void OnMsgDressWing(object[] arr)
+        {
+            MsgDressWing msg = (MsgDressWing)arr[0];
+            for (int seatId = 0; seatId < 4; seatId++)
+            {
+                PlayerInfo player = Game.players.Get(seatId);
+                if (player != null && player.userId == msg.userId)
+                {
+                    player.dressWing = msg.wingId + 10000;
+                }
+            }
+            if (msg.userId == Me.userId)
+            {
+                EventCenter.Trigger("set_lock_mark", Game.players.me.lockFishId);
+            }
+        }
+
+        /// <summary>
+        /// The wing's auto lock chose a fish (0: none yet); the server locks it.
+        /// </summary>
+        void OnEventAutoLockFish(object[] arr)
+        {
+            if ((int)arr[0] != 0)
+            {
+                NetSender.LockFish((int)arr[0]);
+            }
         }
     }
 }

@@ -34,6 +34,10 @@ namespace Fish
         public static int super_vip = -1;
         public static int weaponId;
         /// <summary>
+        /// The fury tier: a fury shot costs the weapon's cost times (furyLevel + 1).
+        /// </summary>
+        public static int furyLevel;
+        /// <summary>
         /// Allows selling items 3106 to 3109 that the server's sell list does not name.
         /// </summary>
         public static bool laserSaleStatus;

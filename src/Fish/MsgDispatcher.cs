@@ -112,6 +112,31 @@ namespace Fish
             Add(3008, o => new MsgChatEmoji(o));
             Add(3009, o => new MsgGetBossSlotLeftTimes(o));
             Add(3010, o => new MsgNewBatteryChangeBatteryGame(o));
+            // The room's own messages go to the room's view while it lives (GameView).
+            Add(3011, o => new MsgEnterRoom(o), null, m => Game.Enter((MsgEnterRoom)m));
+            Add(3012, o => new MsgPlayerJoin(o));
+            Add(3013, o => new MsgFishAdd(o));
+            Add(3014, o => new MsgFury(o));
+            Add(3015, o => new MsgLockFish(o));
+            Add(3016, o => new MsgFreeze(o));
+            Add(3017, o => new MsgGodOfWealthUp(o), null, m =>
+            {
+                MsgGodOfWealthUp up = (MsgGodOfWealthUp)m;
+                Handler.inst.goldOfWealthLevel = up.level;
+                Handler.inst.goldOfWealthValue = up.value;
+                EventCenter.Trigger("god_of_wealth_up", up.level, up.value, up.maxValue);
+            });
+            Add(3018, o => new MsgWeaponUnlock(o));
+            Add(3019, o => new MsgDressWing(o), null, m =>
+            {
+                MsgDressWing dress = (MsgDressWing)m;
+                if (dress.userId == Me.userId)
+                {
+                    Wing.inst.dressedWingId = dress.wingId;
+                    Wing.inst.autoLock = dress.autoLock;
+                }
+                EventCenter.Trigger("wing_dress", dress.userId, dress.wingId);
+            });
         }
 
         /// <summary>

@@ -60,6 +60,16 @@ namespace Fish
             SendFishMsg("game", "dress_wing", "wingId", wingKindId);
         }
 
+        /// <summary>
+        /// Locks the player's cannon on a fish.
+        /// </summary>
+        public static void LockFish(int fishId)
+        {
+            JObjectWrapper wrapper = WrapTableMsg("game", "lock_fish");
+            wrapper.SetParam("fishId", fishId);
+            NetCenter.Send(wrapper.jobj);
+        }
+
         public static void GetWingInfo()
         {
             SendFishMsg("game", "wing_info");

@@ -174,7 +174,7 @@ namespace Fish
             // Kills any running tween on bg without completing it, so a new hint restarts the
             // slide instead of fighting an older sequence.
             trans.DOKill(false);
-            var seq = DOTween.Sequence();
+            var seq = DOTween.Sequence().SetTarget(trans);
             seq.Append(trans.DOLocalMoveX(-200.0f, 0.0f));
             seq.Append(trans.DOLocalMoveX(0.0f, 0.3f));
             seq.AppendInterval(delay);

@@ -132,12 +132,11 @@ namespace Fish
         }
 
         /// <summary>
-        /// fire_allow is keyed by the local seat, not this cannon's seat, so it gates the fury beam
-        /// of every cannon view.
+        /// fire_allow is keyed by this cannon's seat, so it gates only this cannon's fury beam.
         /// </summary>
         void OnEventAllowFire(object[] arr)
         {
-            if ((int)arr[0] == Game.seatId)
+            if ((int)arr[0] == playerInfo.seatId)
             {
                 canFire = (bool)arr[1];
             }
@@ -187,8 +186,7 @@ namespace Fish
                 aniObj.SetActive(false);
                 return;
             }
-            // Uses the local player's weapons even on other seats' cannons.
-            if (Game.players.me.curWeapon.weaponId > Game.players.me.maxWeapon.weaponId)
+            if (playerInfo.curWeapon.weaponId > playerInfo.maxWeapon.weaponId)
             {
                 bulletFury.SetActive(false);
                 aniObj.SetActive(false);
@@ -317,7 +315,7 @@ namespace Fish
 
         void OnEventAllowFire(object[] arr)
         {
-            if ((int)arr[0] == Game.seatId)
+            if ((int)arr[0] == playerInfo.seatId)
             {
                 canFire = (bool)arr[1];
             }
@@ -369,7 +367,7 @@ namespace Fish
                 }
                 return;
             }
-            if (Game.players.me.curWeapon.weaponId > Game.players.me.maxWeapon.weaponId)
+            if (playerInfo.curWeapon.weaponId > playerInfo.maxWeapon.weaponId)
             {
                 if (bulletFuryEffect != null)
                 {
@@ -451,8 +449,8 @@ namespace Fish
             }
         }
         /// <summary>
-        /// Hides the wings at once and again after 0.2s through Invoke, so a pending
-        /// ShowCannonEffect cannot leave them visible.
+        /// Hides the wings at once and again after 0.2s, and cancels a pending ShowCannonEffect so
+        /// it cannot leave them visible.
         /// </summary>
         public override void StopRareGunEffect()
         {
@@ -463,6 +461,7 @@ namespace Fish
                     this.skeleton.AnimationState.SetAnimation(0, "changeafter", false);
                     this.skeleton.AnimationState.AddAnimation(0, "standby", true, 3);
                     chibang.SetActive(false);
+                    CancelInvoke("ShowCannonEffect");
                     Invoke("HideCannonEffect", 0.2f);
                 }
             }
@@ -603,7 +602,7 @@ namespace Fish
         }
         void OnEventAllowFire(object[] arr)
         {
-            if ((int)arr[0] == Game.seatId)
+            if ((int)arr[0] == playerInfo.seatId)
             {
                 canFire = (bool)arr[1];
             }
@@ -620,7 +619,7 @@ namespace Fish
                 aniObj.SetActive(false);
                 return;
             }
-            if (Game.players.me.curWeapon.weaponId > Game.players.me.maxWeapon.weaponId)
+            if (playerInfo.curWeapon.weaponId > playerInfo.maxWeapon.weaponId)
             {
                 bulletFury.SetActive(false);
                 if (aniObj != null)
@@ -734,7 +733,7 @@ namespace Fish
 
         void OnEventAllowFire(object[] arr)
         {
-            if ((int)arr[0] == Game.seatId)
+            if ((int)arr[0] == playerInfo.seatId)
             {
                 canFire = (bool)arr[1];
             }
@@ -785,7 +784,7 @@ namespace Fish
                 }
                 return;
             }
-            if (Game.players.me.curWeapon.weaponId > Game.players.me.maxWeapon.weaponId)
+            if (playerInfo.curWeapon.weaponId > playerInfo.maxWeapon.weaponId)
             {
                 if (bulletFuryEffect != null)
                 {

@@ -12,10 +12,12 @@ namespace Fish{
 
         void OnEnable()
         {
+            EventCenter.Listen("set_lock_mark", OnEventAutoLock);
         }
 
         void OnDisable()
         {
+            EventCenter.Ignore("set_lock_mark", OnEventAutoLock);
         }
 
         /// <summary>
@@ -26,6 +28,7 @@ namespace Fish{
         {
             if ((int)arr[0] == 0)
             {
+                CancelInvoke("_OnEventAutoLock");
                 Invoke("_OnEventAutoLock", 0.1f);
             }
         }

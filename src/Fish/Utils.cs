@@ -41,6 +41,25 @@ namespace Fish
             return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         }
 
+        private static double roomTimeOffset;
+
+        /// <summary>
+        /// Sets the room's clock (seconds) as the server gives it; the game's clock runs it on.
+        /// </summary>
+        public static void SetServerTime(double seconds)
+        {
+            roomTimeOffset = seconds - Time.time;
+        }
+
+        /// <summary>
+        /// The room's clock in seconds, less the seconds the fish spent frozen: on it, a fish's
+        /// time on its path is this minus the time it entered.
+        /// </summary>
+        public static double GetServerTimeElapse(double frozenTime)
+        {
+            return roomTimeOffset + Time.time - frozenTime;
+        }
+
         /// <summary>
         /// A count as shown: below 10000 as it is, above in units of 万 with one decimal, e.g.
         /// 15300 gives "1.5万".

@@ -15,5 +15,9 @@ namespace Fish
         /// The worn wing raises fury one tier.
         /// </summary>
         public bool furyUp;
+        /// <summary>
+        /// The worn wing's skill locks on fish by itself, so the player never locks by hand.
+        /// </summary>
+        public bool autoLock;
     }
 }

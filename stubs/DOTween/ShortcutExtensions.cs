@@ -7,6 +7,12 @@ namespace DG.Tweening
     // Each tween's target is the object it is called on; it starts from the value found at its start.
     public static class ShortcutExtensions
     {
+        // Kills the running tweens with this target (see DOTween.Kill).
+        public static int DOKill(this Component target, bool complete = false)
+        {
+            return DOTween.Kill(target, complete);
+        }
+
         // ---- Material ----
 
         public static Tweener DOFloat(this Material target, float endValue, string property, float duration)

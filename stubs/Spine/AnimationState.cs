@@ -11,6 +11,11 @@ namespace Spine
         /// </summary>
         public Dictionary<int, List<string>> tracks = new Dictionary<int, List<string>>();
 
+        public void ClearTracks()
+        {
+            tracks.Clear();
+        }
+
         public void SetAnimation(int trackIndex, string animationName, bool loop)
         {
             tracks[trackIndex] = new List<string>() { animationName };

@@ -16,7 +16,8 @@ namespace UnityEngine
     // (public or [SerializeField], not static, readonly or [NonSerialized], declared on the game's own
     // classes) whose type is GameObject, Transform, RectTransform, a concrete engine component or a
     // concrete MonoBehaviour of the game's own (whose fields are then filled the same way, a few levels
-    // deep) gets a blank child named after the field (a child of that name is reused) holding it;
+    // deep) gets a blank child named after the field (a child of that name is reused) holding it, or
+    // a blank Sprite named after it;
     // arrays and List<T> of those get "arrays"["Type.field"] elements (default 0), children
     // "<field>0", "<field>1", ... A field held elsewhere is pointed at by "refs": {"Type.field": "path"}.
     // Every object of a placeholder prefab, of its instances and every child made on demand is marked:
@@ -371,7 +372,8 @@ namespace UnityEngine
 
         private static bool IsPlaceholderType(Type type)
         {
-            return type == typeof(GameObject) || type == typeof(Transform) || CanAnswer(type) || IsGameComponent(type);
+            return type == typeof(GameObject) || type == typeof(Transform) || type == typeof(Sprite) || CanAnswer(type)
+                || IsGameComponent(type);
         }
 
         private static bool IsGameComponent(Type type)
@@ -455,6 +457,10 @@ namespace UnityEngine
 
         private static object MakeFieldPlaceholder(GameObject owner, string name, Type type, Dictionary<string, int> arrays, int depth)
         {
+            if (type == typeof(Sprite))
+            {
+                return new Sprite(name, new Texture2D(0, 0));
+            }
             GameObject child = FindChild(owner, name) ?? CreateChild(owner.m_Transform, name);
             if (type == typeof(GameObject))
             {

@@ -307,6 +307,12 @@ namespace UnityEngine
     {
     }
 
+    // A text drawn in the world: it holds its text.
+    public class TextMesh : Component
+    {
+        public string text { get; set; }
+    }
+
     public class SkinnedMeshRenderer : Renderer
     {
     }
