@@ -13,6 +13,7 @@ public static class LuaBinder
         Fish_ArtifactWrap.Register(L);
         Fish_AutoFireWrap.Register(L);
         Fish_BagBuyItemWrap.Register(L);
+        Fish_GameEffectBigwinWrap.Register(L);
         Fish_LogicWrap.Register(L);
         Fish_LuaUtilsWrap.Register(L);
         Fish_PositionWrap.Register(L);

@@ -40,9 +40,9 @@ namespace Fish
             return go;
         }
 
-        public static T LoadPrefab<T>(Transform parent, string bundle, string name) where T : Component
+        public static T LoadPrefab<T>(Transform parent, string bundle, string name, bool resetTransform = false) where T : Component
         {
-            GameObject go = LoadPrefab(parent, bundle, name);
+            GameObject go = LoadPrefab(parent, bundle, name, resetTransform);
             return go == null ? null : go.GetComponent<T>();
         }
 

@@ -22,6 +22,51 @@ namespace Fish
         }
 
         /// <summary>
+        /// owner: the object the sound comes from (the sounds are not placed, so it plays the same).
+        /// </summary>
+        public static FmodSoundStudioEmitter PlayEffect(string name, bool loop, UnityEngine.GameObject owner)
+        {
+            return PlayEffect(name, loop);
+        }
+
+        private static string music;
+
+        /// <summary>
+        /// The background music: one track at a time.
+        /// </summary>
+        public static void PlayMusic(string name)
+        {
+            if (music != null)
+            {
+                StopEffect(music);
+            }
+            music = name;
+            FmodSoundStudioEmitter.Play(name);
+        }
+
+        /// <summary>
+        /// Starts the music again after something stopped it (a cut-scene).
+        /// </summary>
+        public static void ContinueMusic()
+        {
+            if (music != null)
+            {
+                SetParameterEffect(music);
+            }
+        }
+
+        /// <summary>
+        /// Stops every sound playing, the music too.
+        /// </summary>
+        public static void StopEffect()
+        {
+            foreach (FmodSoundStudioEmitter emitter in FmodSoundStudioEmitter.playing.ToArray())
+            {
+                emitter.Stop();
+            }
+        }
+
+        /// <summary>
         /// Plays a looping event, such as an activity's music, unless it already plays.
         /// </summary>
         public static void SetParameterEffect(string name)

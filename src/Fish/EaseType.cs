@@ -5,6 +5,7 @@ namespace Fish
         Linear,
         QuadOut,
         CubicIn,
+        CubicOut,
         BackOut,
     }
 }

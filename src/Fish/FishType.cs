@@ -6,6 +6,11 @@ namespace Fish
     /// </summary>
     public static class FishType
     {
+        /// <summary>
+        /// ct_fish's fish_type of a boss: its entrance and its catch play a boss effect.
+        /// </summary>
+        public const int BOSS = 5;
+
         public static void Init()
         {
         }

@@ -45,6 +45,35 @@ namespace Fish
             return new RotateByAction() { duration = duration, angle = angle };
         }
 
+        /// <summary>
+        /// Multiplies the target's scale by the factors.
+        /// </summary>
+        public static GAction ScaleBy(float duration, float x, float y, float z)
+        {
+            return new ScaleToAction() { duration = duration, by = new Vector3(x, y, z) };
+        }
+
+        /// <summary>
+        /// Fades the target's UI graphic (its colour's alpha) to the alpha.
+        /// </summary>
+        public static GAction FadeTo(float duration, float alpha)
+        {
+            return new FadeToAction() { duration = duration, to = alpha };
+        }
+
+        /// <summary>
+        /// Runs the action the given number of times.
+        /// </summary>
+        public static GAction Repeat(GAction action, int times)
+        {
+            GAction[] actions = new GAction[times];
+            for (int i = 0; i < times; i++)
+            {
+                actions[i] = action;
+            }
+            return Sequence(actions);
+        }
+
         public static GAction Show()
         {
             return new CallAction() { func = target => target.SetActive(true) };
@@ -150,6 +179,9 @@ namespace Fish
                     return t * (2f - t);
                 case EaseType.CubicIn:
                     return t * t * t;
+                case EaseType.CubicOut:
+                    t -= 1f;
+                    return t * t * t + 1f;
                 case EaseType.BackOut:
                     // Passes the end by a tenth, then settles back.
                     t -= 1f;
@@ -316,20 +348,49 @@ namespace Fish
             }
         }
 
+        /// <summary>
+        /// To a scale, or by factors of the scale it starts from.
+        /// </summary>
         private class ScaleToAction : GAction
         {
             public Vector3 to;
+            public Vector3? by;
             private Vector3 from;
 
             public override void Start(GameObject target)
             {
                 base.Start(target);
                 from = target.transform.localScale;
+                if (by.HasValue)
+                {
+                    to = Vector3.Scale(from, by.Value);
+                }
             }
 
             protected override void Apply(GameObject target, float t)
             {
                 target.transform.localScale = Vector3.Lerp(from, to, t);
+            }
+        }
+
+        private class FadeToAction : GAction
+        {
+            public float to;
+            private UnityEngine.UI.Graphic graphic;
+            private float from;
+
+            public override void Start(GameObject target)
+            {
+                base.Start(target);
+                graphic = target.GetComponent<UnityEngine.UI.Graphic>();
+                from = graphic.color.a;
+            }
+
+            protected override void Apply(GameObject target, float t)
+            {
+                Color color = graphic.color;
+                color.a = Mathf.Lerp(from, to, t);
+                graphic.color = color;
             }
         }
 

@@ -19,6 +19,14 @@ namespace Fish
         /// The local player is in a room, playing.
         /// </summary>
         public static bool playing;
+        /// <summary>
+        /// A boss was caught and its event runs: no other boss makes its entrance meanwhile.
+        /// </summary>
+        public static bool isBossEvent;
+        /// <summary>
+        /// The player plays alone, in the single-player room (GameViewSingleMode).
+        /// </summary>
+        public static bool isSingleMode;
         public static GamePlayers players = new GamePlayers();
         public static GamePlay play = new GamePlay();
         /// <summary>
@@ -38,6 +46,7 @@ namespace Fish
             playing = true;
             Utils.SetServerTime(msg.time);
             Config.RefreshCannon(msg.cannons);
+            Weapon.allGunList = msg.cannons;
             new GameObject("GameView").AddComponent<GameView>();
             foreach (PlayerInfo player in msg.players)
             {
@@ -48,10 +57,12 @@ namespace Fish
         }
 
         /// <summary>
-        /// Leaves the room: its view goes, and the session starts empty.
+        /// Leaves the room: the boxes still waiting are claimed, its view goes, and the session
+        /// starts empty.
         /// </summary>
         public static void Release()
         {
+            GameEffectSettleBox.GetAllSettleBox();
             if (GameView.inst != null)
             {
                 Object.Destroy(GameView.inst.gameObject);
@@ -59,6 +70,7 @@ namespace Fish
             }
             roomId = 0;
             playing = false;
+            isBossEvent = false;
             players = new GamePlayers();
             play = new GamePlay();
         }

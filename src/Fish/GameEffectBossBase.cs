@@ -63,8 +63,8 @@ namespace Fish
 		protected GameObject screenEffectAwake;
 		protected GameObject awakeMaskGo;
 
-		protected Animator cameraAnimator;//主相机的动画组件
-		protected Camera effectCamera;//主相机
+		protected Animator cameraEffectAnimator;//主相机的动画组件
+		protected Camera cameraEffect;//主相机
 		public static GameObject screenEffect;
 		
 		protected bool isAwake;               //boss是否进入了觉醒状态
@@ -345,15 +345,15 @@ namespace Fish
 
 			fishResId = fishView.fishResId;
 
-			GameObject cameraEffect = GameObject.Find("Camera_PerspectiveEffect");//摄像机特效动画
-			if (cameraEffect != null)
+			GameObject cameraEffectGo = GameObject.Find("Camera_PerspectiveEffect");//摄像机特效动画
+			if (cameraEffectGo != null)
 			{
-				effectCamera = cameraEffect.GetComponent<Camera>();
-				if (effectCamera == null)
+				cameraEffect = cameraEffectGo.GetComponent<Camera>();
+				if (cameraEffect == null)
 				{
 					return;
 				}
-				cameraAnimator = effectCamera.GetComponent<Animator>();
+				cameraEffectAnimator = cameraEffect.GetComponent<Animator>();
 				return;
 			}
 		}

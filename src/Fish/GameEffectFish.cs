@@ -283,6 +283,8 @@ namespace Fish
                     GAction.CallFunc(delegate ()
                     {
                         if (seatId == Game.seatId) GameEffect.inst.BigWin(gain, evtId, boxId);
+                        EventCenter.Trigger("boss_end", fishId, fishResId);
+                        Game.isBossEvent = false;
                     }),
                     GAction.DelayTime(6f),
                      GAction.CallFunc(delegate ()
@@ -307,6 +309,8 @@ namespace Fish
                     GAction.CallFunc(delegate ()
                     {
                         if (seatId == Game.seatId) GameEffect.inst.BigWin(gain, evtId, boxId);
+                        EventCenter.Trigger("boss_end", fishId, fishResId);
+                        Game.isBossEvent = false;
                     }),
                     GAction.DelayTime(6f),
                      GAction.CallFunc(delegate ()

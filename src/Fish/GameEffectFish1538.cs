@@ -180,7 +180,7 @@ namespace Fish
                 {
                     effectAnimator_jianmo.Play("against_1");
                     effectAnimator_denglongyu.Play("against_1");
-                    ox.Play("1540_shake_over");
+                    cameraEffectAnimator.Play("1540_shake_over");
                 }),
                 GAction.DelayTime(0.8f),
                 GAction.CallFunc(() =>
@@ -194,7 +194,7 @@ namespace Fish
                 {
                     effectAnimator_jianmo.Play("skill");
                     effectAnimator_denglongyu.Play("skill");
-                    ox.Play("1540_skill");
+                    cameraEffectAnimator.Play("1540_skill");
                     if (effectGoPrefab)
                         Destroy(effectGoPrefab);
                     effectGoPrefab = Asset.LoadPrefab(transform, "effect", "effect_1540_02");
@@ -244,7 +244,7 @@ namespace Fish
                 {
                     effectAnimator_jianmo.Play("attack_miss");
                     effectAnimator_denglongyu.Play("attack_miss");
-                    ox.Play("1540_attack_miss");
+                    cameraEffectAnimator.Play("1540_attack_miss");
                     if (effectGoPrefab)
                         Destroy(effectGoPrefab);
                     effectGoPrefab = Asset.LoadPrefab(transform, "effect", "effect_1540_01_1");
@@ -388,7 +388,7 @@ namespace Fish
                 GAction.BlendTo(0, 0)
                 ));
             carrierBallPanel2.transform.SetAsFirstSibling();
-            gainText = carrierBallPanel2.GetComponentInChildren<TextMesh>();
+            gainText = carrierBallPanel2.GetComponentInChildren<TextMesh>(true);
         }
 
 

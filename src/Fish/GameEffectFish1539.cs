@@ -51,7 +51,7 @@ namespace Fish
             base._ModelEffect();
             if (modelAnimator != null)
                 modelAnimator.CrossFade("skill1", 0.2f);
-            ox.Play("1539_skill_1");
+            cameraEffectAnimator.Play("1539_skill_1");
             CameraScaleEffect();
         }
 

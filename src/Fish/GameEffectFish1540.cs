@@ -119,8 +119,8 @@ namespace Fish
 		private void FishViewFlash(){
 			if (fishView != null)
 			{
-				// The cast only gives a usable reference when fishView is a FishView1532.
-				FishView1532 fishView_1532 = fishView as FishView1532;
+				// The cast only gives a usable reference when fishView is a FishView1538.
+				FishView1538 fishView_1532 = fishView as FishView1538;
 				gameObject.RunAction(
 					GAction.Sequence(
 						GAction.DelayTime(0.1f),
@@ -421,7 +421,7 @@ namespace Fish
 			// Moving it to first sibling draws it behind its siblings in the UI hierarchy.
 			carrierBallPanel2.transform.SetAsFirstSibling();
 
-			gainText = carrierBallPanel2.GetComponentInChildren<TextMesh>();
+			gainText = carrierBallPanel2.GetComponentInChildren<TextMesh>(true);
 		}
 		
 		private void _CarrierBallPanel2()

@@ -16,14 +16,35 @@ namespace Fish
         private List<FishNode> fishes = new List<FishNode>();
         private Dictionary<int, PlayerWeapon> weapons = new Dictionary<int, PlayerWeapon>();
         private Transform seats;
+        private Transform effectRoot;
+        private Transform effectUpperRoot;
         private bool frozen;
 
+        /// <summary>
+        /// The room's scene: seats and effects in the UI (the boss effects under the one tagged
+        /// EffectRoot, entrances under EffectUpperRoot), the effect camera and the 3D root.
+        /// </summary>
         void Awake()
         {
             inst = this;
-            seats = new GameObject("Seats", typeof(RectTransform)).transform;
-            seats.SetParent(UI.view, false);
+            seats = Root("Seats", UI.view);
+            effectRoot = Root("EffectRoot", seats);
+            effectRoot.tag = "EffectRoot";
+            effectUpperRoot = Root("EffectUpperRoot", seats);
+            effectUpperRoot.tag = "EffectUpperRoot";
+            GameObject camera = Root("Camera_PerspectiveEffect", seats).gameObject;
+            camera.AddComponent<Camera>();
+            camera.AddComponent<Animator>();
+            Root("Root3D", seats);
             gameObject.AddComponent<PlayerWingAutoLock>();
+            gameObject.AddComponent<GameEffect>();
+        }
+
+        private static Transform Root(string name, Transform parent)
+        {
+            Transform root = new GameObject(name, typeof(RectTransform)).transform;
+            root.SetParent(parent, false);
+            return root;
         }
 
         void OnDestroy()
@@ -39,6 +60,7 @@ namespace Fish
             EventCenter.Listen("MsgFireBroadcast", OnMsgFireBroadcast);
             EventCenter.Listen("MsgCatchSuccess", OnMsgCatchSuccess);
             EventCenter.Listen("MsgCatchFailed", OnMsgCatchFailed);
+            EventCenter.Listen("MsgCatchBoss", OnMsgCatchBoss);
             EventCenter.Listen("MsgFury", OnMsgFury);
             EventCenter.Listen("MsgLockFish", OnMsgLockFish);
             EventCenter.Listen("MsgFreeze", OnMsgFreeze);
@@ -55,6 +77,7 @@ namespace Fish
             EventCenter.Ignore("MsgFireBroadcast", OnMsgFireBroadcast);
             EventCenter.Ignore("MsgCatchSuccess", OnMsgCatchSuccess);
             EventCenter.Ignore("MsgCatchFailed", OnMsgCatchFailed);
+            EventCenter.Ignore("MsgCatchBoss", OnMsgCatchBoss);
             EventCenter.Ignore("MsgFury", OnMsgFury);
             EventCenter.Ignore("MsgLockFish", OnMsgLockFish);
             EventCenter.Ignore("MsgFreeze", OnMsgFreeze);
@@ -122,11 +145,37 @@ namespace Fish
                 List<float> times = Path.Get(fish.pathId).times;
                 fish.leftTime = (float)(times[times.Count - 1] - (Utils.GetServerTimeElapse(fish.frozenTime) - fish.enterTime));
                 fishes.Add(fish);
+                if (Config.GetFish(fish.fishResId).fishType == FishType.BOSS)
+                {
+                    AddBossEffects(fish);
+                }
             }
         }
 
+        /// <summary>
+        /// A boss comes with its entrance (effect/boss_enter_resId) and its effect
+        /// (effect/boss_effect_resId), which waits for its catch.
+        /// </summary>
+        private void AddBossEffects(FishNode fish)
+        {
+            GameEffectEnter enter = Asset.LoadPrefab<GameEffectEnter>(effectUpperRoot, "effect", "boss_enter_" + fish.fishResId);
+            enter.fishId = fish.fishId;
+            enter.fishResId = fish.fishResId;
+            GameEffectBossBase effect = Asset.LoadPrefab<GameEffectBossBase>(effectRoot, "effect", "boss_effect_" + fish.fishResId);
+            effect.fishId = fish.fishId;
+            effect.fishResId = fish.fishResId;
+        }
+
+        /// <summary>
+        /// A live fish's view, wherever an effect has taken it, or a dying one's still here.
+        /// </summary>
         public FishView GetFishByFishId(int fishId)
         {
+            FishNode node = fishes.Find(f => f.fishId == fishId);
+            if (node != null)
+            {
+                return node.view;
+            }
             foreach (FishView fish in GetComponentsInChildren<FishView>())
             {
                 if (fish.fishId == fishId)
@@ -152,6 +201,26 @@ namespace Fish
         public List<FishNode> GetFishesInScreen()
         {
             return fishes.FindAll(f => Position.CheckInScreenView(f.view.transform.position));
+        }
+
+        /// <summary>
+        /// The fish within radius (view units) of the centre, no two closer than spacing, so that
+        /// a blast's hits spread over the screen.
+        /// </summary>
+        public List<int> GetFishesInRangeEvenly(Vector2 centre, float radius, float spacing = 0)
+        {
+            List<int> ids = new List<int>();
+            List<Vector2> taken = new List<Vector2>();
+            foreach (FishNode fish in fishes)
+            {
+                Vector2 pos = fish.view.transform.position;
+                if (Vector2.Distance(pos, centre) <= radius && !taken.Exists(p => Vector2.Distance(p, pos) < spacing))
+                {
+                    ids.Add(fish.fishId);
+                    taken.Add(pos);
+                }
+            }
+            return ids;
         }
 
         /// <summary>
@@ -246,6 +315,30 @@ namespace Fish
         }
 
         /// <summary>
+        /// A boss is caught (fFlg 3) and its event starts: catch_boss (operate, seatId, gameId,
+        /// fishId, items, weaponId, rounds, gain, isCarrierBall, awake_round, max_rounds, boxId)
+        /// reaches its effect, then the boss dies by the catch. The catcher's box waits to be
+        /// claimed.
+        /// </summary>
+        void OnMsgCatchBoss(object[] arr)
+        {
+            MsgCatchBoss msg = (MsgCatchBoss)arr[0];
+            if (fishes.Find(f => f.fishId == msg.fId) == null)
+            {
+                Debug.LogWarning("No boss " + msg.fId + " in the room to catch");
+                return;
+            }
+            Game.isBossEvent = true;
+            if (msg.seatId == Game.seatId)
+            {
+                GameEffectSettleBox.AddSettleBox(msg.boxId);
+            }
+            EventCenter.Trigger("catch_boss", msg.fFlg, msg.seatId, msg.gameId, msg.fId, msg.items, msg.weaponId, msg.rounds, msg.gain,
+                msg.isCarrierBall, msg.awake_round, msg.max_rounds, msg.boxId);
+            FishDie(msg.fId, FishDieBlendsReason.BULLET, msg.seatId, msg.items);
+        }
+
+        /// <summary>
         /// Fury changes the cannon: rare guns change form while it lasts.
         /// </summary>
         void OnMsgFury(object[] arr)
@@ -291,6 +384,7 @@ namespace Fish
         void OnMsgFreeze(object[] arr)
         {
             frozen = ((MsgFreeze)arr[0]).frozen;
+            EventCenter.Trigger(frozen ? "evt_freeze" : "evt_unfreeze");
             foreach (FishNode fish in fishes)
             {
                 if (frozen)

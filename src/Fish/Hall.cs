@@ -8,6 +8,10 @@ namespace Fish
     public static class Hall
     {
         public static List<string> activities = new List<string>();
+        /// <summary>
+        /// Cannons are the upgradeable kind, so bosses drop cannons and wings.
+        /// </summary>
+        public static bool is_new_cannon = true;
 
         /// <summary>
         /// Takes the activities the server opened.

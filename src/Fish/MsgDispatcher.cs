@@ -112,7 +112,8 @@ namespace Fish
             Add(3008, o => new MsgChatEmoji(o));
             Add(3009, o => new MsgGetBossSlotLeftTimes(o));
             Add(3010, o => new MsgNewBatteryChangeBatteryGame(o));
-            // The room's own messages go to the room's view while it lives (GameView).
+            // The room's own messages go to the room's view while it lives (GameView), a boss's to
+            // its effect.
             Add(3011, o => new MsgEnterRoom(o), null, m => Game.Enter((MsgEnterRoom)m));
             Add(3012, o => new MsgPlayerJoin(o));
             Add(3013, o => new MsgFishAdd(o));
@@ -137,6 +138,12 @@ namespace Fish
                 }
                 EventCenter.Trigger("wing_dress", dress.userId, dress.wingId);
             });
+            Add(3020, o => new MsgBossRound(o), null, m =>
+            {
+                MsgBossRound r = (MsgBossRound)m;
+                EventCenter.Trigger("boss_catch_round", r.fishId, r.seatId, r.gain, r.fishes);
+            });
+            Add(3021, o => new MsgBossEvent(o), null, m => EventCenter.Trigger("boss_event", ((MsgBossEvent)m).evt));
         }
 
         /// <summary>

@@ -70,6 +70,27 @@ namespace Fish
             NetCenter.Send(wrapper.jobj);
         }
 
+        /// <summary>
+        /// A boss round struck: the fish it reaches, for the server to say which die
+        /// (boss_catch_round).
+        /// </summary>
+        public static void BossExplode(int fishId, System.Collections.Generic.List<int> fishes, float roundTime, int seatId)
+        {
+            JObjectWrapper wrapper = WrapTableMsg("game", "boss_explode", seatId);
+            wrapper.SetParam("fishId", fishId);
+            wrapper.SetParam("fishes", fishes);
+            wrapper.SetParam("roundTime", roundTime);
+            NetCenter.Send(wrapper.jobj);
+        }
+
+        /// <summary>
+        /// Claims a reward box.
+        /// </summary>
+        public static void GetSettleBox(int boxId)
+        {
+            SendFishMsg("game", "get_settle_box", "boxId", boxId);
+        }
+
         public static void GetWingInfo()
         {
             SendFishMsg("game", "wing_info");

@@ -19,5 +19,9 @@ namespace Fish
         /// The worn wing's skill locks on fish by itself, so the player never locks by hand.
         /// </summary>
         public bool autoLock;
+        /// <summary>
+        /// The worn wing's skill makes a freeze last 13 s instead of 10.
+        /// </summary>
+        public bool prolong;
     }
 }

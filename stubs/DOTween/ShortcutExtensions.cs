@@ -109,6 +109,13 @@ namespace DG.Tweening
         // localPosition jumps between random points in the xy plane (about vibrato a second, each
         // roughly opposite the last, strength far and shrinking to nothing), from Random. It ends
         // at the start position.
+        // randomness, snapping and fadeOut change nothing here: the swings always shrink to nothing.
+        public static Tweener DOShakePosition(this Transform target, float duration, float strength, int vibrato, float randomness,
+            bool snapping, bool fadeOut)
+        {
+            return target.DOShakePosition(duration, strength, vibrato);
+        }
+
         public static Tweener DOShakePosition(this Transform target, float duration, float strength = 1f, int vibrato = 10)
         {
             int segments = Math.Max(2, (int)Math.Round(Math.Max(0f, duration) * Math.Max(1, vibrato)));

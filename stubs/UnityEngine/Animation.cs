@@ -69,3 +69,11 @@ namespace UnityEngine
         }
     }
 }
+
+namespace UnityEngine
+{
+    // A clip asset: not shipped, so it is only a name.
+    public sealed class AnimationClip : Object
+    {
+    }
+}

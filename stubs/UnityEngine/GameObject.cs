@@ -415,6 +415,41 @@ namespace UnityEngine
             return null;
         }
 
+        // The first active object with the tag, or null.
+        public static GameObject FindGameObjectWithTag(string tag)
+        {
+            foreach (GameObject root in PlayerLoop.RootsSnapshot())
+            {
+                GameObject found = FindTagged(root, tag);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        private static GameObject FindTagged(GameObject go, string tag)
+        {
+            if (!go.activeInHierarchy)
+            {
+                return null;
+            }
+            if (go.m_Tag == tag)
+            {
+                return go;
+            }
+            foreach (Transform child in go.m_Transform.m_Children)
+            {
+                GameObject found = FindTagged(child.m_GameObject, tag);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
         private static GameObject FindActive(GameObject go, string first, string rest, bool onlyThisLevel)
         {
             if (!go.activeInHierarchy)

@@ -116,6 +116,7 @@ namespace UnityEngine
         public static float Atan(float f) { return (float)Math.Atan(f); }
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static float Log(float f) { return (float)Math.Log(f); }
+        public static float Log10(float f) { return (float)Math.Log10(f); }
         public static float Log(float f, float p) { return (float)Math.Log(f, p); }
         public static float Exp(float power) { return (float)Math.Exp(power); }
 

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Fish
+{
+    public class FishMask : MonoBehaviour
+    {
+    }
+}
