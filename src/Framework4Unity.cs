@@ -45,6 +45,7 @@ public class Framework4Unity : MonoBehaviour
     void Update()
     {
         NetCenter.Update();
+        TouchEngine.Update();
         HandlerPlayerProperty.inst.Update();
     }
 }

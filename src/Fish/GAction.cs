@@ -48,6 +48,11 @@ namespace Fish
         /// <summary>
         /// Multiplies the target's scale by the factors.
         /// </summary>
+        public static GAction ScaleBy(float duration, float x, float y)
+        {
+            return ScaleBy(duration, x, y, 1f);
+        }
+
         public static GAction ScaleBy(float duration, float x, float y, float z)
         {
             return new ScaleToAction() { duration = duration, by = new Vector3(x, y, z) };

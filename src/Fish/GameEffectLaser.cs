@@ -413,9 +413,9 @@ namespace Fish
                 this._OnReachEdgePoint();
                 if (this.rebound >= maxRebound)
                 {
-                    // Records the final head position so the last leg stays in the hit checks.
-                    // This uses world position, unlike the other points.
-                    edgePoints.Add(this.transHead.position);
+                    // Records the final head position so the last leg stays in the hit checks,
+                    // in view space like the other points.
+                    edgePoints.Add(Position.UI2View(this.transHead.localPosition));
                     Destroy(this.transHead.gameObject);
                     this.transHead = null;
                     return;

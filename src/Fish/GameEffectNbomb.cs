@@ -71,6 +71,8 @@ namespace Fish
         void OnEventBombFire(params object[] arr)
         {
             int seatId = (int)arr[0];
+            if (seatId != this.seatId)
+                return;
             Vector2 ptUIPercent = (Vector2)arr[1];
 
             Vector2 ptUI = Position.Percent2ValueUI(ptUIPercent.x, ptUIPercent.y);
@@ -131,6 +133,8 @@ namespace Fish
         void OnEventBombExplode(params object[] arr)
         {
             int seatId = (int)arr[0];
+            if (seatId != this.seatId)
+                return;
             // Parsed from text so it works whether the event carries an int or a long.
             long gain = long.Parse(arr[1].ToString());
 

@@ -584,7 +584,7 @@ namespace Fish
             GAction.BlendTo(1, 1)));
 
             titlePanel.transform.SetAsFirstSibling();
-            gainText = titlePanel.GetComponentInChildren<TextMesh>();
+            gainText = titlePanel.GetComponentInChildren<TextMesh>(true);
             // Find returns null when there is no child named "mask", and .gameObject then throws
             // before the null check below.
             gainTextMask = titlePanel.transform.Find("mask").gameObject;

@@ -9,5 +9,9 @@ namespace Fish
         /// The local player's fury is on.
         /// </summary>
         public bool isSkillFury;
+        /// <summary>
+        /// The local player's laser runs.
+        /// </summary>
+        public bool isSkillLaser;
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -61,6 +62,7 @@ namespace Fish
             EventCenter.Listen("MsgCatchSuccess", OnMsgCatchSuccess);
             EventCenter.Listen("MsgCatchFailed", OnMsgCatchFailed);
             EventCenter.Listen("MsgCatchBoss", OnMsgCatchBoss);
+            EventCenter.Listen("MsgSkillBegin", OnMsgSkillBegin);
             EventCenter.Listen("MsgFury", OnMsgFury);
             EventCenter.Listen("MsgLockFish", OnMsgLockFish);
             EventCenter.Listen("MsgFreeze", OnMsgFreeze);
@@ -78,6 +80,7 @@ namespace Fish
             EventCenter.Ignore("MsgCatchSuccess", OnMsgCatchSuccess);
             EventCenter.Ignore("MsgCatchFailed", OnMsgCatchFailed);
             EventCenter.Ignore("MsgCatchBoss", OnMsgCatchBoss);
+            EventCenter.Ignore("MsgSkillBegin", OnMsgSkillBegin);
             EventCenter.Ignore("MsgFury", OnMsgFury);
             EventCenter.Ignore("MsgLockFish", OnMsgLockFish);
             EventCenter.Ignore("MsgFreeze", OnMsgFreeze);
@@ -224,8 +227,28 @@ namespace Fish
         }
 
         /// <summary>
+        /// The fish a line from a to b (view units) of the width passes through, each fish taken
+        /// as a disc of its size.
+        /// </summary>
+        public List<int> GetFishAtLine(Vector2 a, Vector2 b, float width)
+        {
+            List<int> ids = new List<int>();
+            foreach (FishNode fish in fishes)
+            {
+                Vector2 pos = fish.view.transform.position;
+                Vector2 ab = b - a;
+                float t = ab.sqrMagnitude == 0 ? 0 : Mathf.Clamp01(Vector2.Dot(pos - a, ab) / ab.sqrMagnitude);
+                if (Vector2.Distance(pos, a + ab * t) <= (width + fish.view.fishSize) / 2)
+                {
+                    ids.Add(fish.fishId);
+                }
+            }
+            return ids;
+        }
+
+        /// <summary>
         /// The fish dies for the reason (FishDieBlendsReason) at the seat's hand: its view plays
-        /// the death and goes 3 s later, and fish_die (fishId, seatId, reason) is raised.
+        /// the death, and fish_die (fishId, seatId, reason) is raised.
         /// </summary>
         public void FishDie(int fishId, int reason, int seatId, List<MsgCommonItem> items = null)
         {
@@ -237,13 +260,25 @@ namespace Fish
             }
             fishes.Remove(fish);
             fish.view.Die(reason, seatId, items);
-            Destroy(fish.view.gameObject, 3);
+            StartCoroutine(RemoveView(fish.view));
             EventCenter.Trigger("fish_die", fishId, seatId, reason);
             PlayerInfo me = Game.players.me;
             if (me.lockFishId == fishId)
             {
                 me.lockFishId = 0;
                 EventCenter.Trigger("set_lock_mark", 0);
+            }
+        }
+
+        /// <summary>
+        /// A dead fish's view goes 3 s later, unless an effect took it, whose it is then.
+        /// </summary>
+        private IEnumerator RemoveView(FishView view)
+        {
+            yield return new WaitForSeconds(3);
+            if (view != null && view.transform.parent == transform)
+            {
+                Destroy(view.gameObject);
             }
         }
 
@@ -335,7 +370,36 @@ namespace Fish
             }
             EventCenter.Trigger("catch_boss", msg.fFlg, msg.seatId, msg.gameId, msg.fId, msg.items, msg.weaponId, msg.rounds, msg.gain,
                 msg.isCarrierBall, msg.awake_round, msg.max_rounds, msg.boxId);
+            if (GetFishByFishId(msg.fId).fishResId == 1409)
+            {
+                // The Buddha palm crab strikes for its rounds; the catcher's gain waits for its end.
+                int evtId = msg.seatId == Game.seatId ? HandlerPlayerProperty.inst.RegisterPropertyEvent(60f, msg.gain, 101) : 0;
+                Asset.LoadPrefab<GameEffectRuLaiShenZhang>(effectRoot, "effect", "rulaishenzhang").Init(msg.seatId, msg.fId, msg.rounds, (int)msg.gain, evtId);
+            }
             FishDie(msg.fId, FishDieBlendsReason.BULLET, msg.seatId, msg.items);
+        }
+
+        /// <summary>
+        /// A seat's super weapon starts: its effect takes the seat's touches (the player's own) and
+        /// plays its fire and end; laser_begin or nbomb_begin tell the seat.
+        /// </summary>
+        void OnMsgSkillBegin(object[] arr)
+        {
+            MsgSkillBegin msg = (MsgSkillBegin)arr[0];
+            if (MsgSkillBegin.IsLaser(msg.skillId))
+            {
+                Asset.LoadPrefab<GameEffectLaser>(effectRoot, "effect", "laser").Init(msg.seatId, msg.skillId);
+                if (msg.seatId == Game.seatId)
+                {
+                    Game.play.isSkillLaser = true;
+                }
+                EventCenter.Trigger("laser_begin", msg.seatId);
+            }
+            else
+            {
+                Asset.LoadPrefab<GameEffectNbomb>(effectRoot, "effect", "nbomb").Init(msg.seatId, msg.skillId);
+                EventCenter.Trigger("nbomb_begin", msg.seatId);
+            }
         }
 
         /// <summary>

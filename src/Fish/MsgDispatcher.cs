@@ -144,6 +144,37 @@ namespace Fish
                 EventCenter.Trigger("boss_catch_round", r.fishId, r.seatId, r.gain, r.fishes);
             });
             Add(3021, o => new MsgBossEvent(o), null, m => EventCenter.Trigger("boss_event", ((MsgBossEvent)m).evt));
+            // Super weapons: the room starts each; the player's own laser fired itself already.
+            Add(3022, o => new MsgSkillBegin(o));
+            Add(3023, o => new MsgSkillFire(o), null, m =>
+            {
+                MsgSkillFire fire = (MsgSkillFire)m;
+                if (!MsgSkillBegin.IsLaser(fire.skillId))
+                {
+                    EventCenter.Trigger("nbomb_fire", fire.seatId, fire.percent);
+                }
+                else if (fire.seatId != Game.seatId)
+                {
+                    EventCenter.Trigger("laser_fire", fire.seatId, Position.Percent2ValueUI(fire.percent.x, fire.percent.y), fire.skillId);
+                }
+            });
+            Add(3024, o => new MsgSkillGain(o), null, m =>
+            {
+                MsgSkillGain end = (MsgSkillGain)m;
+                if (MsgSkillBegin.IsLaser(end.skillId))
+                {
+                    EventCenter.Trigger("laser_end", end.seatId, (int)end.gain);
+                }
+                else
+                {
+                    EventCenter.Trigger("nbomb_explode", end.seatId, end.gain);
+                }
+            });
+            Add(3025, o => new MsgRuLaiShenZhangBurst(o), null, m =>
+            {
+                MsgRuLaiShenZhangBurst burst = (MsgRuLaiShenZhangBurst)m;
+                EventCenter.Trigger("rulaishenzhang_burst", burst.fishes, burst.seatId, 0, burst.weaponId);
+            });
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using Newtonsoft.Json.Linq;
+using UnityEngine;
 
 namespace Fish
 {
@@ -80,6 +81,57 @@ namespace Fish
             wrapper.SetParam("fishId", fishId);
             wrapper.SetParam("fishes", fishes);
             wrapper.SetParam("roundTime", roundTime);
+            NetCenter.Send(wrapper.jobj);
+        }
+
+        /// <summary>
+        /// The player's laser fires towards the point (fractions of the screen).
+        /// </summary>
+        public static void LaserFire(Vector2 percent)
+        {
+            JObjectWrapper wrapper = WrapTableMsg("game", "laser_fire");
+            wrapper.SetParam("x", percent.x);
+            wrapper.SetParam("y", percent.y);
+            NetCenter.Send(wrapper.jobj);
+        }
+
+        public static void LaserHitFish(int fishId)
+        {
+            JObjectWrapper wrapper = WrapTableMsg("game", "laser_hit_fish");
+            wrapper.SetParam("fishId", fishId);
+            NetCenter.Send(wrapper.jobj);
+        }
+
+        /// <summary>
+        /// The player's nuclear bomb flies to the point (fractions of the screen).
+        /// </summary>
+        public static void NbombFire(int skillId, Vector2 percent)
+        {
+            JObjectWrapper wrapper = WrapTableMsg("game", "nbomb_fire");
+            wrapper.SetParam("skillId", skillId);
+            wrapper.SetParam("x", percent.x);
+            wrapper.SetParam("y", percent.y);
+            NetCenter.Send(wrapper.jobj);
+        }
+
+        /// <summary>
+        /// The bomb blew up on the fish (the seat's own, or its robot's).
+        /// </summary>
+        public static void NbombExplode(int skillId, System.Collections.Generic.List<int> fishes, int seatId)
+        {
+            JObjectWrapper wrapper = WrapTableMsg("game", "nbomb_explode", seatId);
+            wrapper.SetParam("skillId", skillId);
+            wrapper.SetParam("fishes", fishes);
+            NetCenter.Send(wrapper.jobj);
+        }
+
+        /// <summary>
+        /// The Buddha palm strikes the fish; the server answers with the burst.
+        /// </summary>
+        public static void RuLaiShenZhangFire(System.Collections.Generic.List<int> fishes, int seatId)
+        {
+            JObjectWrapper wrapper = WrapTableMsg("game", "rulaishenzhang_fire", seatId);
+            wrapper.SetParam("fishes", fishes);
             NetCenter.Send(wrapper.jobj);
         }
 

@@ -41,6 +41,17 @@ namespace Fish
             return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         }
 
+        /// <summary>
+        /// Turns the point about the pivot by the angle in radians, anticlockwise.
+        /// </summary>
+        public static void Rotate(ref Vector2 point, Vector2 pivot, float radians)
+        {
+            float cos = Mathf.Cos(radians);
+            float sin = Mathf.Sin(radians);
+            Vector2 d = point - pivot;
+            point = pivot + new Vector2(d.x * cos - d.y * sin, d.x * sin + d.y * cos);
+        }
+
         private static double roomTimeOffset;
 
         /// <summary>

@@ -20,6 +20,11 @@ namespace UnityEngine
             Play(stateName, -1, 0f);
         }
 
+        public void Play(string stateName, int layer)
+        {
+            Play(stateName, layer, 0f);
+        }
+
         // normalizedTime: the point of the state to start from, 0 (its start) to 1 (its end).
         public void Play(string stateName, int layer, float normalizedTime)
         {

@@ -91,6 +91,28 @@ namespace UnityEngine
         // Settable by the host (in Unity it is read-only): the pointer in screen pixels.
         public static Vector3 mousePosition { get; set; }
 
+        // Not a Unity API: set by the host while the pointer (the left button, a finger) is down;
+        // the buttons below follow it from the start of the next frame.
+        public static bool mouseButtonHeld { get; set; }
+
+        private static bool s_MouseNow;
+        private static bool s_MouseBefore;
+
+        public static bool GetMouseButtonDown(int button)
+        {
+            return button == 0 && s_MouseNow && !s_MouseBefore;
+        }
+
+        public static bool GetMouseButton(int button)
+        {
+            return button == 0 && s_MouseNow;
+        }
+
+        public static bool GetMouseButtonUp(int button)
+        {
+            return button == 0 && !s_MouseNow && s_MouseBefore;
+        }
+
         internal static void Press(KeyCode key)
         {
             s_Pressed.Add(key);
@@ -103,6 +125,8 @@ namespace UnityEngine
             s_Down = s_Pressed;
             s_Held = new HashSet<KeyCode>(s_Pressed);
             s_Pressed = new HashSet<KeyCode>();
+            s_MouseBefore = s_MouseNow;
+            s_MouseNow = mouseButtonHeld;
         }
 
         internal static void Reset()
@@ -112,6 +136,9 @@ namespace UnityEngine
             s_Held = new HashSet<KeyCode>();
             s_Up = new HashSet<KeyCode>();
             mousePosition = Vector3.zero;
+            mouseButtonHeld = false;
+            s_MouseNow = false;
+            s_MouseBefore = false;
         }
     }
 }
