@@ -46,6 +46,7 @@ public class Framework4Unity : MonoBehaviour
     {
         NetCenter.Update();
         TouchEngine.Update();
+        Timers.inst.Update();
         HandlerPlayerProperty.inst.Update();
     }
 }

@@ -4,9 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using LitJson;
-using Debugger;
 using Newtonsoft.Json.Linq;
-using cn.sharesdk.unity3d;
 using Random = UnityEngine.Random;
 
 namespace Fish

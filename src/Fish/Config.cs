@@ -855,10 +855,8 @@ namespace Fish
         private void LoadCompetitionReward()
         {
             var rankTable = LoadRawTable("ct_competition_reward");
-            // index counts rows in the raw table's enumeration order, so GetArenaReward(0) is the
-            // first row loaded and the rank must be read from the row itself. Repeated ranks
+            // Keyed by the row's rank, the band id the arena's end asks for. Repeated ranks
             // already collapse in LoadRawTable, so the count is the number of distinct ranks.
-            int index = 0;
             foreach (var kv in rankTable)
             {
                 int id = int.Parse(kv.Key);
@@ -868,19 +866,18 @@ namespace Fish
                 cf.rank = id;
                 cf.reward_type = int.Parse(row["reward_type"]);
                 cf.reward_number = int.Parse(row["reward_number"]);
-                arenaReward.Add(index, cf);
-                index++;
+                arenaReward.Add(id, cf);
             }
         }
 
         /// <summary>
-        /// index is a load position from 0 to GetArenaRewardCount() - 1, not a rank.
+        /// The reward of the rank band (ct_competition_reward's rank), or null.
         /// </summary>
-        public static ConfigCompetitionReward GetArenaReward(int index)
+        public static ConfigCompetitionReward GetArenaReward(int rank)
         {
-            if (inst.arenaReward.ContainsKey(index))
+            if (inst.arenaReward.ContainsKey(rank))
             {
-                return inst.arenaReward[index];
+                return inst.arenaReward[rank];
             }
             return null;
         }

@@ -44,6 +44,7 @@ namespace Fish
             roomId = msg.roomId;
             seatId = msg.seatId;
             playing = true;
+            Arena.inArena = msg.arena;
             Utils.SetServerTime(msg.time);
             Config.RefreshCannon(msg.cannons);
             Weapon.allGunList = msg.cannons;
@@ -53,6 +54,10 @@ namespace Fish
                 GameView.inst.AddPlayer(player);
             }
             GameView.inst.AddFishes(msg.fishes);
+            if (Arena.inArena)
+            {
+                GameView.inst.StartArena();
+            }
             EventCenter.Trigger("set_lock_mark", players.me.lockFishId);
         }
 
@@ -71,6 +76,7 @@ namespace Fish
             roomId = 0;
             playing = false;
             isBossEvent = false;
+            Arena.inArena = false;
             players = new GamePlayers();
             play = new GamePlay();
         }

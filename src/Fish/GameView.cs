@@ -63,6 +63,9 @@ namespace Fish
             EventCenter.Listen("MsgCatchFailed", OnMsgCatchFailed);
             EventCenter.Listen("MsgCatchBoss", OnMsgCatchBoss);
             EventCenter.Listen("MsgSkillBegin", OnMsgSkillBegin);
+            EventCenter.Listen("MsgArenaSync", OnMsgArenaSync);
+            EventCenter.Listen("MsgArenaNearlyEnd", OnMsgArenaNearlyEnd);
+            EventCenter.Listen("MsgArenaMatchResult", OnMsgArenaMatchResult);
             EventCenter.Listen("MsgFury", OnMsgFury);
             EventCenter.Listen("MsgLockFish", OnMsgLockFish);
             EventCenter.Listen("MsgFreeze", OnMsgFreeze);
@@ -81,6 +84,9 @@ namespace Fish
             EventCenter.Ignore("MsgCatchFailed", OnMsgCatchFailed);
             EventCenter.Ignore("MsgCatchBoss", OnMsgCatchBoss);
             EventCenter.Ignore("MsgSkillBegin", OnMsgSkillBegin);
+            EventCenter.Ignore("MsgArenaSync", OnMsgArenaSync);
+            EventCenter.Ignore("MsgArenaNearlyEnd", OnMsgArenaNearlyEnd);
+            EventCenter.Ignore("MsgArenaMatchResult", OnMsgArenaMatchResult);
             EventCenter.Ignore("MsgFury", OnMsgFury);
             EventCenter.Ignore("MsgLockFish", OnMsgLockFish);
             EventCenter.Ignore("MsgFreeze", OnMsgFreeze);
@@ -133,6 +139,21 @@ namespace Fish
             {
                 Asset.LoadPrefab(seats, "ui_game", "player_tips");
             }
+            if (Arena.inArena)
+            {
+                Asset.LoadPrefab<ArenaPlayerProperties>(seats, "ui_arena", "arena_player").Init(player);
+            }
+        }
+
+        /// <summary>
+        /// An arena match starts: its title shows, and the player's score and bullets are kept.
+        /// </summary>
+        public void StartArena()
+        {
+            Asset.LoadPrefab(seats, "ui_arena", "arena_game");
+            EventCenter.Trigger("arena_show_title");
+            Arena.arenaScore = Game.players.me.score;
+            Arena.leftBullet = Game.players.me.leftBullet;
         }
 
         /// <summary>
@@ -329,6 +350,10 @@ namespace Fish
             }
             weapons[seatId].Fire();
             EventCenter.Trigger("player_fire", player.userId);
+            if (Arena.inArena)
+            {
+                EventCenter.Trigger("ARENA_SUB_BULLET", seatId);
+            }
         }
 
         void OnMsgCatchSuccess(object[] arr)
@@ -400,6 +425,41 @@ namespace Fish
                 Asset.LoadPrefab<GameEffectNbomb>(effectRoot, "effect", "nbomb").Init(msg.seatId, msg.skillId);
                 EventCenter.Trigger("nbomb_begin", msg.seatId);
             }
+        }
+
+        /// <summary>
+        /// A seat's arena score and bullets: the seat panels follow; the player's own running out
+        /// shows the notice.
+        /// </summary>
+        void OnMsgArenaSync(object[] arr)
+        {
+            MsgArenaSync msg = (MsgArenaSync)arr[0];
+            if (msg.seatId == Game.seatId)
+            {
+                if (msg.bullet == 0 && Arena.leftBullet > 0)
+                {
+                    Asset.LoadPrefab(seats, "ui_arena", "arena_bullet_use_up");
+                }
+                Arena.arenaScore = msg.score;
+                Arena.leftBullet = msg.bullet;
+            }
+            EventCenter.Trigger("arena_sync_score", msg.seatId, msg.score);
+            EventCenter.Trigger("arena_sync_bullet", msg.seatId, msg.bullet);
+        }
+
+        /// <summary>
+        /// The minutes left show for 3 s.
+        /// </summary>
+        void OnMsgArenaNearlyEnd(object[] arr)
+        {
+            ArenaNearlyEnd notice = Asset.LoadPrefab<ArenaNearlyEnd>(seats, "ui_arena", "arena_nearly_end");
+            notice.SetData(((MsgArenaNearlyEnd)arr[0]).minute);
+            Destroy(notice.gameObject, 3f);
+        }
+
+        void OnMsgArenaMatchResult(object[] arr)
+        {
+            UIPopup.Load<ArenaEnd>("ui_arena", "arena_end").InitData((MsgArenaMatchResult)arr[0]);
         }
 
         /// <summary>

@@ -10,6 +10,7 @@ namespace Fish
     {
         public static HandlerPlayerProperty inst = new HandlerPlayerProperty();
 
+        public long gold;
         public long diamond;
         public int conch;
 
@@ -32,14 +33,22 @@ namespace Fish
         }
 
         /// <summary>
-        /// Takes the local player's diamond and conch balances from an asset change that carries
-        /// them.
+        /// Takes the local player's gold, diamond and conch balances from an asset change that
+        /// carries them; more gold ends a bankruptcy.
         /// </summary>
         public void ChangeData(MsgChg msg)
         {
             if (msg.userId != Me.userId || msg.ud == null)
             {
                 return;
+            }
+            if (msg.ud.chip >= 0)
+            {
+                if (msg.ud.chip > gold)
+                {
+                    Benefit.inst.SetGoldInfoChange();
+                }
+                gold = msg.ud.chip;
             }
             if (msg.ud.diamond >= 0)
             {
@@ -50,6 +59,15 @@ namespace Fish
                 conch = msg.ud.conch;
                 EventCenter.Trigger("evt_conch_success");
             }
+        }
+
+        /// <summary>
+        /// Adds gold at once (a subsidy), and tells the views (item 101).
+        /// </summary>
+        public void AddGold(long chip)
+        {
+            gold += chip;
+            EventCenter.Trigger(PropertyEvents.event_add_property_lua, 101, chip);
         }
 
         /// <summary>

@@ -34,6 +34,7 @@ namespace Fish
             {
                 HandlerPlayerProperty.inst.ChangeData((MsgChg)m);
                 Bag.inst.ChangeData((MsgChg)m);
+                ActivityHuntShark.inst.ChangeData((MsgChg)m);
                 EventCenter.Trigger("item_info_chg");
             });
             Add(1003, o => new MsgGameData(o), null, m =>
@@ -85,6 +86,32 @@ namespace Fish
             Add(2171, o => new MsgGetBossSlotTenRewards(o));
             Add(2180, o => new MsgCardBookInfo(o));
             Add(2181, o => new MsgCardBookMainInfo(o));
+            // The bankruptcy subsidy.
+            Add(2210, o => new MsgBenefitsUseUp(o), null, m => Benefit.inst.HandleBenefitUseUpMsg((MsgBenefitsUseUp)m));
+            Add(2211, o => new MsgBenefitsCountDown(o), null, m => Benefit.inst.HandleBenefitCountDownMsg((MsgBenefitsCountDown)m));
+            Add(2212, o => new MsgBenefitsYesterday(o), null, m => Benefit.inst.HandleBenefitYestodayMsg((MsgBenefitsYesterday)m));
+            Add(2213, o => new MsgBenefitsGet(o), null, m => Benefit.inst.HandleBenefitGetMsg((MsgBenefitsGet)m));
+            Add(2214, o => new MsgBenefitsLeftTime(o), null, m => Benefit.inst.HandleBenefitTimesLeftMsg((MsgBenefitsLeftTime)m));
+            // Activity data.
+            Add(2220, o => new MsgSeckillingRank(o), null, m =>
+            {
+                ActivityHuntShark.inst.heros = ((MsgSeckillingRank)m).heros;
+                ActivityHuntShark.inst.heroItems = ((MsgSeckillingRank)m).rewards;
+            });
+            Add(2221, o => new MsgGrowUpFund(o), null, m =>
+            {
+                MsgGrowUpFund fund = (MsgGrowUpFund)m;
+                ActivityGrowthBigGift.inst.isUnlock = fund.isUnlock;
+                ActivityGrowthBigGift.inst.gunUpReward = fund.gunUpReward;
+                ActivityGrowthBigGift.inst.growUpFundReward = fund.growUpFundReward;
+            });
+            Add(2222, o => new MsgGetArtifactInfo(o), null, m =>
+            {
+                MsgGetArtifactInfo info = (MsgGetArtifactInfo)m;
+                ArtifactData.items = info.items;
+                ArtifactData.reward_addition = info.reward_addition;
+                ArtifactData.buy_addition = info.buy_addition;
+            });
             // Hatching.
             Add(2200, o => new MsgHatchStaticInfo(o), null, m => Hatch.Instance.SetStaticInfo((MsgHatchStaticInfo)m));
             Add(2201, o => new MsgHatchTotalInfo(o), "hatch_total_info", m => Hatch.Instance.SetTotalInfo((MsgHatchTotalInfo)m));
@@ -170,6 +197,18 @@ namespace Fish
                     EventCenter.Trigger("nbomb_explode", end.seatId, end.gain);
                 }
             });
+            // The arena: its lobby data, then the match's own messages to the room.
+            Add(3030, o => new MsgArenaList(o), null, m => Arena.inst.matchList = ((MsgArenaList)m).rooms);
+            Add(3031, o => new MsgArenaInfo(o), null, m =>
+            {
+                Arena.inst.arenaInfo = (MsgArenaInfo)m;
+                Arena.arenaTaskScore = Arena.inst.arenaInfo.taskScore;
+                Arena.inst.isArenaTaskRewardEnd = Arena.inst.arenaInfo.taskRewarded;
+            });
+            Add(3032, o => new MsgArenaRewardList(o), null, m => Arena.inst.matchRewardInfo = (MsgArenaRewardList)m);
+            Add(3033, o => new MsgArenaSync(o));
+            Add(3034, o => new MsgArenaNearlyEnd(o));
+            Add(3035, o => new MsgArenaMatchResult(o));
             Add(3025, o => new MsgRuLaiShenZhangBurst(o), null, m =>
             {
                 MsgRuLaiShenZhangBurst burst = (MsgRuLaiShenZhangBurst)m;

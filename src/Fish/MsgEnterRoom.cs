@@ -4,7 +4,7 @@ using Newtonsoft.Json.Linq;
 namespace Fish
 {
     /// <summary>
-    /// The player is seated: {"result": {"roomId", "seatId", "time", "cannons": [cannonId, ...],
+    /// The player is seated: {"result": {"roomId", "seatId", "arena", "time", "cannons": [cannonId, ...],
     /// "players": [player, ...], "fishes": [fish, ...]}}: the room's clock in seconds, the cannons
     /// open in it, a player as MsgPlayerJoin reads it and the fishes as MsgFishAdd does.
     /// </summary>
@@ -12,6 +12,7 @@ namespace Fish
     {
         public int roomId;
         public int seatId;
+        public bool arena;
         public double time;
         public List<int> cannons = new List<int>();
         public List<PlayerInfo> players = new List<PlayerInfo>();
@@ -22,6 +23,7 @@ namespace Fish
             JObject result = (JObject)obj.GetValue("result");
             roomId = Int(result, "roomId");
             seatId = Int(result, "seatId");
+            arena = Bool(result, "arena");
             time = Double(result, "time");
             foreach (JToken cannon in (JArray)result["cannons"])
             {

@@ -4,7 +4,8 @@ namespace Fish
 {
     /// <summary>
     /// A player takes a seat: {"result": {"userId", "seatId", "gold", "weaponId", "maxWeaponId",
-    /// "cannonId", "cannonLevel", "isFury", "lockFishId", "dressWing", "rareGuns": {"109": 1}}}.
+    /// "cannonId", "cannonLevel", "isFury", "lockFishId", "dressWing", "rareGuns": {"109": 1}, and in an
+    /// arena "score" and "leftBullet"}}.
     /// </summary>
     public class MsgPlayerJoin : MsgBase
     {
@@ -29,6 +30,8 @@ namespace Fish
             player.isFury = reader.Bool(o, "isFury");
             player.lockFishId = reader.Int(o, "lockFishId");
             player.dressWing = reader.Int(o, "dressWing");
+            player.score = reader.Int(o, "score");
+            player.leftBullet = reader.Int(o, "leftBullet");
             JObject rareGuns = o["rareGuns"] as JObject;
             if (rareGuns != null)
             {

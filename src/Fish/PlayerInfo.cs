@@ -33,6 +33,11 @@ namespace Fish
         /// The worn wing's kind id (item id + 10000), 0 for none.
         /// </summary>
         public int dressWing;
+        /// <summary>
+        /// In an arena match: the seat's score and the bullets it has left.
+        /// </summary>
+        public int score;
+        public int leftBullet;
 
         /// <summary>
         /// The bounds of the weapon ids a player can step through.
