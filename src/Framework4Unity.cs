@@ -21,6 +21,10 @@ public class Framework4Unity : MonoBehaviour
         Instance = this;
         sdkInterface = new SDKInterface();
         DontDestroyOnLoad(gameObject);
+        // The effect where the screen is touched, for every scene.
+        GameObject touchEffect = new GameObject("UITouchEffect");
+        DontDestroyOnLoad(touchEffect);
+        touchEffect.AddComponent<UITouchEffect>();
     }
 
     void Start()

@@ -14,10 +14,14 @@ public static class LuaBinder
         Fish_AutoFireWrap.Register(L);
         Fish_BagBuyItemWrap.Register(L);
         Fish_GameEffectBigwinWrap.Register(L);
+        Fish_GameEffectRollingNumberWrap.Register(L);
+        Fish_GameEffectRollingNumberChangeTimeWrap.Register(L);
+        Fish_JumpMainWrap.Register(L);
         Fish_LogicWrap.Register(L);
         Fish_LuaUtilsWrap.Register(L);
         Fish_PositionWrap.Register(L);
         Fish_PropertyEventsWrap.Register(L);
+        Fish_PushPushMoveWrap.Register(L);
         L.BeginModule("Config");
         Fish_Config_ItemWrap.Register(L);
         L.EndModule();

@@ -5,6 +5,8 @@ using LitJson;
 using UnityEngine.UI;
 using DG.Tweening;
 
+namespace Fish
+{
 public class PushPushMove : MonoBehaviour{
     //最大距离
     float maxDistance = 6.932f;
@@ -127,8 +129,9 @@ public class PushPushMove : MonoBehaviour{
         endClickPos = eventData.position;
 
 
-        // Only quick swipes count; holding longer than minTime cancels the push.
-        if (dragTimer > minTime)
+        // Only quick swipes count; holding longer than minTime cancels the push, and a swipe with
+        // no time between its frames has no speed to give.
+        if (dragTimer > minTime || dragTimer <= 0)
         {
             return;
         }
@@ -401,4 +404,5 @@ public class PushPushMove : MonoBehaviour{
         float posZ = role.localPosition.z / maxDistance * progressMaxDistance;
         progressIcon.localPosition = new Vector3(0f, posZ, 0f);
     }
+}
 }

@@ -34,9 +34,8 @@ namespace Fish
         GameObject[] lineChild;
         private void Start()
         {
-            // Fixed at 20, so a line with more than 20 children overflows. With fewer, the
-            // remaining slots are null and the scaling loop in Update fails.
-            lineChild = new GameObject[20];
+            // One slot for each of the line's children, which the scaling loop in Update sizes.
+            lineChild = new GameObject[line.transform.childCount];
             for (int i = 0; i < line.transform.childCount; i++)
             {
                 lineChild[i] = line.transform.GetChild(i).gameObject;
@@ -120,6 +119,11 @@ namespace Fish
         }
         public void OnPointUp()
         {
+            // A release without a charge (input locked) jumps nothing.
+            if (!_sliderInput)
+            {
+                return;
+            }
             EventCenter.Trigger("evt_jump_jump_start");
             // The charge is read before slider.value is reset below.
             var elapse = slider.value;

@@ -82,16 +82,16 @@ namespace Fish
         }
 
         /// <summary>
-        /// Unlike RunNormal, only the first target is shifted by +1; queued targets are used as
-        /// given.
+        /// Unlike RunNormal, the targets are the stop lamps themselves (a run stops one lamp
+        /// before its target), so each is shifted by +1.
         /// </summary>
         public void Run(int[] order, System.Action cb)
         {
-            list.AddRange(order);
+            list.AddRange(Array.ConvertAll(order, o => o + 1));
             this.cb = cb;
             lastIndex = 1;
 
-            int order0 = list[0] + 1;
+            int order0 = list[0];
             list.RemoveAt(0);
             Run(lastIndex, order0, loop, seconds, false);
             lastIndex = order0;
@@ -367,13 +367,12 @@ namespace Fish
                 list.RemoveAt(0);
                 lotteryTimes++;
 
-                int times = 0;
                 // Forward distance to the next stop. A target equal to lastIndex counts as a full
                 // ring, not zero.
                 int count = order > lastIndex ? (order - lastIndex) : (imgs.Length + order - lastIndex);
-                // Chained draws run with no extra loops at 0.04 s per lamp on curve2. A gap of 5
-                // lamps takes 0.2 s.
-                Run(lastIndex, order, times, ((times * imgs.Length + count) * 0.04f), true);
+                // Chained draws run at 0.04 s per lamp on curve2, a full ring as one loop. A gap of
+                // 5 lamps takes 0.2 s.
+                Run(lastIndex, order, count / imgs.Length, count * 0.04f, true);
                 lastIndex = order;
             }
             else

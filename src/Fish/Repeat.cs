@@ -43,15 +43,15 @@ namespace Fish
 
         }
         /// <summary>
-        /// Runs once and then switches to RepeatFunc, so repeats stay limited by RepeatTime.
+        /// Shows the original, then clones it every InvokeTime with no limit.
         /// </summary>
         void RepeatForeverFunc()
         {
+            this.gameObject.SetActive(true);
             var clone = Instantiate(gameObject, transform.parent) as GameObject;
             clone.GetComponent<Repeat>().enabled = false;
             GameObject.Destroy(clone, DestoryTime);
-            this.gameObject.SetActive(true);
-            Invoke("RepeatFunc", InvokeTime);
+            Invoke("RepeatForeverFunc", InvokeTime);
         }
     }
 }

@@ -26,6 +26,14 @@ namespace DG.Tweening
         OutBounce,
     }
 
+    public enum RotateMode
+    {
+        Fast,
+        FastBeyond360,
+        WorldAxisAdd,
+        LocalAxisAdd,
+    }
+
     public static class DOTween
     {
         public static Sequence Sequence()

@@ -71,6 +71,37 @@ namespace DG.Tweening
             }, endValue, duration);
         }
 
+        public static Tweener DOScaleY(this Transform target, float endValue, float duration)
+        {
+            return Tweens.Float(target, () => target.localScale.y, v =>
+            {
+                Vector3 s = target.localScale;
+                s.y = v;
+                target.localScale = s;
+            }, endValue, duration);
+        }
+
+        // Moves to the end in numJumps hops of jumpPower height (along local y).
+        public static Tweener DOLocalJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration)
+        {
+            int hops = Math.Max(1, numJumps);
+            return Tweens.To(target, () => target.localPosition, v => target.localPosition = v, endValue, duration, (start, end, k) =>
+                Vector3.LerpUnclamped(start, end, k) + new Vector3(0f, jumpPower * Math.Abs((float)Math.Sin(Math.PI * hops * k)), 0f));
+        }
+
+        // LocalAxisAdd (and WorldAxisAdd) turn by the angles, the whole way round when asked;
+        // Fast takes each axis the short way to the angles.
+        public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode)
+        {
+            if (mode == RotateMode.Fast)
+            {
+                return target.DOLocalRotate(endValue, duration);
+            }
+            Vector3 from = Vector3.zero;
+            return Tweens.To(target, () => { from = target.localEulerAngles; return Vector3.zero; },
+                v => target.localEulerAngles = from + v, endValue, duration, Vector3.LerpUnclamped);
+        }
+
         public static Tweener DOScale(this Transform target, float endValue, float duration)
         {
             return target.DOScale(new Vector3(endValue, endValue, endValue), duration);

@@ -16,6 +16,7 @@ namespace DG.Tweening
         internal float m_Delay;
         internal int m_Loops = 1; // -1: forever (once when nested)
         internal Ease m_Ease;
+        internal AnimationCurve m_EaseCurve; // when set, it eases instead of m_Ease
         internal TweenCallback m_OnComplete;
         internal Sequence m_Parent;
         internal bool m_Active = true; // false once killed
@@ -245,7 +246,8 @@ namespace DG.Tweening
             }
             else
             {
-                value = m_Evaluate(m_Start, m_End, EaseCurves.Evaluate(m_Ease, Mathf.Clamp01(position)));
+                float k = m_EaseCurve != null ? m_EaseCurve.Evaluate(Mathf.Clamp01(position)) : EaseCurves.Evaluate(m_Ease, Mathf.Clamp01(position));
+                value = m_Evaluate(m_Start, m_End, k);
             }
             try
             {

@@ -31,6 +31,16 @@ namespace DG.Tweening
             return t;
         }
 
+        // The curve (time 0..1 to eased 0..1) eases instead.
+        public static T SetEase<T>(this T t, UnityEngine.AnimationCurve curve) where T : Tween
+        {
+            if (t != null)
+            {
+                t.m_EaseCurve = curve;
+            }
+            return t;
+        }
+
         // -1: forever; 0 counts as 1.
         public static T SetLoops<T>(this T t, int loops) where T : Tween
         {

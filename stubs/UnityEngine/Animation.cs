@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): the legacy Animation component, as a player of clip names.
+// Stand-in for the Unity engine (UnityEngine): the legacy Animation component, as a player of clip names,
+// and the animation clips, curves and particle systems, which hold their values and draw nothing.
 namespace UnityEngine
 {
     // Clips are not shipped: any name counts as a clip, and a clip plays until Stop or another
@@ -75,5 +76,77 @@ namespace UnityEngine
     // A clip asset: not shipped, so it is only a name.
     public sealed class AnimationClip : Object
     {
+    }
+}
+
+namespace UnityEngine
+{
+    public struct Keyframe
+    {
+        public float time;
+        public float value;
+
+        public Keyframe(float time, float value)
+        {
+            this.time = time;
+            this.value = value;
+        }
+    }
+
+    // A curve through its keys, straight between them and flat beyond them; no keys gives 0.
+    public class AnimationCurve
+    {
+        public Keyframe[] keys;
+
+        public AnimationCurve(params Keyframe[] keys)
+        {
+            this.keys = keys ?? new Keyframe[0];
+        }
+
+        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
+        {
+            return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
+        }
+
+        public float Evaluate(float time)
+        {
+            if (keys.Length == 0)
+            {
+                return 0f;
+            }
+            if (time <= keys[0].time)
+            {
+                return keys[0].value;
+            }
+            for (int i = 1; i < keys.Length; i++)
+            {
+                if (time <= keys[i].time)
+                {
+                    Keyframe a = keys[i - 1];
+                    Keyframe b = keys[i];
+                    return Mathf.Lerp(a.value, b.value, (time - a.time) / (b.time - a.time));
+                }
+            }
+            return keys[keys.Length - 1].value;
+        }
+    }
+
+    // A particle system: it holds whether it plays; it draws nothing.
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+        public bool isPaused { get; private set; }
+
+        public void Play()
+        {
+            isPlaying = true;
+            isPaused = false;
+        }
+
+        public void Pause()
+        {
+            isPlaying = false;
+            isPaused = true;
+        }
     }
 }

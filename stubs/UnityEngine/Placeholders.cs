@@ -400,7 +400,15 @@ namespace UnityEngine
                     }
                     Type ft = f.FieldType;
                     object value = f.GetValue(c);
-                    if (IsPlaceholderType(ft))
+                    if (ft == typeof(AnimationCurve))
+                    {
+                        // Unity never leaves a serialized curve null: an unset one is empty.
+                        if (value == null)
+                        {
+                            f.SetValue(c, new AnimationCurve());
+                        }
+                    }
+                    else if (IsPlaceholderType(ft))
                     {
                         if (value == null)
                         {

@@ -589,7 +589,9 @@ namespace UnityEngine
             double now = Time.s_Time;
             foreach (InvokeEntry e in s_Invokes.ToArray())
             {
-                if (e.Cancelled || e.Due > now + Epsilon || !e.Owner.isActiveAndEnabled)
+                // As in Unity, an invoke also runs while its object is inactive or its script
+                // disabled; only cancelling or destroying stops it.
+                if (e.Cancelled || e.Due > now + Epsilon || e.Owner.m_Destroyed)
                 {
                     continue;
                 }
