@@ -6,8 +6,9 @@ namespace Fish
 {
     /// <summary>
     /// The room while the player sits in it: the live fish, each a FishView prefab of the "fish"
-    /// bundle named by its resource id, placed in the view where the server says; and each seat's
-    /// cannon, wing and (the player's own) tips in the UI. It takes the room's messages while it
+    /// bundle named by its resource id, placed in the view where the server says; each seat's
+    /// cannon, wing and (the player's own) tips in the UI, with the arena's seat panels in an
+    /// arena; and the bosses' and super weapons' effects. It takes the room's messages while it
     /// lives; Game.Release ends it.
     /// </summary>
     public class GameView : MonoBehaviour
