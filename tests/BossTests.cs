@@ -190,6 +190,7 @@ namespace Fish.Tests
         {
             EnterWithBoss(1501);
             Catch(0, 0, 0, true);
+            Assert.False(Game.isBossEvent);
             PlayerLoop.Run(4f);
             GameEffectCarrierBallFloatNumber number = UI.view.GetComponentInChildren<GameEffectCarrierBallFloatNumber>();
             Assert.Equal(Utils.GetGainNumberString(5000), number.number.text);
@@ -278,6 +279,7 @@ namespace Fish.Tests
                 PlayerLoop.RunFrame();
                 Catch(1, 0, 66);
                 Catch(0, 0, 55, false, 17);
+                Assert.False(Game.isBossEvent);
                 PlayerLoop.RunFrame();
                 Game.Release();
                 NetSender.GetWingInfo();

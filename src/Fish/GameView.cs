@@ -376,7 +376,7 @@ namespace Fish
         }
 
         /// <summary>
-        /// A boss is caught (fFlg 3) and its event starts: catch_boss (operate, seatId, gameId,
+        /// A boss is caught (fFlg 3) and its event, if it has one, starts: catch_boss (operate, seatId, gameId,
         /// fishId, items, weaponId, rounds, gain, isCarrierBall, awake_round, max_rounds, boxId)
         /// reaches its effect, then the boss dies by the catch. The catcher's box waits to be
         /// claimed.
@@ -389,7 +389,9 @@ namespace Fish
                 Debug.LogWarning("No boss " + msg.fId + " in the room to catch");
                 return;
             }
-            Game.isBossEvent = true;
+            // The boss event runs until its effect ends it; a summon ball of one round and the
+            // lucky fruit (1601) end at the catch.
+            Game.isBossEvent = !(msg.isCarrierBall && msg.rounds == 0) && GetFishByFishId(msg.fId).fishResId != 1601;
             if (msg.seatId == Game.seatId)
             {
                 GameEffectSettleBox.AddSettleBox(msg.boxId);
