@@ -196,7 +196,7 @@ namespace Fish
         /// </summary>
         public FishView GetFishByFishId(int fishId)
         {
-            FishNode node = fishes.Find(f => f.fishId == fishId);
+            FishNode node = Find(fishId);
             if (node != null)
             {
                 return node.view;
@@ -212,11 +212,19 @@ namespace Fish
         }
 
         /// <summary>
+        /// The live fish of the id, or null.
+        /// </summary>
+        private FishNode Find(int fishId)
+        {
+            return fishes.Find(f => f.fishId == fishId);
+        }
+
+        /// <summary>
         /// Where the fish is, in UI units; the centre for a fish not in the room.
         /// </summary>
         public Vector2 GetFishPosUI(int fishId)
         {
-            FishNode fish = fishes.Find(f => f.fishId == fishId);
+            FishNode fish = Find(fishId);
             return fish == null ? Vector2.zero : Position.View2UI(fish.view.transform.position);
         }
 
@@ -274,7 +282,7 @@ namespace Fish
         /// </summary>
         public void FishDie(int fishId, int reason, int seatId, List<MsgCommonItem> items = null)
         {
-            FishNode fish = fishes.Find(f => f.fishId == fishId);
+            FishNode fish = Find(fishId);
             if (fish == null)
             {
                 Debug.LogWarning("No fish " + fishId + " in the room to die");
@@ -368,7 +376,7 @@ namespace Fish
         /// </summary>
         void OnMsgCatchFailed(object[] arr)
         {
-            FishNode fish = fishes.Find(f => f.fishId == ((MsgCatchFailed)arr[0]).fishId);
+            FishNode fish = Find(((MsgCatchFailed)arr[0]).fishId);
             if (fish != null)
             {
                 fish.view.OnBulletHit();
@@ -384,7 +392,7 @@ namespace Fish
         void OnMsgCatchBoss(object[] arr)
         {
             MsgCatchBoss msg = (MsgCatchBoss)arr[0];
-            if (fishes.Find(f => f.fishId == msg.fId) == null)
+            if (Find(msg.fId) == null)
             {
                 Debug.LogWarning("No boss " + msg.fId + " in the room to catch");
                 return;

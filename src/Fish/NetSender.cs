@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 
@@ -45,7 +46,19 @@ namespace Fish
         /// </summary>
         public static void SendFishMsg(string module, string action, params object[] keyValues)
         {
-            JObjectWrapper wrapper = WrapFishMsg(module, action);
+            Send(WrapFishMsg(module, action), keyValues);
+        }
+
+        /// <summary>
+        /// A request in the room for the seat (-1, the player's own), with name/value pairs.
+        /// </summary>
+        private static void SendTableMsg(string action, int seatId, params object[] keyValues)
+        {
+            Send(WrapTableMsg("game", action, seatId), keyValues);
+        }
+
+        private static void Send(JObjectWrapper wrapper, object[] keyValues)
+        {
             for (int i = 0; i + 1 < keyValues.Length; i += 2)
             {
                 wrapper.SetParam(keyValues[i].ToString(), keyValues[i + 1]);
@@ -66,22 +79,16 @@ namespace Fish
         /// </summary>
         public static void LockFish(int fishId)
         {
-            JObjectWrapper wrapper = WrapTableMsg("game", "lock_fish");
-            wrapper.SetParam("fishId", fishId);
-            NetCenter.Send(wrapper.jobj);
+            SendTableMsg("lock_fish", -1, "fishId", fishId);
         }
 
         /// <summary>
         /// A boss round struck: the fish it reaches, for the server to say which die
         /// (boss_catch_round).
         /// </summary>
-        public static void BossExplode(int fishId, System.Collections.Generic.List<int> fishes, float roundTime, int seatId)
+        public static void BossExplode(int fishId, List<int> fishes, float roundTime, int seatId)
         {
-            JObjectWrapper wrapper = WrapTableMsg("game", "boss_explode", seatId);
-            wrapper.SetParam("fishId", fishId);
-            wrapper.SetParam("fishes", fishes);
-            wrapper.SetParam("roundTime", roundTime);
-            NetCenter.Send(wrapper.jobj);
+            SendTableMsg("boss_explode", seatId, "fishId", fishId, "fishes", fishes, "roundTime", roundTime);
         }
 
         /// <summary>
@@ -89,17 +96,12 @@ namespace Fish
         /// </summary>
         public static void LaserFire(Vector2 percent)
         {
-            JObjectWrapper wrapper = WrapTableMsg("game", "laser_fire");
-            wrapper.SetParam("x", percent.x);
-            wrapper.SetParam("y", percent.y);
-            NetCenter.Send(wrapper.jobj);
+            SendTableMsg("laser_fire", -1, "x", percent.x, "y", percent.y);
         }
 
         public static void LaserHitFish(int fishId)
         {
-            JObjectWrapper wrapper = WrapTableMsg("game", "laser_hit_fish");
-            wrapper.SetParam("fishId", fishId);
-            NetCenter.Send(wrapper.jobj);
+            SendTableMsg("laser_hit_fish", -1, "fishId", fishId);
         }
 
         /// <summary>
@@ -107,32 +109,23 @@ namespace Fish
         /// </summary>
         public static void NbombFire(int skillId, Vector2 percent)
         {
-            JObjectWrapper wrapper = WrapTableMsg("game", "nbomb_fire");
-            wrapper.SetParam("skillId", skillId);
-            wrapper.SetParam("x", percent.x);
-            wrapper.SetParam("y", percent.y);
-            NetCenter.Send(wrapper.jobj);
+            SendTableMsg("nbomb_fire", -1, "skillId", skillId, "x", percent.x, "y", percent.y);
         }
 
         /// <summary>
         /// The bomb blew up on the fish (the seat's own, or its robot's).
         /// </summary>
-        public static void NbombExplode(int skillId, System.Collections.Generic.List<int> fishes, int seatId)
+        public static void NbombExplode(int skillId, List<int> fishes, int seatId)
         {
-            JObjectWrapper wrapper = WrapTableMsg("game", "nbomb_explode", seatId);
-            wrapper.SetParam("skillId", skillId);
-            wrapper.SetParam("fishes", fishes);
-            NetCenter.Send(wrapper.jobj);
+            SendTableMsg("nbomb_explode", seatId, "skillId", skillId, "fishes", fishes);
         }
 
         /// <summary>
         /// The Buddha palm strikes the fish; the server answers with the burst.
         /// </summary>
-        public static void RuLaiShenZhangFire(System.Collections.Generic.List<int> fishes, int seatId)
+        public static void RuLaiShenZhangFire(List<int> fishes, int seatId)
         {
-            JObjectWrapper wrapper = WrapTableMsg("game", "rulaishenzhang_fire", seatId);
-            wrapper.SetParam("fishes", fishes);
-            NetCenter.Send(wrapper.jobj);
+            SendTableMsg("rulaishenzhang_fire", seatId, "fishes", fishes);
         }
 
         /// <summary>

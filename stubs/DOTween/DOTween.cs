@@ -26,12 +26,10 @@ namespace DG.Tweening
         OutBounce,
     }
 
+    // DOTween's value of the one mode the game asks for.
     public enum RotateMode
     {
-        Fast,
-        FastBeyond360,
-        WorldAxisAdd,
-        LocalAxisAdd,
+        LocalAxisAdd = 3,
     }
 
     public static class DOTween

@@ -89,14 +89,10 @@ namespace DG.Tweening
                 Vector3.LerpUnclamped(start, end, k) + new Vector3(0f, jumpPower * Math.Abs((float)Math.Sin(Math.PI * hops * k)), 0f));
         }
 
-        // LocalAxisAdd (and WorldAxisAdd) turn by the angles, the whole way round when asked;
-        // Fast takes each axis the short way to the angles.
+        // Turns by the angles from where it stands, the whole way round when asked: the
+        // LocalAxisAdd the game asks for (the other modes are not told apart here).
         public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode)
         {
-            if (mode == RotateMode.Fast)
-            {
-                return target.DOLocalRotate(endValue, duration);
-            }
             Vector3 from = Vector3.zero;
             return Tweens.To(target, () => { from = target.localEulerAngles; return Vector3.zero; },
                 v => target.localEulerAngles = from + v, endValue, duration, Vector3.LerpUnclamped);

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): the legacy Animation component, as a player of clip names,
-// and the animation clips, curves and particle systems, which hold their values and draw nothing.
+// and the animation clips, curves and particle systems, which draw nothing.
 namespace UnityEngine
 {
     // Clips are not shipped: any name counts as a clip, and a clip plays until Stop or another
@@ -131,22 +131,15 @@ namespace UnityEngine
         }
     }
 
-    // A particle system: it holds whether it plays; it draws nothing.
+    // A particle system: it draws nothing, so playing and pausing change nothing here.
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public bool isPaused { get; private set; }
-
         public void Play()
         {
-            isPlaying = true;
-            isPaused = false;
         }
 
         public void Pause()
         {
-            isPlaying = false;
-            isPaused = true;
         }
     }
 }
