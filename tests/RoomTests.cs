@@ -100,6 +100,16 @@ namespace Fish.Tests
         }
 
         [Fact]
+        public void ACannonOfLevelsSeatsThePlayerAndTheFishCome()
+        {
+            Boot.Dispatch(EnterReply(0, 280100123, Fish(1, 1101, 2, 0), Player(0, 0, 115)).Replace("[108,109,111,113]", "[115]"));
+            PlayerLoop.RunFrame();
+            Assert.Equal("cannon_115_1", Cannon<Fish.PlayerWeapon>(0).name);
+            Assert.Equal(115, Game.players.me.cannonId);
+            Assert.NotNull(GameView.inst.GetFishByFishId(1));
+        }
+
+        [Fact]
         public void SeatsAreTurnedSoThePlayerSitsAtTheBottom()
         {
             Enter(2, "", Player(2, 0, 108), Player(0, 200, 108));
