@@ -110,7 +110,11 @@ namespace Fish.Tests
         {
             using (TestServer server = new TestServer())
             {
-                HatchSynthesize merge = UIPopup.Load<HatchView>("ui_hatch", "hatch_main").GetComponentInChildren<HatchSynthesize>();
+                // The merge tab starts hidden; its tab button swaps it in for the hatch tab.
+                HatchView view = UIPopup.Load<HatchView>("ui_hatch", "hatch_main");
+                view.GetComponentInChildren<HatchTab>().gameObject.SetActive(false);
+                HatchSynthesize merge = view.GetComponentInChildren<HatchSynthesize>(true);
+                merge.gameObject.SetActive(true);
                 PlayerLoop.RunFrame();
                 HatchEggItem[] eggs = merge.GetComponentsInChildren<HatchEggItem>();
                 eggs[1].OnClick();

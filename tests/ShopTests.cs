@@ -191,12 +191,11 @@ namespace Fish.Tests
             Boot.Dispatch("{'msgId':1003,'result':{'gameId':28,'gdata':{'lucky_wheel_shop_info':['chip_6']}}}");
             NewerShop.ShowWindow(NewerShop.ShopType.Chip, false);
             ShopItem[] chips = Cells(Boot.Window<NewerShop>());
-            chips[0].luckyWheelPanel.SetActive(false);
-            chips[1].luckyWheelPanel.SetActive(false);
-            chips[0].SetChipItemData(ShopData.inst.chipList[0]);
-            chips[1].SetChipItemData(ShopData.inst.chipList[1]);
             Assert.False(chips[0].luckyWheelPanel.activeSelf);
             Assert.True(chips[1].luckyWheelPanel.activeSelf);
+            // Only the product with a bonus shows its badge; no cell shows the theme badge.
+            Assert.Equal(new[] { true, false }, chips.Select(c => c.artifactAddition.activeSelf));
+            Assert.DoesNotContain(chips, c => c.themeAddition.activeSelf);
             Assert.True(ActivityLuckyWheelModel.isActivityOpen);
             Boot.Dispatch("{'msgId':1003,'result':{'gameId':28,'gdata':{'lucky_wheel_shop_info':[]}}}");
             Assert.False(ActivityLuckyWheelModel.isActivityOpen);

@@ -19,7 +19,9 @@ namespace UnityEngine
     // deep) gets a blank child named after the field (a child of that name is reused) holding it, or
     // a blank Sprite named after it;
     // arrays and List<T> of those get "arrays"["Type.field"] elements (default 0), children
-    // "<field>0", "<field>1", ... A field held elsewhere is pointed at by "refs": {"Type.field": "path"}.
+    // "<field>0", "<field>1", ... A field held elsewhere is pointed at by "refs": {"Type.field": "path"};
+    // a ref of null leaves the field unset (None in the prefab), with no placeholder.
+    // "inactive": ["path", ...] names the objects that are saved inactive (made as needed).
     // Every object of a placeholder prefab, of its instances and every child made on demand is marked:
     // Transform.Find makes a missing path as blank children, and GetComponent (not GetComponents or the
     // InChildren/InParent forms) adds a missing concrete engine component blank, with Awake/OnEnable
@@ -153,23 +155,32 @@ namespace UnityEngine
                         }
                     }
                 }
+                var unset = new HashSet<FieldInfo>();
                 if (doc.RootElement.TryGetProperty("refs", out element) && element.ValueKind == JsonValueKind.Object)
                 {
                     foreach (JsonProperty p in element.EnumerateObject())
                     {
-                        SetRef(prefab, created, p.Name, p.Value.GetString(), file);
+                        SetRef(prefab, created, p.Name, p.Value.GetString(), file, unset);
                     }
                 }
                 foreach (Component c in created)
                 {
-                    FillFields(c, arrays);
+                    FillFields(c, arrays, unset);
+                }
+                if (doc.RootElement.TryGetProperty("inactive", out element) && element.ValueKind == JsonValueKind.Array)
+                {
+                    foreach (JsonElement path in element.EnumerateArray())
+                    {
+                        MakePath(prefab, path.GetString()).m_ActiveSelf = false;
+                    }
                 }
             }
         }
 
         // "Type.field": "path": the field of each described component of that type points at the
-        // object at the path (for a field held elsewhere than a direct child named after it).
-        private static void SetRef(GameObject prefab, List<Component> created, string typeField, string path, string file)
+        // object at the path (for a field held elsewhere than a direct child named after it), or,
+        // with no path, is left unset.
+        private static void SetRef(GameObject prefab, List<Component> created, string typeField, string path, string file, HashSet<FieldInfo> unset)
         {
             int dot = typeField.LastIndexOf('.');
             string typeName = dot < 0 ? "" : typeField.Substring(0, dot);
@@ -178,6 +189,11 @@ namespace UnityEngine
             if (field == null)
             {
                 Debug.LogError("Prefab description '" + file + "': refs." + typeField + " names no field of a described component.");
+                return;
+            }
+            if (path == null)
+            {
+                unset.Add(field);
                 return;
             }
             GameObject target = MakePath(prefab, path);
@@ -382,7 +398,7 @@ namespace UnityEngine
                 && !IsStandInType(type);
         }
 
-        private static void FillFields(Component c, Dictionary<string, int> arrays, int depth = 0)
+        private static void FillFields(Component c, Dictionary<string, int> arrays, HashSet<FieldInfo> unset, int depth = 0)
         {
             GameObject go = c.m_GameObject;
             if (go == null || go.m_Destroyed)
@@ -394,7 +410,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(InstanceFields))
                 {
                     if (f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false)
-                        || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)))
+                        || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || (unset != null && unset.Contains(f)))
                     {
                         continue;
                     }
@@ -494,7 +510,7 @@ namespace UnityEngine
             Component added = child.AddComponent(type);
             if (added != null && IsGameComponent(type))
             {
-                FillFields(added, arrays, depth + 1);
+                FillFields(added, arrays, null, depth + 1);
             }
             return added;
         }
