@@ -59,13 +59,23 @@ namespace Fish
         public bool isBuyNewerFirstCharge;
         public bool isNewStoreOpen;
 
+        /// <summary>
+        /// Takes the products and tells the open shop (shop_charge_success); the first charge
+        /// turning bought also tells its offer (penny_charge_success).
+        /// </summary>
         public void SetProducts(MsgStoreProducts msg)
         {
+            bool firstCharged = msg.firstChargeBought && !isBuyNewerFirstCharge;
             chipList = msg.chipList;
             diamondList = msg.diamondList;
             conchList = msg.conchList;
             isBuyNewerFirstCharge = msg.firstChargeBought;
             Store.inst.bought1Gift = msg.bought1Gift;
+            EventCenter.Trigger("shop_charge_success");
+            if (firstCharged)
+            {
+                EventCenter.Trigger("penny_charge_success");
+            }
         }
 
         /// <summary>
