@@ -62,8 +62,8 @@ namespace Fish
             Add(2133, o => new MsgNewBieRewardHuanqu(o));
             Add(2140, o => new MsgCannonGiftList(o), null, m => CannonGift.SetProducts((MsgCannonGiftList)m));
             // A gift box bought or opened: its windows close on the event, and the rewards show.
-            Add(2141, o => new MsgBuyProduct(o), null, m => GunboxReward(m, ((MsgBuyProduct)m).rewards));
-            Add(2142, o => new MsgOpenCannonGift(o), null, m => GunboxReward(m, ((MsgOpenCannonGift)m).rewards));
+            Add(2141, o => new MsgBuyProduct(o), null, m => GunboxReward(m, ((MsgBuyProduct)m).code, ((MsgBuyProduct)m).rewards));
+            Add(2142, o => new MsgOpenCannonGift(o), null, m => GunboxReward(m, ((MsgOpenCannonGift)m).code, ((MsgOpenCannonGift)m).rewards));
             Add(2143, o => new MsgNewGiftStore(o), null, m => ShopData.inst.SetGiftStore((MsgNewGiftStore)m));
             Add(2144, o => new MsgNewGiftStoreReward(o), null, m => ShowReward(((MsgNewGiftStoreReward)m).rewards));
             Add(2145, o => new MsgStoreProducts(o), null, m => ShopData.inst.SetProducts((MsgStoreProducts)m));
@@ -230,10 +230,16 @@ namespace Fish
             }
         }
 
-        private static void GunboxReward(MsgBase msg, List<MsgGiftItem> rewards)
+        /// <summary>
+        /// A failed reply leaves the windows open.
+        /// </summary>
+        private static void GunboxReward(MsgBase msg, int code, List<MsgGiftItem> rewards)
         {
-            EventCenter.Trigger("evt_gunbox_buy_product", msg);
-            ShowReward(rewards);
+            if (code == 0)
+            {
+                EventCenter.Trigger("evt_gunbox_buy_product", msg);
+                ShowReward(rewards);
+            }
         }
 
         /// <summary>
