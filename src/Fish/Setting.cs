@@ -34,8 +34,13 @@ namespace Fish
         private int currFPSLevel = 0;
 
         /// <summary>
-        /// Applies saved volumes and reports saved quality/fps without any UI, so audio is right
-        /// before this window is ever opened. Missing keys default to volume 1 and level 1.
+        /// The frames a second of each fps level (the toggles' order).
+        /// </summary>
+        private static readonly int[] FrameRates = { 20, 30, 60 };
+
+        /// <summary>
+        /// Applies saved volumes, quality and fps and reports the levels without any UI, so they are
+        /// right before this window is ever opened. Missing keys default to volume 1 and level 1.
         /// </summary>
         public static void Init()
         {
@@ -48,6 +53,8 @@ namespace Fish
             //画面质量
             var qualityLevel = PlayerPrefs.GetInt("quality_level", 1);
             var fpsLevel = PlayerPrefs.GetInt("fps_level", 1);
+            QualitySettings.SetQualityLevel(qualityLevel);
+            Application.targetFrameRate = FrameRates[fpsLevel];
             BI.Inst.ReportBi(120220, "quality", qualityLevel, "fps", fpsLevel);
         }
 
@@ -197,6 +204,7 @@ namespace Fish
         {
             currQualityLevel = nextQualityLevel;
             PlayerPrefs.SetInt("quality_level", nextQualityLevel);
+            QualitySettings.SetQualityLevel(currQualityLevel);
             EventCenter.Trigger("set_graphic_quality", currQualityLevel);
 
             BI.Inst.ReportBi(120220, "quality", currQualityLevel, "fps", currFPSLevel);
@@ -211,6 +219,7 @@ namespace Fish
         {
             currFPSLevel = nextFPSLevel;
             PlayerPrefs.SetInt("fps_level", nextFPSLevel);
+            Application.targetFrameRate = FrameRates[currFPSLevel];
             // Frame-rate changes are raised on the same "set_graphic_quality" event as quality,
             // carrying the fps level.
             EventCenter.Trigger("set_graphic_quality", currFPSLevel);

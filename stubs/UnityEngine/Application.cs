@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Application (paths and the log event).
+// Stand-in for the Unity engine (UnityEngine): Application (paths, the target frame rate and the log event).
 using System;
 using System.IO;
 
@@ -44,6 +44,10 @@ namespace UnityEngine
             get { return s_StreamingAssetsPath ?? Path.Combine(AppContext.BaseDirectory, "assets"); }
             set { s_StreamingAssetsPath = value; }
         }
+
+        // The frames a second the frame loop keeps (Time's step); -1, as in Unity, is the platform's
+        // default, 30.
+        public static int targetFrameRate { get; set; } = -1;
 
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
         {

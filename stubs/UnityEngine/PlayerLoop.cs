@@ -62,7 +62,7 @@ namespace UnityEngine
         // Runs frames until that many seconds have passed on the unscaled clock (= game time at timeScale 1).
         public static void Run(float seconds)
         {
-            int frames = (int)Math.Ceiling(seconds * 30.0 - 1e-4); // 30 frames a second
+            int frames = (int)Math.Ceiling(seconds / Time.Step - 1e-4); // at the target frame rate
             for (int i = 0; i < frames; i++)
             {
                 RunFrame();

@@ -1,10 +1,14 @@
-// Stand-in for the Unity engine (UnityEngine): Time, a game clock that advances 1/30 s per frame.
+// Stand-in for the Unity engine (UnityEngine): Time, a game clock that advances 1/30 s (or 1/Application.targetFrameRate) per frame.
 namespace UnityEngine
 {
     // Every clock here is the game's own, driven by PlayerLoop, so runs repeat exactly.
     public static class Time
     {
-        private const double Step = 1.0 / 30.0;
+        internal static double Step
+        {
+            get { return 1.0 / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30); }
+        }
+
         internal static double s_Time;          // scaled game time
         private static double s_UnscaledTime;
         private static float s_DeltaTime = (float)Step;
@@ -49,7 +53,7 @@ namespace UnityEngine
         internal static void Advance()
         {
             frameCount++;
-            s_UnscaledTime = frameCount * Step;
+            s_UnscaledTime += Step;
             s_DeltaTime = (float)(Step * s_TimeScale);
             s_Time += Step * s_TimeScale;
         }
