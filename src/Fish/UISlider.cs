@@ -1,4 +1,5 @@
 using System;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace Fish
@@ -10,8 +11,9 @@ namespace Fish
     {
         public Action OnPointerUpCallback;
 
-        public void OnPointerUp()
+        public override void OnPointerUp(PointerEventData eventData)
         {
+            base.OnPointerUp(eventData);
             if (OnPointerUpCallback != null)
             {
                 OnPointerUpCallback();

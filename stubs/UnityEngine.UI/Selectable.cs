@@ -1,6 +1,7 @@
 // Stand-in for Unity UI (UnityEngine.UI): Selectable and the controls (Button, Toggle, ToggleGroup, Slider, InputField), which hold their values and raise their events.
 using System.Collections.Generic;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
@@ -29,6 +30,11 @@ namespace UnityEngine.UI
                 return m_TargetGraphic as Image;
             }
             set { m_TargetGraphic = value; }
+        }
+
+        // The pointer's release on the control, which the host hands on as the event system does.
+        public virtual void OnPointerUp(PointerEventData eventData)
+        {
         }
     }
 
