@@ -89,7 +89,7 @@ namespace Fish.Tests
         }
 
         [Fact]
-        public void BuyingSendsTheOrderAndTheReplyClosesTheWindow()
+        public void BuyingSendsTheOrderAndOnlyASuccessfulReplyClosesTheWindow()
         {
             using (TestServer server = new TestServer())
             {
@@ -119,6 +119,10 @@ namespace Fish.Tests
                 Assert.Equal("gunbox_1", (string)buy["params"]["product_id"]);
                 Assert.Equal(2, (int)buy["params"]["buy_count"]);
 
+                Boot.Dispatch("{'msgId':2141,'result':{'code':1}}");
+                PlayerLoop.RunFrame();
+                Assert.NotNull(Boot.Window<CannonGiftWindow>());
+                Assert.Null(server.Report(120403));
                 Boot.Dispatch("{'msgId':2141,'result':{'code':0,'res':{'items':[{'name':'item:13452','count':2}]}}}");
                 PlayerLoop.RunFrame();
                 Assert.Null(Boot.Window<CannonGiftWindow>());

@@ -27,6 +27,7 @@ namespace Fish.Tests
         {
             PlayerPrefs.SetFloat("music_volume", 0.5f);
             PlayerPrefs.SetInt("quality_level", 1);
+            PlayerPrefs.SetInt("fps_level", 1);
             ReplayKitMgr.Instance.ReplayPlayerSettingStates = false;
             Setting setting = UIPopup.Load<Setting>("ui_setting", "setting");
             PlayerLoop.RunFrame();
@@ -42,6 +43,7 @@ namespace Fish.Tests
             EventCenter.Listen("set_graphic_quality", onQuality);
             Child(setting.groupQuality, 0).isOn = true;
             Assert.Equal(0, PlayerPrefs.GetInt("quality_level"));
+            Assert.Equal(0, QualitySettings.GetQualityLevel());
             // Level 2 asks first; cancelling puts the toggle back.
             Child(setting.groupQuality, 2).isOn = true;
             Boot.LastBox().OnBtnCancel();
@@ -51,6 +53,7 @@ namespace Fish.Tests
             EventCenter.Ignore("set_graphic_quality", onQuality);
             Assert.Equal(new object[] { 0, 2 }, quality);
             Assert.Equal(2, PlayerPrefs.GetInt("fps_level"));
+            Assert.Equal(60, Application.targetFrameRate);
 
             Child(setting.groupReplay, 1).isOn = true;
             Assert.Equal("权限申请成功！", Boot.LastBox().content.text);
@@ -59,6 +62,15 @@ namespace Fish.Tests
 
             setting.OnBtnDeleteAccount();
             Assert.Equal("com.game.sdk.SdkBridge.deleteAccount()", AndroidJavaClass.calls.Last());
+
+            // A restart (the engine back at its defaults) applies the saved levels; the next tests
+            // run at the default frame rate.
+            Application.targetFrameRate = -1;
+            QualitySettings.SetQualityLevel(2);
+            Boot.Start();
+            Assert.Equal(60, Application.targetFrameRate);
+            Assert.Equal(0, QualitySettings.GetQualityLevel());
+            PlayerPrefs.SetInt("fps_level", 1);
         }
 
         [Fact]

@@ -16,12 +16,14 @@ namespace Fish.Tests
             HandlerPlayerProperty.inst.conch = 0;
             Certificate.inst.isCertification = false;
             ShopData.inst.isBuyNewerFirstCharge = true;
-            Boot.Dispatch("{'msgId':2145,'result':{'first_charge':true,'chip':["
-                + "{'productId':'chip_60','price':60,'icon':'icon_gold3','number':600000,'name':'60万金币','addChipRation':0.1},"
-                + "{'productId':'chip_6','price':6,'icon':'icon_gold1','number':12345678,'name':'金币'}],"
-                + "'diamond':[{'productId':'dia_30','price':30,'icon':'icon_diamond2','number':300,'name':'300钻石','isFirstBuy':true}],"
-                + "'conch':[{'productId':'conch_10','buyType':'money','price':10,'icon':'icon_conch','number':100,'name':'100点券'}]}}");
+            Boot.Dispatch(Products);
         }
+
+        private const string Products = "{'msgId':2145,'result':{'first_charge':true,'chip':["
+            + "{'productId':'chip_60','price':60,'icon':'icon_gold3','number':600000,'name':'60万金币','addChipRation':0.1},"
+            + "{'productId':'chip_6','price':6,'icon':'icon_gold1','number':12345678,'name':'金币'}],"
+            + "'diamond':[{'productId':'dia_30','price':30,'icon':'icon_diamond2','number':300,'name':'300钻石','isFirstBuy':true}],"
+            + "'conch':[{'productId':'conch_10','buyType':'money','price':10,'icon':'icon_conch','number':100,'name':'100点券'}]}}";
 
         private static ShopItem[] Cells(NewerShop shop)
         {
@@ -48,6 +50,17 @@ namespace Fish.Tests
             PlayerLoop.RunFrame();
             Assert.Equal("￥10", Cells(shop).Single().textPrice.text);
             Assert.Equal("shop_txt_blue_diamond", shop.textDiamond.sprite.name);
+        }
+
+        [Fact]
+        public void TheOpenShopShowsTheProductsWhenTheyArrive()
+        {
+            Boot.Dispatch("{'msgId':2145,'result':{'first_charge':true}}");
+            NewerShop.ShowWindow(NewerShop.ShopType.Chip, false);
+            NewerShop shop = Boot.Window<NewerShop>();
+            Assert.Empty(Cells(shop));
+            Boot.Dispatch(Products);
+            Assert.Equal(new[] { "60万金币", "金币" }, Cells(shop).Select(c => c.textName.text));
         }
 
         [Fact]
@@ -163,6 +176,28 @@ namespace Fish.Tests
                 PlayerLoop.RunFrame();
                 Assert.Null(Boot.Window<FirstChargeNewer>());
                 Assert.Equal("300钻石", Cells(Boot.Window<NewerShop>()).Single().textName.text);
+            }
+        }
+
+        [Fact]
+        public void TheFirstChargeBoughtClosesItsOfferAndChangesTheWeapon()
+        {
+            ShopData.inst.isBuyNewerFirstCharge = false;
+            using (TestServer server = new TestServer())
+            {
+                NewerShop.ShowWindow(NewerShop.ShopType.Chip);
+                server.Request();
+                PlayerLoop.RunFrame();
+                Boot.Dispatch("{'msgId':2145,'result':{'first_charge':false}}");
+                PlayerLoop.RunFrame();
+                Assert.NotNull(Boot.Window<FirstChargeNewer>());
+
+                Boot.Dispatch("{'msgId':2145,'result':{'first_charge':true}}");
+                JObject change = server.Request();
+                Assert.Equal("change_weapon", (string)change["params"]["action"]);
+                Assert.Equal(100, (int)change["params"]["weaponId"]);
+                PlayerLoop.RunFrame();
+                Assert.Null(Boot.Window<FirstChargeNewer>());
             }
         }
 
