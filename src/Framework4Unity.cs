@@ -36,6 +36,15 @@ public class Framework4Unity : MonoBehaviour
         luaState.Start();
         LuaBinder.Bind(luaState);
         NetCenter.Connect();
+        BackKey.RegisterBackKey(OnBackKey);
+    }
+
+    /// <summary>
+    /// The back key at the game's top level asks whether to quit.
+    /// </summary>
+    void OnBackKey()
+    {
+        MessageBox.Inst.Show(Application.Quit, null, "确定要退出游戏吗？");
     }
 
     void OnDestroy()

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): Application (paths and the log event).
+// Stand-in for the Unity engine (UnityEngine): Application (paths, the log event, opening an address
+// and quitting). There is no browser here: an address opened is kept.
 using System;
 using System.IO;
 
@@ -43,6 +44,22 @@ namespace UnityEngine
         {
             get { return s_StreamingAssetsPath ?? Path.Combine(AppContext.BaseDirectory, "assets"); }
             set { s_StreamingAssetsPath = value; }
+        }
+
+        /// <summary>
+        /// The address last opened (OpenURL), or null.
+        /// </summary>
+        public static string openedURL;
+
+        public static void OpenURL(string url)
+        {
+            openedURL = url;
+        }
+
+        // Ends the host's frame loop (PlayerLoop.QuitRequested).
+        public static void Quit()
+        {
+            PlayerLoop.Quit();
         }
 
         internal static void RaiseLog(string condition, string stackTrace, LogType type)

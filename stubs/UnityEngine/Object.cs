@@ -32,9 +32,10 @@ namespace UnityEngine
             m_Name = value ?? "";
         }
 
+        // A destroyed object reads as "null", as in Unity.
         public override string ToString()
         {
-            return name;
+            return IsNullOrDestroyed(this) ? "null" : name;
         }
 
         // ---- fake null ----
