@@ -112,6 +112,16 @@ namespace Fish
                 ArtifactData.reward_addition = info.reward_addition;
                 ArtifactData.buy_addition = info.buy_addition;
             });
+            // Rating: the store page to rate on opens; a suggestion's reply thanks the player.
+            AddRaw(2230, o => Application.OpenURL((string)o["result"]["url"]));
+            AddRaw(2231, o =>
+            {
+                if (Rating.showMessageBox)
+                {
+                    Rating.showMessageBox = false;
+                    MessageBox.Inst.Show("感谢您的宝贵建议！");
+                }
+            });
             // Hatching.
             Add(2200, o => new MsgHatchStaticInfo(o), null, m => Hatch.Instance.SetStaticInfo((MsgHatchStaticInfo)m));
             Add(2201, o => new MsgHatchTotalInfo(o), "hatch_total_info", m => Hatch.Instance.SetTotalInfo((MsgHatchTotalInfo)m));
