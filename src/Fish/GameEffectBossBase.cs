@@ -699,6 +699,16 @@ namespace Fish
 					{
 						Debug.Log($"[Replay] 发送分享弹窗事件，实例ID={fishView.fishId} 资源ID={fishView.fishResId}");
 						EventCenter.Trigger("evt_try_share", fishView.fishId);
+						// The crocodile and the turtle ask the player for a rating.
+						if (fishResId == 1538)
+						{
+							Rating.source = Rating.Source.CatchCrocodile;
+						}
+						else if (fishResId == 1506)
+						{
+							Rating.source = Rating.Source.CatchTurtle;
+						}
+						GetRating();
 					}
 				}),
 				GAction.RemoveSelf()
