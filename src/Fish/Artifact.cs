@@ -38,10 +38,29 @@ namespace Fish
         public Text descText;
 
         private int itemId;
+        private int index;
 
         void Start()
         {
             SelectItem(Math.Max(0, Array.IndexOf(artifacts, initArtifact)));
+        }
+
+        void OnEnable()
+        {
+            EventCenter.Listen("item_info_chg", OnEventItemChange);
+        }
+
+        void OnDisable()
+        {
+            EventCenter.Ignore("item_info_chg", OnEventItemChange);
+        }
+
+        /// <summary>
+        /// The counts held changed (an artifact used): the shown one is shown anew.
+        /// </summary>
+        void OnEventItemChange(params object[] arr)
+        {
+            SelectItem(index);
         }
 
         /// <summary>
@@ -50,6 +69,7 @@ namespace Fish
         /// </summary>
         public void SelectItem(int index)
         {
+            this.index = index;
             itemId = Config.GetItemIdByIcon("icon_sq_" + artifacts[index]);
             Config.Item item = Config.GetItem(itemId);
             int held = HandlerPlayerProperty.inst.GetItemCount(itemId);
