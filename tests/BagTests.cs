@@ -191,6 +191,10 @@ namespace Fish.Tests
                 art.OnBtnUse();
                 Assert.Equal(13554, (int)server.Request()["params"]["itemId"]);
                 Assert.Equal("use", art.useAnimator.lastPlayed);
+                // The reply takes the count to 0: none held, no use.
+                Boot.Dispatch("{'msgId':1002,'result':{'userId':0,'itm':{'item:13554':0}}}");
+                Assert.Equal("0", art.count.text);
+                Assert.False(art.btnUse.interactable);
             }
             art.OnBtnClose();
             PlayerLoop.RunFrame();

@@ -168,6 +168,8 @@ namespace Fish.Tests
             }
             Assert.Contains(mark, FmodSoundStudioEmitter.played);
             Assert.Equal(new object[] { 7, bossResId }, ends.Single());
+            // The own seat's crocodile ends asking for a rating (the Android window, 3 s on).
+            Assert.Equal(bossResId == 1538, Boot.Window<RatingMainAndroid>() != null);
             Assert.Empty(errors);
         }
 

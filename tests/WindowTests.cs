@@ -62,6 +62,36 @@ namespace Fish.Tests
         }
 
         [Fact]
+        public void RatingRepliesOpenTheStoreAndThankForASuggestion()
+        {
+            using (TestServer server = new TestServer())
+            {
+                Application.openedURL = null;
+                RatingMainAndroid win = UIPopup.Load<RatingMainAndroid>("ui_rating", "rating_main_android");
+                PlayerLoop.RunFrame();
+                win.OnBtnRating();
+                server.Request("get_tu_cao_url");
+                server.Send("{'msgId':2230,'result':{'url':'https://store.example/rate'}}");
+                for (int i = 0; i < 100 && Application.openedURL == null; i++)
+                {
+                    Thread.Sleep(10);
+                    PlayerLoop.RunFrame();
+                }
+                Assert.Equal("https://store.example/rate", Application.openedURL);
+
+                // A rating's reply says nothing; a suggestion's thanks the player once.
+                Rating.showMessageBox = false;
+                Boot.Dispatch("{'msgId':2231,'result':{'code':0}}");
+                Assert.Null(Boot.Window<MessageBox>());
+                UIPopup.Load<RatingSuggest>("ui_rating", "rating_suggest").OnBtnSubmit();
+                Boot.Dispatch("{'msgId':2231,'result':{'code':0}}");
+                Boot.Dispatch("{'msgId':2231,'result':{'code':0}}");
+                Assert.Equal("感谢您的宝贵建议！", Boot.LastBox().content.text);
+                Assert.Single(UI.canvas.GetComponentsInChildren<MessageBox>());
+            }
+        }
+
+        [Fact]
         public void RatingAndroidSuggestAndClose()
         {
             using (TestServer server = new TestServer())
@@ -212,6 +242,27 @@ namespace Fish.Tests
             PlayerLoop.RunFrame();
             Assert.Equal(new[] { "second", "first" }, called);
             BackKey.DelBackKey(first);
+        }
+
+        [Fact]
+        public void EscapeAtTheTopAsksToQuitAndPassesOverAClosedWindow()
+        {
+            PlayerLoop.PressKey(KeyCode.Escape);
+            PlayerLoop.RunFrame();
+            MessageBox quit = Boot.LastBox();
+            Assert.Equal("确定要退出游戏吗？", quit.content.text);
+            quit.OnBtnOk();
+            Assert.True(PlayerLoop.QuitRequested);
+
+            int oks = 0;
+            MessageBox box = MessageBox.Inst;
+            box.Show(() => oks++, "x");
+            BackKey.RegisterBackKey(box.OnBtnOk);
+            box.OnBtnOk();
+            PlayerLoop.RunFrame();
+            PlayerLoop.PressKey(KeyCode.Escape);
+            PlayerLoop.RunFrame();
+            Assert.Equal(1, oks);
         }
     }
 }
