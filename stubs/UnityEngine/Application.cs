@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): Application (paths, the target frame rate and the log event).
+// Stand-in for the Unity engine (UnityEngine): Application (paths, the target frame rate, the log event,
+// opening an address and quitting). There is no browser here: an address opened is kept.
 using System;
 using System.IO;
 
@@ -48,6 +49,22 @@ namespace UnityEngine
         // The frames a second the frame loop keeps (Time's step); -1, as in Unity, is the platform's
         // default, 30.
         public static int targetFrameRate { get; set; } = -1;
+
+        /// <summary>
+        /// The address last opened (OpenURL), or null.
+        /// </summary>
+        public static string openedURL;
+
+        public static void OpenURL(string url)
+        {
+            openedURL = url;
+        }
+
+        // Ends the host's frame loop (PlayerLoop.QuitRequested).
+        public static void Quit()
+        {
+            PlayerLoop.Quit();
+        }
 
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
         {
