@@ -223,6 +223,25 @@ namespace Fish.Tests
         }
 
         [Fact]
+        public void TheNextBossKilledWithoutRecordingSharesItsOwnVideo()
+        {
+            ReplayKitMgr.Instance.ReplayPlayerSettingStates = true;
+            ShareEntry entry = OfferBadge();
+            PlayerLoop.Run(4.5f);
+            Assert.True(ReplayKitMgr.Instance.IsShareVideoAvaliable());
+            ReplayKitMgr.Instance.ReplayPlayerSettingStates = false;
+            ShareMgr.inst.bossId = 1540;
+            Boot.Dispatch(Reply(1540, "", "kill_boss"));
+            ShareMainView view = OpenWindow(entry);
+            Assert.Equal("share_1540", view.detail.sprite.name);
+            Assert.True(view.MyMediaPlayer.Control.IsPlaying());
+            view.DouyinButton.onClick.Invoke();
+            Boot.LastBox().OnBtnOk();
+            string video = FFmpegMgr.Instance.GetDefaultShareVideoFilePath(1540);
+            Assert.Contains("com.game.sdk.SdkBridge.saveVideoToGallery(" + video + ")", AndroidJavaClass.calls);
+        }
+
+        [Fact]
         public void VideoControlsPauseSeekAndSwitchViews()
         {
             ShareMainView view = OpenWindow();

@@ -66,6 +66,7 @@ namespace Fish
         public string ShareVideoPath;
 
         private MakeStates _makeState = MakeStates.Idle;
+        private int _makeBossId;
 
         /// <summary>
         /// The player's choice to record, kept in PlayerPrefs.
@@ -94,14 +95,18 @@ namespace Fish
             return ReplayKit.isRecording;
         }
 
+        /// <summary>
+        /// The make of the boss being shared (ShareMgr.inst.bossId); a video made for another boss
+        /// is not offered for this one.
+        /// </summary>
         public MakeStates GetMakeStates()
         {
-            return _makeState;
+            return _makeBossId == ShareMgr.inst.bossId ? _makeState : MakeStates.Idle;
         }
 
         public bool IsShareVideoAvaliable()
         {
-            return _makeState == MakeStates.Succeed && File.Exists(ShareVideoPath);
+            return GetMakeStates() == MakeStates.Succeed && File.Exists(ShareVideoPath);
         }
 
         public void SaveVideoToGallery(string path)
@@ -157,6 +162,7 @@ namespace Fish
         private void MakeShareVideo(int bossId)
         {
             _makeState = MakeStates.Progressing;
+            _makeBossId = bossId;
             string path = System.IO.Path.Combine(Application.persistentDataPath, "share_" + bossId + ".mp4");
             FFmpegMgr.Instance.MakeShareVideo(bossId, path, succeed =>
             {
