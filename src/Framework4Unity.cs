@@ -38,6 +38,15 @@ public class Framework4Unity : MonoBehaviour
         NetCenter.Connect();
     }
 
+    /// <summary>
+    /// The SDK's answers (UnitySendMessage from its native bridge), e.g. when a share sheet closes:
+    /// each names the game's event it raises.
+    /// </summary>
+    void OnSdkEvent(string eventName)
+    {
+        EventCenter.Trigger(eventName);
+    }
+
     void OnDestroy()
     {
         if (luaState != null)

@@ -262,20 +262,23 @@ namespace Fish.Tests
         }
 
         [Fact]
-        public void WechatSuccessClaimsTheRewardAndAFailedInviteSaysSo()
+        public void TheSdksAnswerClaimsTheShareRewardOrSaysAFailedInviteFailed()
         {
+            string invite = Reply(0, "html", "invite").Replace("'shareType':1", "'shareType':3");
             using (TestServer server = new TestServer())
             {
-                EventCenter.Trigger("weixin_share_success_ret", "ok");
+                Boot.Dispatch(invite);
+                PlayerLoop.RunFrame();
                 Assert.Equal("wx_share_3d_activity", (string)server.Request("share_reward")["params"]["key"]);
             }
-            ShareMgr.inst.currentShareType = 0;
-            EventCenter.Trigger("weixin_share_failed_ret", "no");
+            AndroidJavaClass.answers["shareUrl"] = "weixin_share_failed_ret";
+            Boot.Dispatch(Reply(0, "html", "invite"));
+            PlayerLoop.RunFrame();
             Assert.Null(Boot.Window<MessageBox>());
-            ShareMgr.inst.currentShareType = ShareMgr.shareEventType["hyyq"];
-            EventCenter.Trigger("weixin_share_failed_ret", "no");
+            Boot.Dispatch(invite);
+            PlayerLoop.RunFrame();
+            AndroidJavaClass.answers.Remove("shareUrl");
             Assert.Equal("分享失败,请重试~", Boot.LastBox().content.text);
-            ShareMgr.inst.currentShareType = 0;
         }
 
         [Fact]

@@ -313,6 +313,7 @@ namespace Fish
             // Waits one more frame so the restored UI is drawn before the share SDK takes over.
             yield return new WaitForEndOfFrame();
             BI.Inst.ReportBi(120203);
+            ShareMgr.inst.currentShareType = shareType;
             Framework4Unity.Instance.sdkInterface.sharePic(shareType, title, contents
                 , Application.persistentDataPath + "/kill_boss.png");
             BIShareHelper.Report(120504);

@@ -114,6 +114,7 @@ namespace Fish
                 }
                 else
                 {
+                    currentShareType = info.shareType;
                     if (info.share_res_type.Equals("html"))
                     {
                         Framework4Unity.Instance.sdkInterface.shareUrl(info.shareType, info.title, info.contents, info.url);

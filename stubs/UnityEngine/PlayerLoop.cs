@@ -30,6 +30,7 @@ namespace UnityEngine
         {
             Time.Advance();
             Input.BeginFrame();
+            AndroidJavaClass.DeliverMessages(); // what the native side sent since the last frame
             List<MonoBehaviour> behaviours = CollectBehaviours();
             foreach (MonoBehaviour mb in behaviours)
             {
@@ -127,6 +128,7 @@ namespace UnityEngine
             Time.Reset();
             Random.InitState(Random.DefaultSeed);
             Input.Reset();
+            AndroidJavaClass.s_Messages.Clear();
             UnityEngine.SceneManagement.SceneManager.Reset();
         }
 
