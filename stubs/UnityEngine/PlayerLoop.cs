@@ -44,7 +44,10 @@ namespace UnityEngine
                     }
                 }
             }
-            CallEach(behaviours, m => m.FixedUpdate);
+            while (Time.NextFixedStep()) // as many fixed steps as the frame's time holds
+            {
+                CallEach(behaviours, m => m.FixedUpdate);
+            }
             CallEach(behaviours, m => m.Update);
             RunInvokes();
             RunCoroutines();

@@ -12,7 +12,7 @@ namespace UnityEngine
 
         public static float deltaTime
         {
-            get { return s_DeltaTime; }
+            get { return s_InFixedStep ? fixedDeltaTime : s_DeltaTime; }
         }
 
         public static float unscaledDeltaTime
@@ -43,8 +43,22 @@ namespace UnityEngine
             set { s_TimeScale = value < 0f ? 0f : value; }
         }
 
-        // FixedUpdate runs once per frame here, so the fixed step defaults to the frame step.
-        public static float fixedDeltaTime { get; set; } = (float)Step;
+        // FixedUpdate runs on this step of game time, as many times as a frame's time holds;
+        // deltaTime is this step during FixedUpdate.
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        private static double s_FixedTime;
+        private static bool s_InFixedStep;
+
+        // Not a Unity API: true while another fixed step fits in the game time reached.
+        internal static bool NextFixedStep()
+        {
+            s_InFixedStep = s_FixedTime + fixedDeltaTime <= s_Time + 1e-6;
+            if (s_InFixedStep)
+            {
+                s_FixedTime += fixedDeltaTime;
+            }
+            return s_InFixedStep;
+        }
 
         internal static void Advance()
         {
@@ -61,7 +75,8 @@ namespace UnityEngine
             s_UnscaledTime = 0;
             s_TimeScale = 1f;
             s_DeltaTime = (float)Step;
-            fixedDeltaTime = (float)Step;
+            fixedDeltaTime = 0.02f;
+            s_FixedTime = 0;
         }
     }
 }
