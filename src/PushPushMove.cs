@@ -375,9 +375,9 @@ public class PushPushMove : MonoBehaviour{
         {
             return;
         }
-        // A stone bumps only when the role enters a new stone; rolePosCounter must stay within 0
-        // to stoneNum - 1 to index stones.
-        if (preRolePosCounter != rolePosCounter)
+        // A stone bumps only when the role enters a new stone; past either end of the track (a
+        // fast push overshoots before it bounces back) there is none to bump.
+        if (preRolePosCounter != rolePosCounter && rolePosCounter >= 0 && rolePosCounter < stones.Count)
         {
             // Bump height shrinks with time: 0.05 at the start, 0.025 after 10 s.
             float itemPosY = 0.5f / (moveTimer + 10f);

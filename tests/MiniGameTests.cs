@@ -118,6 +118,36 @@ namespace Fish.Tests
             Assert.Equal(results[1], ends[1]);
         }
 
+        [Fact]
+        public void PushesOfSeveralLengthsAndAFlickStopOnTheStoneTheyReported()
+        {
+            var results = Record("evt_push_push_move_result");
+            var ends = Record("evt_push_push_move_end");
+            int exceptions = 0;
+            Application.LogCallback count = (condition, stack, type) => exceptions += type == LogType.Exception ? 1 : 0;
+            Application.logMessageReceived += count;
+            PushPushMove push = Asset.LoadPrefab<PushPushMove>(UI.view, "ui_push_push", "push_push");
+            PlayerLoop.RunFrame();
+            var stops = new List<float>();
+            // Pixels swiped, in frames: the flick overshoots the mountain in one step.
+            foreach (int[] swipe in new[] { new[] { 300, 6 }, new[] { 600, 6 }, new[] { 1100, 1 } })
+            {
+                push.InitGame();
+                push.role.localPosition = Vector3.zero;
+                push.isEnding = false;
+                push.allowGame = true;
+                push.OnBeginDrag(Pointer(0));
+                PlayerLoop.Run(swipe[1] / 30f);
+                push.OnEndPoint(Pointer(swipe[0]));
+                PlayerLoop.Run(15f);
+                stops.Add(push.rewardFrame.transform.localPosition.z);
+            }
+            Application.logMessageReceived -= count;
+            Assert.Equal(results.Select(r => r[0]), ends.Select(e => e[0]));
+            Assert.Equal(results.Select(r => (int)r[0] * (6.932f / 14)), stops);
+            Assert.Equal(0, exceptions);
+        }
+
         [Theory]
         [InlineData("ballinkoball1", true)]
         [InlineData("ballinkoball1unclock", false)]
