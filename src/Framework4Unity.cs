@@ -47,6 +47,15 @@ public class Framework4Unity : MonoBehaviour
         MessageBox.Inst.Show(Application.Quit, null, "确定要退出游戏吗？");
     }
 
+    /// <summary>
+    /// The SDK's answers (UnitySendMessage from its native bridge), e.g. when a share sheet closes:
+    /// each names the game's event it raises.
+    /// </summary>
+    void OnSdkEvent(string eventName)
+    {
+        EventCenter.Trigger(eventName);
+    }
+
     void OnDestroy()
     {
         if (luaState != null)

@@ -223,6 +223,25 @@ namespace Fish.Tests
         }
 
         [Fact]
+        public void TheNextBossKilledWithoutRecordingSharesItsOwnVideo()
+        {
+            ReplayKitMgr.Instance.ReplayPlayerSettingStates = true;
+            ShareEntry entry = OfferBadge();
+            PlayerLoop.Run(4.5f);
+            Assert.True(ReplayKitMgr.Instance.IsShareVideoAvaliable());
+            ReplayKitMgr.Instance.ReplayPlayerSettingStates = false;
+            ShareMgr.inst.bossId = 1540;
+            Boot.Dispatch(Reply(1540, "", "kill_boss"));
+            ShareMainView view = OpenWindow(entry);
+            Assert.Equal("share_1540", view.detail.sprite.name);
+            Assert.True(view.MyMediaPlayer.Control.IsPlaying());
+            view.DouyinButton.onClick.Invoke();
+            Boot.LastBox().OnBtnOk();
+            string video = FFmpegMgr.Instance.GetDefaultShareVideoFilePath(1540);
+            Assert.Contains("com.game.sdk.SdkBridge.saveVideoToGallery(" + video + ")", AndroidJavaClass.calls);
+        }
+
+        [Fact]
         public void VideoControlsPauseSeekAndSwitchViews()
         {
             ShareMainView view = OpenWindow();
@@ -243,20 +262,23 @@ namespace Fish.Tests
         }
 
         [Fact]
-        public void WechatSuccessClaimsTheRewardAndAFailedInviteSaysSo()
+        public void TheSdksAnswerClaimsTheShareRewardOrSaysAFailedInviteFailed()
         {
+            string invite = Reply(0, "html", "invite").Replace("'shareType':1", "'shareType':3");
             using (TestServer server = new TestServer())
             {
-                EventCenter.Trigger("weixin_share_success_ret", "ok");
+                Boot.Dispatch(invite);
+                PlayerLoop.RunFrame();
                 Assert.Equal("wx_share_3d_activity", (string)server.Request("share_reward")["params"]["key"]);
             }
-            ShareMgr.inst.currentShareType = 0;
-            EventCenter.Trigger("weixin_share_failed_ret", "no");
+            AndroidJavaClass.answers["shareUrl"] = "weixin_share_failed_ret";
+            Boot.Dispatch(Reply(0, "html", "invite"));
+            PlayerLoop.RunFrame();
             Assert.Null(Boot.Window<MessageBox>());
-            ShareMgr.inst.currentShareType = ShareMgr.shareEventType["hyyq"];
-            EventCenter.Trigger("weixin_share_failed_ret", "no");
+            Boot.Dispatch(invite);
+            PlayerLoop.RunFrame();
+            AndroidJavaClass.answers.Remove("shareUrl");
             Assert.Equal("分享失败,请重试~", Boot.LastBox().content.text);
-            ShareMgr.inst.currentShareType = 0;
         }
 
         [Fact]

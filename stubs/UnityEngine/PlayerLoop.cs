@@ -30,6 +30,7 @@ namespace UnityEngine
         {
             Time.Advance();
             Input.BeginFrame();
+            AndroidJavaClass.DeliverMessages(); // what the native side sent since the last frame
             List<MonoBehaviour> behaviours = CollectBehaviours();
             foreach (MonoBehaviour mb in behaviours)
             {
@@ -43,7 +44,10 @@ namespace UnityEngine
                     }
                 }
             }
-            CallEach(behaviours, m => m.FixedUpdate);
+            while (Time.NextFixedStep()) // as many fixed steps as the frame's time holds
+            {
+                CallEach(behaviours, m => m.FixedUpdate);
+            }
             CallEach(behaviours, m => m.Update);
             RunInvokes();
             RunCoroutines();
@@ -127,6 +131,7 @@ namespace UnityEngine
             Time.Reset();
             Random.InitState(Random.DefaultSeed);
             Input.Reset();
+            AndroidJavaClass.s_Messages.Clear();
             UnityEngine.SceneManagement.SceneManager.Reset();
         }
 
