@@ -36,7 +36,7 @@ namespace Fish
         private Dictionary<int, ConfigCardSys> configCardSys = new Dictionary<int, ConfigCardSys>();
         private Dictionary<int, ConfigCompetition> competition = new Dictionary<int, ConfigCompetition>();
         /// <summary>
-        /// Keyed by load position 0, 1, 2 and so on, not by rank; see LoadCompetitionReward.
+        /// Keyed by the row's rank; see LoadCompetitionReward.
         /// </summary>
         private Dictionary<int, ConfigCompetitionReward> arenaReward = new Dictionary<int, ConfigCompetitionReward>();
         private Dictionary<int, DailyQuest> DailyQuests = new Dictionary<int, DailyQuest>();
