@@ -1,11 +1,12 @@
 namespace Fish
 {
     /// <summary>
-    /// What a held gold gain came from (HandlerPlayerProperty), beside a boss's gold (101).
+    /// The item a skill's held gain is released as (HandlerPlayerProperty): gold (101), as a
+    /// boss's.
     /// </summary>
     public enum EventConsume
     {
-        SkillLaserGain = 102,
-        SkillNbomb = 103,
+        SkillLaserGain = 101,
+        SkillNbomb = 101,
     }
 }

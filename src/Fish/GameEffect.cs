@@ -18,10 +18,11 @@ namespace Fish
 
         /// <summary>
         /// The big-win view (effect/bigwin) shows the local player's gain; when it goes, the held
-        /// gain (evtId) is released and the box claimed.
+        /// gain (evtId), now of the amount shown, is released and the box claimed.
         /// </summary>
         public void BigWin(long gain, int evtId, int boxId = 0)
         {
+            HandlerPlayerProperty.inst.SetPropertyEventCount(evtId, gain);
             GameEffectBigwin bigwin = Asset.LoadPrefab<GameEffectBigwin>(UI.view, "effect", "bigwin");
             bigwin.gain = gain;
             bigwin.evtId = evtId;

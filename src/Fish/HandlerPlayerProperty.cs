@@ -89,6 +89,18 @@ namespace Fish
             return lastEvtId;
         }
 
+        /// <summary>
+        /// Sets the count of a gain still held (a skill's, known only when its big win shows).
+        /// </summary>
+        public void SetPropertyEventCount(int evtId, long count)
+        {
+            PropertyEvent evt;
+            if (propertyEvents.TryGetValue(evtId, out evt))
+            {
+                evt.count = count;
+            }
+        }
+
         private void OnEventAddProperty(params object[] args)
         {
             Release(System.Convert.ToInt32(args[0]));
