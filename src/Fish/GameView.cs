@@ -397,9 +397,9 @@ namespace Fish
                 Debug.LogWarning("No boss " + msg.fId + " in the room to catch");
                 return;
             }
-            // The boss event runs until its effect ends it; a summon ball of one round and the
-            // lucky fruit (1601) end at the catch.
-            Game.isBossEvent = !(msg.isCarrierBall && msg.rounds == 0) && GetFishByFishId(msg.fId).fishResId != 1601;
+            // The boss event runs until its effect ends it; a catch that does not kill (fFlg other
+            // than 3), a summon ball of one round and the lucky fruit (1601) end at the catch.
+            Game.isBossEvent = msg.fFlg == 3 && !(msg.isCarrierBall && msg.rounds == 0) && GetFishByFishId(msg.fId).fishResId != 1601;
             if (msg.seatId == Game.seatId)
             {
                 GameEffectSettleBox.AddSettleBox(msg.boxId);
