@@ -286,20 +286,44 @@ namespace UnityEngine
         private const BindingFlags InstanceFields =
             BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        // Shallow copy of the component's own fields (incl. inherited ones from game classes).
+        // Shallow copy of the component's own fields (incl. inherited ones from game classes). Of
+        // the game's classes only what Unity serializes is copied; the other fields keep the new
+        // object's own initial values. The engine's own components copy their whole state.
         private static void CopyFields(Object source, Object target, Dictionary<Object, Object> map)
         {
             for (Type t = source.GetType(); t != null && !IsEngineBase(t); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(InstanceFields))
                 {
-                    if (f.IsInitOnly || f.IsLiteral)
+                    if (f.IsInitOnly || f.IsLiteral || !Placeholders.IsStandInType(t) && !IsSerialized(f))
                     {
                         continue;
                     }
                     f.SetValue(target, Remap(f.GetValue(source), map));
                 }
             }
+        }
+
+        // Unity serializes a public or [SerializeField] field, not [NonSerialized], of a primitive,
+        // enum, string, engine type or [Serializable] class of the game, or a one-dimensional array
+        // or List<T> of those.
+        private static bool IsSerialized(FieldInfo f)
+        {
+            if (f.IsDefined(typeof(NonSerializedAttribute), false) || !f.IsPublic && !f.IsDefined(typeof(SerializeField), false))
+            {
+                return false;
+            }
+            Type type = f.FieldType;
+            if (type.IsArray && type.GetArrayRank() == 1)
+            {
+                type = type.GetElementType();
+            }
+            else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                type = type.GetGenericArguments()[0];
+            }
+            return type.IsPrimitive || type.IsEnum || type == typeof(string) || typeof(Object).IsAssignableFrom(type)
+                || Placeholders.IsStandInType(type) || type.IsSerializable && !type.IsGenericType && type.Assembly != typeof(object).Assembly;
         }
 
         // References into the original tree point to the copy. Arrays and List<T> get their own
