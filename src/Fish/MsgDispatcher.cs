@@ -53,7 +53,7 @@ namespace Fish
             Add(2018, o => new MsgNewActivityUpdate(o), null, m => Hall.SetActivities((MsgNewActivityUpdate)m));
             Add(2103, o => new MsgNewBattreryReward(o));
             Add(2104, o => new MsgNewBattreryLevelUp(o));
-            Add(2119, o => new MsgMonthMemReward(o));
+            Add(2119, o => new MsgMonthMemReward(o), null, m => ShowReward(((MsgMonthMemReward)m).rewards, ((MsgMonthMemReward)m).artifactAddition));
             Add(2126, o => new MsgNewBatteryUpgradeInfo(o));
             Add(2127, o => new MsgNewBatteryUpgradeBattery(o));
             Add(2128, o => new MsgNewBatteryChangeBattery(o));
@@ -239,11 +239,11 @@ namespace Fish
         /// <summary>
         /// A reply that grants nothing (a failure code) shows no popup.
         /// </summary>
-        private static void ShowReward(List<MsgGiftItem> rewards)
+        private static void ShowReward(List<MsgGiftItem> rewards, MsgArtifactAddition artifactAddition = null)
         {
             if (rewards.Count > 0)
             {
-                GameReward.Inst.ShowReward(rewards);
+                GameReward.Inst.ShowReward(rewards, artifactAddition);
             }
         }
 
