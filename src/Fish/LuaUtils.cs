@@ -218,11 +218,12 @@ namespace Fish
         }
 
         /// <summary>
-        /// A component of the type with that name, of the game or the engine.
+        /// A component of the type with that name, of the game, the engine, its UI or TextMesh Pro.
         /// </summary>
         public static Component AddComponent(GameObject go, string typeName)
         {
-            foreach (System.Reflection.Assembly assembly in new[] { typeof(LuaUtils).Assembly, typeof(Component).Assembly, typeof(Button).Assembly })
+            foreach (System.Reflection.Assembly assembly in new[] { typeof(LuaUtils).Assembly, typeof(Component).Assembly, typeof(Button).Assembly,
+                typeof(TMPro.TextMeshProUGUI).Assembly })
             {
                 foreach (Type type in assembly.GetTypes())
                 {
