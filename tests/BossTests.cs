@@ -235,6 +235,17 @@ namespace Fish.Tests
         }
 
         [Fact]
+        public void ABossAfterACatchThatDoesNotKillMakesItsEntrance()
+        {
+            EnterWithBoss(1510);
+            Boot.Dispatch("{'msgId':3005,'result':{'seatId':0,'fId':7,'fFlg':1}}");
+            PlayerLoop.Run(3f);
+            Boot.Dispatch("{'msgId':3013,'result':{'fishes':[" + Fish(17, 1525, 0) + "]}}");
+            PlayerLoop.RunFrame();
+            Assert.Equal("boss_coming_1525", GameObject.FindGameObjectWithTag("EffectUpperRoot").GetComponentInChildren<GameEffectBossComing>().name);
+        }
+
+        [Fact]
         public void TurtleEntranceExplodesLaterForAFreeze()
         {
             EnterWithBoss(1506);

@@ -214,7 +214,8 @@ namespace Fish.Tests
         {
             var month = Receive<MsgMonthMemReward>("{'msgId':2119,'result':{'reward':[{'itemId':'user:chip','count':100},{'itemId':'item:10009','count':400}," +
                 "{'itemId':'user:diamond','count':3},{'itemId':'user:coupon','count':1}],'artifact_addition':{'itemId':'item:17004','ratio':110}}}");
-            Eq("[101:100 9:400 102:3 0:1] 7004 110", month.rewards, month.artifactAddition.itemId, month.artifactAddition.ratio);
+            // The reward popup shows them sorted by id.
+            Eq("[0:1 9:400 101:100 102:3] 7004 110", month.rewards, month.artifactAddition.itemId, month.artifactAddition.ratio);
             Assert.Null(Receive<MsgMonthMemReward>("{'msgId':2119,'result':{'reward':[],'artifact_addition':{'good_dynamic_id':'artifact:7004','ratio':110}}}").artifactAddition);
 
             var act = Receive<MsgNewActivityUpdate>("{'msgId':2018,'result':{'action':'add','openNewAct':['equip_act','monopoly_act'],'gameId':21}}");

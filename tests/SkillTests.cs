@@ -151,6 +151,32 @@ namespace Fish.Tests
         }
 
         [Fact]
+        public void SkillGainsAreReleasedOnceAsGoldOfTheBigWin()
+        {
+            var held = new List<string>();
+            EventCenter.Handler record = args => held.Add(args[0] + ":" + args[1]);
+            EventCenter.Listen(PropertyEvents.event_add_property_lua, record);
+            Enter();
+            Boot.Dispatch("{'msgId':3022,'result':{'seatId':0,'skillId':5106}}");
+            Boot.Dispatch("{'msgId':3024,'result':{'seatId':0,'skillId':5106,'gain':800}}");
+            Boot.Dispatch("{'msgId':3022,'result':{'seatId':0,'skillId':5110}}");
+            Boot.Dispatch("{'msgId':3024,'result':{'seatId':0,'skillId':5110,'gain':900}}");
+            PlayerLoop.Run(20f);
+            EventCenter.Ignore(PropertyEvents.event_add_property_lua, record);
+            Assert.Equal(new[] { "101:800", "101:900" }, held);
+        }
+
+        [Fact]
+        public void LasersOfTwoSeatsBothBegin()
+        {
+            Enter();
+            Boot.Dispatch("{'msgId':3022,'result':{'seatId':1,'skillId':5107}}");
+            Boot.Dispatch("{'msgId':3022,'result':{'seatId':0,'skillId':5106}}");
+            Assert.Equal(new[] { "laser_begin", "laser_begin" }, heard);
+            Assert.True(Game.play.isSkillLaser);
+        }
+
+        [Fact]
         public void BombThatKillsNothingSaysSo()
         {
             Enter();
