@@ -148,6 +148,7 @@ namespace Fish.Tests
             LuaUtils.RemoveComponent(model, "PlayerWeapon");
             Assert.Null(model.GetComponent<PlayerWeapon>());
             Assert.IsType<SortingNode>(Run("function(go) return Fish.LuaUtils.AddComponent(go, 'SortingNode') end", cannon)[0]);
+            Assert.IsType<TMPro.TextMeshProUGUI>(Run("function(go) return Fish.LuaUtils.AddComponent(go, 'TextMeshProUGUI') end", cannon)[0]);
             LuaUtils.SetLayer(cannon.transform, "UI");
             Assert.Equal(5, model.layer);
             Assert.False(LuaUtils.IsDestroy(cannon));
@@ -160,6 +161,8 @@ namespace Fish.Tests
         {
             lua.DoString("Fish.LuaUtils.SetPlayerPrefsInt('lua_key', 4)");
             Assert.Equal(4L, lua.DoString<long>("return Fish.LuaUtils.GetPlayerPrefsInt('lua_key', 1)"));
+            Boot.Dispatch("{'msgId':1002,'result':{'userId':0,'itm':{'item:13111':31}}}");
+            Assert.Equal("31", lua.DoString<string>("return tostring(Fish.LuaUtils.GetItemCount(3111))"));
             Assert.False(LuaUtils.GetWarcraftTipSign("free_coin"));
             Assert.True(LuaUtils.GetWarcraftTipSign("free_coin"));
             Assert.Equal(new byte[] { 1, 2, 3 }, LuaUtils.DecodeBase64("AQID"));

@@ -51,7 +51,12 @@ namespace LuaInterface
 
         public static void lua_pushinteger(IntPtr L, long n) { LuaNative.lua_pushinteger(L, n); }
 
-        public static void lua_pushnumber(IntPtr L, double number) { LuaNative.lua_pushnumber(L, number); }
+        /// <summary>Pushes a number as ToLua's scripts see it: a whole value as a Lua integer (31 prints "31", not "31.0"), any other as a float.</summary>
+        public static void lua_pushnumber(IntPtr L, double number)
+        {
+            if (number == Math.Floor(number) && Math.Abs(number) < 9.2e18) LuaNative.lua_pushinteger(L, (long)number);
+            else LuaNative.lua_pushnumber(L, number);
+        }
 
         /// <summary>Pushes str; null pushes nil.</summary>
         public static void lua_pushstring(IntPtr L, string str) { LuaNative.PushString(L, str); }

@@ -185,10 +185,10 @@ namespace LuaInterface
         {
             LuaNative.lua_createtable(L, 0, 2);
             LuaNative.PushString(L, "x");
-            LuaNative.lua_pushnumber(L, v.x);
+            LuaDLL.lua_pushnumber(L, v.x);
             LuaNative.lua_rawset(L, -3);
             LuaNative.PushString(L, "y");
-            LuaNative.lua_pushnumber(L, v.y);
+            LuaDLL.lua_pushnumber(L, v.y);
             LuaNative.lua_rawset(L, -3);
             LuaNative.PushRef(L, LuaState.Get(L).vec2MetaRef);
             LuaNative.lua_setmetatable(L, -2);
@@ -209,7 +209,7 @@ namespace LuaInterface
 
         public static void Push(IntPtr L, long n) { LuaNative.lua_pushinteger(L, n); }
 
-        public static void Push(IntPtr L, double d) { LuaNative.lua_pushnumber(L, d); }
+        public static void Push(IntPtr L, double d) { LuaDLL.lua_pushnumber(L, d); }
 
         /// <summary>Any value: null → nil, strings, booleans and numbers as Lua values, Vector2 as a table, LuaFunction/LuaTable as their value, the rest (enums, arrays, objects) as userdata.</summary>
         public static void Push(IntPtr L, object obj)
@@ -228,9 +228,9 @@ namespace LuaInterface
                 case uint n: LuaNative.lua_pushinteger(L, n); break;
                 case ulong n: LuaNative.lua_pushinteger(L, (long)n); break;
                 case char c: LuaNative.lua_pushinteger(L, c); break;
-                case float f: LuaNative.lua_pushnumber(L, f); break;
-                case double d: LuaNative.lua_pushnumber(L, d); break;
-                case decimal m: LuaNative.lua_pushnumber(L, (double)m); break;
+                case float f: LuaDLL.lua_pushnumber(L, f); break;
+                case double d: LuaDLL.lua_pushnumber(L, d); break;
+                case decimal m: LuaDLL.lua_pushnumber(L, (double)m); break;
                 case Vector2 v: Push(L, v); break;
                 case LuaBaseRef r: Push(L, r); break;
                 case UnityEngine.Object u: Push(L, u); break;
