@@ -222,6 +222,7 @@ namespace Fish.Tests
             Transform upper = GameObject.FindGameObjectWithTag("EffectUpperRoot").transform;
             GameEffectBossComing banner = upper.GetComponentInChildren<GameEffectBossComing>();
             Assert.Equal("boss_coming_1510", banner.name);
+            Assert.Equal(upper.position, banner.transform.position);
             Assert.True(Has(upper, "phoenix_chuchang"));
             PlayerLoop.Run(0.25f);
             Assert.True(banner.img.color.a < 1f, "alpha " + banner.img.color.a);

@@ -13,7 +13,8 @@ namespace Fish
         // Use this for initialization
         void Start()
         {
-            transform.localPosition = new Vector2(Position.uiWidth * 0.5f, Position.uiHeight * 0.5f);
+            // Its parent, the room's EffectUpperRoot, has its origin at the screen's centre.
+            transform.localPosition = Vector2.zero;
             img.gameObject.RunAction(GAction.Sequence(
                GAction.FadeTo(0.2f, 0.5f),
                GAction.FadeTo(0.2f, 1.0f),
