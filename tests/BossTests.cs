@@ -224,6 +224,7 @@ namespace Fish.Tests
             Transform upper = GameObject.FindGameObjectWithTag("EffectUpperRoot").transform;
             GameEffectBossComing banner = upper.GetComponentInChildren<GameEffectBossComing>();
             Assert.Equal("boss_coming_1510", banner.name);
+            Assert.Equal(upper.position, banner.transform.position);
             Assert.True(Has(upper, "phoenix_chuchang"));
             PlayerLoop.Run(0.25f);
             Assert.True(banner.img.color.a < 1f, "alpha " + banner.img.color.a);
@@ -234,6 +235,17 @@ namespace Fish.Tests
             Boot.Dispatch("{'msgId':3013,'result':{'fishes':[" + Fish(18, 1512, 0) + "]}}");
             PlayerLoop.RunFrame();
             Assert.Null(upper.GetComponentInChildren<GameEffectBossComing>());
+        }
+
+        [Fact]
+        public void ABossAfterACatchThatDoesNotKillMakesItsEntrance()
+        {
+            EnterWithBoss(1510);
+            Boot.Dispatch("{'msgId':3005,'result':{'seatId':0,'fId':7,'fFlg':1}}");
+            PlayerLoop.Run(3f);
+            Boot.Dispatch("{'msgId':3013,'result':{'fishes':[" + Fish(17, 1525, 0) + "]}}");
+            PlayerLoop.RunFrame();
+            Assert.Equal("boss_coming_1525", GameObject.FindGameObjectWithTag("EffectUpperRoot").GetComponentInChildren<GameEffectBossComing>().name);
         }
 
         [Fact]
