@@ -41,12 +41,14 @@ namespace Fish.Tests
         {
             MonopolyDock dock = Asset.LoadPrefab<MonopolyDock>(UI.canvas, "ui_monopoly", "monopoly_dock");
             PlayerLoop.RunFrame();
-            Boot.Dispatch("{'msgId':2156,'result':{'spin_bar_value':3,'spin_bar_total':4}}");
+            Boot.Dispatch("{'msgId':2156,'result':{'spin_bar_value':3,'spin_bar_total':4,'addition':0.25}}");
             Assert.Equal(0.75f, dock.slider.fillAmount);
             Assert.Equal("75%", dock.percent.text);
             Assert.Equal("3", dock.leftSpin.text);
             Boot.Dispatch("{'msgId':2156,'result':{'spin_bar_value':5,'spin_bar_total':4}}");
             Assert.Equal("100%", dock.percent.text);
+            // An update without the bonus keeps it.
+            Assert.Equal(0.25f, MonopolyData.addition);
             Boot.Dispatch("{'msgId':1002,'result':{'userId':0,'itm':{'item:13564':9}}}");
             Assert.Equal("9", dock.leftSpin.text);
         }
