@@ -207,7 +207,7 @@ namespace Fish.Tests
             PlayerLoop.RunFrame();
             Assert.True(monopoly == null);
             Assert.NotNull(UI.canvas.Find("anniversary_main"));
-            Assert.Contains("activity_bgm_anniversary", FmodSoundStudioEmitter.playing.Select(e => e.eventName));
+            Assert.Equal(new[] { "activity_bgm_anniversary" }, FmodSoundStudioEmitter.playing.Select(e => e.eventName).Where(n => n.StartsWith("activity_bgm")));
         }
 
         [Fact]

@@ -66,11 +66,19 @@ namespace Fish
             }
         }
 
+        private static string parameterEffect;
+
         /// <summary>
-        /// Plays a looping event, such as an activity's music, unless it already plays.
+        /// Plays a looping event, such as an activity's music, unless it already plays; the one
+        /// this switched to before stops: one such track at a time.
         /// </summary>
         public static void SetParameterEffect(string name)
         {
+            if (parameterEffect != null && parameterEffect != name)
+            {
+                StopEffect(parameterEffect);
+            }
+            parameterEffect = name;
             if (!FmodSoundStudioEmitter.playing.Exists(e => e.eventName == name))
             {
                 FmodSoundStudioEmitter.Play(name);
