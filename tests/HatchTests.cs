@@ -98,6 +98,9 @@ namespace Fish.Tests
             int played = FmodSoundStudioEmitter.played.Count;
             HatchTab tab = UIPopup.Load<HatchView>("ui_hatch", "hatch_main").GetComponentInChildren<HatchTab>();
             PlayerLoop.RunFrame();
+            // A refused open plays nothing.
+            Boot.Dispatch("{'msgId':2203,'result':{'code':5}}");
+            Assert.Empty(FmodSoundStudioEmitter.played.Skip(played));
             Boot.Dispatch("{'msgId':2203,'result':{'code':0,'eggId':2001,'mult':2,'rewards':[{'name':'user:chip','count':3000}]}}");
             Assert.Contains("activity_hatch_openegg", FmodSoundStudioEmitter.played.Skip(played));
             Assert.NotNull(Boot.Window<HatchOpenEggLotteryEffect>());

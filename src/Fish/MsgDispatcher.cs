@@ -119,7 +119,10 @@ namespace Fish
             Add(2203, o => new MsgHatchResult(o), null, m =>
             {
                 MsgHatchResult r = (MsgHatchResult)m;
-                EventCenter.Trigger("hatch_get_hatch_reward", r.mult, r.rewards, r.eggId);
+                if (r.code == 0)
+                {
+                    EventCenter.Trigger("hatch_get_hatch_reward", r.mult, r.rewards, r.eggId);
+                }
             });
             Add(2204, o => new MsgHatchResult(o), null, m => HatchReply((MsgHatchResult)m, "hatch_unclock_position "));
             Add(2205, o => new MsgHatchResult(o), null, m => EventCenter.Trigger("hatch_synthesize_success", ((MsgHatchResult)m).code == 0, ((MsgHatchResult)m).eggId));
