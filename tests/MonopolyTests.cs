@@ -211,22 +211,39 @@ namespace Fish.Tests
         }
 
         [Fact]
-        public void MoveRewardsAndTheFinalRewardsAtTheLastMission()
+        public void TheThrowWalksTheChessFromItsCellAndCreditsOnLanding()
         {
-            Boot.Dispatch(Map.Replace("'mission_id':1", "'mission_id':2"));
-            List<object[]> released = new List<object[]>();
-            EventCenter.Handler onRelease = args => released.Add(args);
-            EventCenter.Listen(PropertyEvents.event_add_property_lua, onRelease);
-            Monopoly monopoly = UIPopup.Load<Monopoly>("ui_monopoly", "monopoly");
-            Boot.Dispatch("{'msgId':2150,'result':{'code':0,'move_result':{'spin_num':3,'move_path_list':[2,3,4],"
-                + "'move_reward_list':[{'type':'empty'},{'type':'common','reward':[{'name':'item:13101','count':1}]},{'type':'mission','reward':[{'name':'user:chip','count':500}]}]}}}");
-            Assert.Equal(4, MonopolyData.chessIndex);
-            PlayerLoop.Run(1.1f);
-            EventCenter.Ignore(PropertyEvents.event_add_property_lua, onRelease);
-            // The step rewards as the chess lands, and the final rewards at once, being the last
-            // mission.
-            Assert.Equal(new[] { "101:20000", "101:500", "3101:1", "3102:1" }, released.Select(a => a[0] + ":" + a[1]).OrderBy(x => x));
-            Assert.True((monopoly.board.chess.position - (Vector3)monopoly.map.GetPt(4)).magnitude < 0.01f);
+            using (TestServer server = new TestServer())
+            {
+                List<object[]> released = new List<object[]>();
+                EventCenter.Handler onRelease = args => released.Add(args);
+                EventCenter.Listen(PropertyEvents.event_add_property_lua, onRelease);
+                Monopoly monopoly = UIPopup.Load<Monopoly>("ui_monopoly", "monopoly");
+                Boot.Dispatch(Map.Replace("'mission_id':1", "'mission_id':2"));
+                Assert.True((monopoly.board.chess.position - (Vector3)monopoly.map.GetPt(1)).magnitude < 0.01f);
+
+                monopoly.board.OnBtnThrow();
+                server.Request("monopoly_move");
+                Boot.Dispatch("{'msgId':2150,'result':{'code':0,'move_result':{'spin_num':3,'move_path_list':[2,3,4],'mission_prize':[{'name':'item:13101','count':2}],"
+                    + "'move_reward_list':[{'type':'empty'},{'type':'common','reward':[{'name':'item:13588','count':1}]},{'type':'mission','reward':[{'name':'user:chip','count':500}]}]}}}");
+                Assert.Equal(4, MonopolyData.chessIndex);
+                PlayerLoop.Run(0.5f);
+                Assert.Empty(released);
+                PlayerLoop.Run(0.6f);
+                // The step rewards, then the mission prize and the final rewards (the last mission).
+                Assert.Equal(new[] { "3588:1", "101:500", "3101:2", "101:20000", "3102:1" }, released.Select(a => a[0] + ":" + a[1]));
+                Assert.True((monopoly.board.chess.position - (Vector3)monopoly.map.GetPt(4)).magnitude < 0.01f);
+                // The steel ball asks for the heat info.
+                server.Request("ballinko_heat_pro_info");
+
+                // With no dice, nothing is sent and the player is told.
+                Boot.Dispatch("{'msgId':1002,'result':{'userId':0,'itm':{'item:13564':0}}}");
+                monopoly.board.OnBtnThrow();
+                Assert.Equal("骰子不足", Boot.Window<MessageTip>().content.text);
+                NetSender.MonopolyGetTaskInfo();
+                Assert.Equal("monopoly_quest_task_info", (string)server.Request()["params"]["action"]);
+                EventCenter.Ignore(PropertyEvents.event_add_property_lua, onRelease);
+            }
         }
     }
 }

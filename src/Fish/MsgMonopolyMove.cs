@@ -43,6 +43,8 @@ namespace Fish
                         itemId = itemId,
                         itemCount = count
                     };
+                    // Held like the step rewards, until the chess lands.
+                    rewardItem.evtId = HandlerPlayerProperty.inst.RegisterPropertyEvent(40, count, itemId);
                     cur_mission_prize.Add(rewardItem);
                 }
             }
@@ -110,14 +112,15 @@ namespace Fish
                             cur_move_reward.Add(rewardItem);
                         }
                         // When the mission counter has reached the mission list length, the final
-                        // rewards are registered too; their event ids are not stored anywhere.
+                        // rewards are earned too: held with the mission prize until the chess lands.
                         if(index == 2&&MonopolyData.missionId== MonopolyData.mission_rewards.Count)
                         {
                             List<MonoPolyRewardItem> final_rewards = MonopolyData.finalRewards;
                             for (int j = 0; j < final_rewards.Count; j++)
                             {
                                 var cur_reward = final_rewards[j];
-                                var evtId = HandlerPlayerProperty.inst.RegisterPropertyEvent(0, cur_reward.itemCount, cur_reward.itemId);
+                                var evtId = HandlerPlayerProperty.inst.RegisterPropertyEvent(40, cur_reward.itemCount, cur_reward.itemId);
+                                cur_mission_prize.Add(new MonoPolyRewardItem { type = 2, itemId = cur_reward.itemId, itemCount = cur_reward.itemCount, evtId = evtId });
                             }
                             
                         }
