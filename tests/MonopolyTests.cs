@@ -132,17 +132,26 @@ namespace Fish.Tests
         }
 
         [Fact]
-        public void AFullDailyTaskOpensTheTreasureOnce()
+        public void AFullDailyTaskOpensTheTreasureOnceAndItClaims()
         {
-            Monopoly monopoly = UIPopup.Load<Monopoly>("ui_monopoly", "monopoly");
-            Boot.Dispatch("{'msgId':2154,'result':{'totalCount':4,'dayUseCount':3,'recvFlag':false}}");
-            Assert.Equal("75%", monopoly.dailyRewardSliderText.text);
-            Assert.Equal(0, Treasures(monopoly));
-            Boot.Dispatch("{'msgId':2154,'result':{'totalCount':4,'dayUseCount':4,'recvFlag':false}}");
-            Assert.Equal(1f, monopoly.dailyRewardSliderImage.fillAmount);
-            Assert.Equal(1, Treasures(monopoly));
-            Boot.Dispatch("{'msgId':2154,'result':{'totalCount':4,'dayUseCount':4,'recvFlag':false}}");
-            Assert.Equal(1, Treasures(monopoly));
+            using (TestServer server = new TestServer())
+            {
+                Monopoly monopoly = UIPopup.Load<Monopoly>("ui_monopoly", "monopoly");
+                Boot.Dispatch("{'msgId':2154,'result':{'totalCount':4,'dayUseCount':3,'recvFlag':false}}");
+                Assert.Equal("75%", monopoly.dailyRewardSliderText.text);
+                Assert.Equal(0, Treasures(monopoly));
+                Boot.Dispatch("{'msgId':2154,'result':{'totalCount':4,'dayUseCount':4,'recvFlag':false}}");
+                Assert.Equal(1f, monopoly.dailyRewardSliderImage.fillAmount);
+                Assert.Equal(1, Treasures(monopoly));
+                Boot.Dispatch("{'msgId':2154,'result':{'totalCount':4,'dayUseCount':4,'recvFlag':false}}");
+                Assert.Equal(1, Treasures(monopoly));
+
+                monopoly.GetComponentInChildren<MonopolyTreasure>().OnBtnGet();
+                server.Request("monopoly_get_daily_reward");
+                Boot.Dispatch("{'msgId':2153,'result':{'code':0,'reward':[{'name':'user:chip','count':1000}]}}");
+                Assert.True(MonopolyData.alreadyGet);
+                Assert.Equal("1000", Boot.Window<GameRewardView>().bg.transform.Find("1").GetComponent<GameRewardItem>().num.text);
+            }
         }
 
         private static int Treasures(Monopoly monopoly)
