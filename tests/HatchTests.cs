@@ -55,6 +55,26 @@ namespace Fish.Tests
         }
 
         [Fact]
+        public void TheWindowOpenedBeforeTheRepliesShowsThemAndOpensOnce()
+        {
+            Hatch.Instance = new Hatch();
+            using (TestServer server = new TestServer())
+            {
+                HatchTab tab = UIPopup.Load<HatchView>("ui_hatch", "hatch_main").GetComponentInChildren<HatchTab>();
+                PlayerLoop.RunFrame();
+                server.Request("hatch_static_info");
+                server.Request("hatch_total_info");
+                Assert.Empty(tab.GetComponentsInChildren<HatchEggItem>());
+                Boot.Dispatch(Static);
+                Boot.Dispatch(Total(0, true));
+                PlayerLoop.RunFrame();
+                Assert.Equal(new[] { "3", "1" }, tab.GetComponentsInChildren<HatchEggItem>().Select(e => e.count.text));
+                Assert.False(tab.hatchPositionItems[0].locked.activeSelf);
+                Assert.Single(UI.canvas.GetComponentsInChildren<HatchView>());
+            }
+        }
+
+        [Fact]
         public void TabListsEggsAndSlotsAndPutsAnEggIntoTheChosenSlot()
         {
             using (TestServer server = new TestServer())

@@ -34,6 +34,7 @@ namespace Fish
             EventCenter.Listen("hatch_on_click_put", OnEvtClickPut);
             EventCenter.Listen("evt_conch_success", OnEvtConchInfoChange);
             EventCenter.Listen("hatch_get_hatch_reward", OnEvtUpdateList);
+            EventCenter.Listen("hatch_total_info", OnEvtTotalInfo);
             // These event names end in a space. Listen and Ignore must use the exact same string,
             // and triggers must match it too.
             EventCenter.Listen("hatch_unclock_position ", OnEvtUnclockPosition);
@@ -52,6 +53,7 @@ namespace Fish
             EventCenter.Ignore("hatch_on_click_put", OnEvtClickPut);
             EventCenter.Ignore("evt_conch_success", OnEvtConchInfoChange);
             EventCenter.Ignore("hatch_get_hatch_reward", OnEvtUpdateList);
+            EventCenter.Ignore("hatch_total_info", OnEvtTotalInfo);
             EventCenter.Ignore("hatch_unclock_position ", OnEvtUnclockPosition);
             EventCenter.Ignore("hatch_update_egg_list ", OnEvtEggeList);
         }
@@ -59,6 +61,15 @@ namespace Fish
         void OnEvtEggeList(params object[] arr)
         {
             InitEggList();
+        }
+
+        /// <summary>
+        /// The hatching info came (after the rules): both lists show it.
+        /// </summary>
+        void OnEvtTotalInfo(params object[] arr)
+        {
+            InitEggList();
+            InitPositionList();
         }
 
         void OnEvtUnclockPosition(params object[] arr)

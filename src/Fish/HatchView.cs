@@ -30,7 +30,8 @@ namespace Fish
 
         void OnEvtHatchTotlaInfo(params object[] arr)
         {
-            if(Hatch.Instance.isShowWindow)
+            // One window at a time: the window's own root carries this view too.
+            if(Hatch.Instance.isShowWindow && UI.canvas.Find("hatch_main") == null)
             {
                 UIPopup.Load("ui_hatch", "hatch_main");
             }
