@@ -180,13 +180,16 @@ namespace Fish.Tests
             using (TestServer server = new TestServer())
             {
                 HatchTaskItem row = UIPopup.Load<HatchView>("ui_hatch", "hatch_main").GetComponentInChildren<HatchTaskItem>();
-                row.SetTaskData(Hatch.Instance.taskInfos[0]);
+                Boot.Dispatch(Total(0));
                 Assert.Equal("1/4", row.labPro.text);
                 Assert.Equal(0.25f, row.pro.fillAmount);
                 Assert.Equal("孵化3个蛋", row.taskDes.text);
                 Assert.Equal("icon_diamond4", row.eggIcon.sprite.name);
                 row.OnBtnReward();
                 Assert.Equal("t1", (string)server.Request("hatch_task_reward")["params"]["taskId"]);
+                // A row without a task hides.
+                Boot.Dispatch(Total(0).Replace("{'taskId':'t1','progress':1,'total':4,'state':1}", ""));
+                Assert.False(row.gameObject.activeSelf);
             }
         }
     }

@@ -30,6 +30,16 @@ namespace Fish
 
         void OnEvtHatchTotlaInfo(params object[] arr)
         {
+            // The window's task rows show the tasks in order; a row without a task hides.
+            HatchTaskItem[] rows = GetComponentsInChildren<HatchTaskItem>(true);
+            for (int i = 0; i < rows.Length; i++)
+            {
+                rows[i].gameObject.SetActive(i < Hatch.Instance.taskInfos.Count);
+                if (i < Hatch.Instance.taskInfos.Count)
+                {
+                    rows[i].SetTaskData(Hatch.Instance.taskInfos[i]);
+                }
+            }
             // One window at a time: the window's own root carries this view too.
             if(Hatch.Instance.isShowWindow && UI.canvas.Find("hatch_main") == null)
             {
