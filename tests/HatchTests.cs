@@ -106,9 +106,15 @@ namespace Fish.Tests
                 Boot.Dispatch("{'msgId':2204,'result':{'code':0}}");
                 Assert.Equal("孵化位解锁成功", Boot.Window<MessageTip>().content.text);
 
+                // An egg the bag holds none of can't be picked.
+                Boot.Dispatch("{'msgId':1002,'result':{'userId':0,'itm':{'item:13622':0}}}");
+                tab.hatchPositionItems[0].OnBtnPut();
+                eggs[1].OnClick();
+                eggs[1].OnEndDrag(true);
+
                 // Enough conch for the next slot asks to unlock it.
                 Boot.Dispatch("{'msgId':1002,'result':{'userId':0,'ud':{'conch':200}}}");
-                server.Request("hatch_unlock_position");
+                Assert.Equal("hatch_unlock_position", (string)server.Request()["params"]["action"]);
             }
         }
 

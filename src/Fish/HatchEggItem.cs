@@ -20,9 +20,15 @@ namespace Fish
             count.text = HandlerPlayerProperty.inst.GetItemCount(itemId).ToString();
         }
 
+        /// <summary>
+        /// An egg the bag holds none of is listed but can't be picked.
+        /// </summary>
         public void OnClick()
         {
-            EventCenter.Trigger("hatch_on_click_egg", Bag.inst.GetItemInfoById(itemId));
+            if (Bag.inst.GetItemInfoById(itemId) != null)
+            {
+                EventCenter.Trigger("hatch_on_click_egg", Bag.inst.GetItemInfoById(itemId));
+            }
         }
 
         public void OnBeginDrag()
@@ -38,7 +44,7 @@ namespace Fish
         {
             Hatch.Instance.eggItemView = null;
             EventCenter.Trigger("hatch_on_drag_end");
-            if (onSlot)
+            if (onSlot && Bag.inst.GetItemInfoById(itemId) != null)
             {
                 EventCenter.Trigger("hatch_click_to_put_egg", Bag.inst.GetItemInfoById(itemId));
             }
