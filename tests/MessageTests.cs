@@ -140,7 +140,7 @@ namespace Fish.Tests
         {
             try
             {
-                // On the last mission a mission step also registers the two final rewards.
+                // On the last mission a mission step also adds the two final rewards to the mission prize.
                 MonopolyData.missionId = 1;
                 MonopolyData.mission_rewards = new List<List<MonoPolyRewardItem>> { new List<MonoPolyRewardItem>() };
                 MonopolyData.finalRewards = new List<MonoPolyRewardItem> { new MonoPolyRewardItem(), new MonoPolyRewardItem() };
@@ -148,7 +148,7 @@ namespace Fish.Tests
                     "'move_path_list':[1,2,3],'move_reward_list':[{'type':'empty'},{'type':'common','reward':[{'name':'user:chip','count':500}]},{'type':'ratio','reward':1.5}," +
                     "{'type':'mission','reward':[{'name':'item:13101','count':2}]},{'type':'common','reward':[{'name':'user:diamond','count':5}]}]}}}");
                 var steps = move.move_rewards;
-                Eq("3 2 [1 2 3] [3102:1] [[] [101:500] [0:0] [3101:2] [102:5]] [0 1 2 0] 1.5", move.spinNum, move.lottery_count, move.move_list,
+                Eq("3 2 [1 2 3] [3102:1 0:0 0:0] [[] [101:500] [0:0] [3101:2] [102:5]] [0 1 2 0] 1.5", move.spinNum, move.lottery_count, move.move_list,
                     move.cur_mission_prize, steps, steps.Skip(1).Select(s => s[0].type), steps[2][0].addition);
                 int evt = steps[1][0].evtId;
                 Assert.True(evt > 0);
