@@ -55,6 +55,26 @@ namespace Fish.Tests
         }
 
         [Fact]
+        public void TheWindowOpenedBeforeTheRepliesShowsThemAndOpensOnce()
+        {
+            Hatch.Instance = new Hatch();
+            using (TestServer server = new TestServer())
+            {
+                HatchTab tab = UIPopup.Load<HatchView>("ui_hatch", "hatch_main").GetComponentInChildren<HatchTab>();
+                PlayerLoop.RunFrame();
+                server.Request("hatch_static_info");
+                server.Request("hatch_total_info");
+                Assert.Empty(tab.GetComponentsInChildren<HatchEggItem>());
+                Boot.Dispatch(Static);
+                Boot.Dispatch(Total(0, true));
+                PlayerLoop.RunFrame();
+                Assert.Equal(new[] { "3", "1" }, tab.GetComponentsInChildren<HatchEggItem>().Select(e => e.count.text));
+                Assert.False(tab.hatchPositionItems[0].locked.activeSelf);
+                Assert.Single(UI.canvas.GetComponentsInChildren<HatchView>());
+            }
+        }
+
+        [Fact]
         public void TabListsEggsAndSlotsAndPutsAnEggIntoTheChosenSlot()
         {
             using (TestServer server = new TestServer())
@@ -86,9 +106,15 @@ namespace Fish.Tests
                 Boot.Dispatch("{'msgId':2204,'result':{'code':0}}");
                 Assert.Equal("孵化位解锁成功", Boot.Window<MessageTip>().content.text);
 
+                // An egg the bag holds none of can't be picked.
+                Boot.Dispatch("{'msgId':1002,'result':{'userId':0,'itm':{'item:13622':0}}}");
+                tab.hatchPositionItems[0].OnBtnPut();
+                eggs[1].OnClick();
+                eggs[1].OnEndDrag(true);
+
                 // Enough conch for the next slot asks to unlock it.
                 Boot.Dispatch("{'msgId':1002,'result':{'userId':0,'ud':{'conch':200}}}");
-                server.Request("hatch_unlock_position");
+                Assert.Equal("hatch_unlock_position", (string)server.Request()["params"]["action"]);
             }
         }
 
@@ -98,6 +124,9 @@ namespace Fish.Tests
             int played = FmodSoundStudioEmitter.played.Count;
             HatchTab tab = UIPopup.Load<HatchView>("ui_hatch", "hatch_main").GetComponentInChildren<HatchTab>();
             PlayerLoop.RunFrame();
+            // A refused open plays nothing.
+            Boot.Dispatch("{'msgId':2203,'result':{'code':5}}");
+            Assert.Empty(FmodSoundStudioEmitter.played.Skip(played));
             Boot.Dispatch("{'msgId':2203,'result':{'code':0,'eggId':2001,'mult':2,'rewards':[{'name':'user:chip','count':3000}]}}");
             Assert.Contains("activity_hatch_openegg", FmodSoundStudioEmitter.played.Skip(played));
             Assert.NotNull(Boot.Window<HatchOpenEggLotteryEffect>());
@@ -161,13 +190,16 @@ namespace Fish.Tests
             using (TestServer server = new TestServer())
             {
                 HatchTaskItem row = UIPopup.Load<HatchView>("ui_hatch", "hatch_main").GetComponentInChildren<HatchTaskItem>();
-                row.SetTaskData(Hatch.Instance.taskInfos[0]);
+                Boot.Dispatch(Total(0));
                 Assert.Equal("1/4", row.labPro.text);
                 Assert.Equal(0.25f, row.pro.fillAmount);
                 Assert.Equal("孵化3个蛋", row.taskDes.text);
                 Assert.Equal("icon_diamond4", row.eggIcon.sprite.name);
                 row.OnBtnReward();
                 Assert.Equal("t1", (string)server.Request("hatch_task_reward")["params"]["taskId"]);
+                // A row without a task hides.
+                Boot.Dispatch(Total(0).Replace("{'taskId':'t1','progress':1,'total':4,'state':1}", ""));
+                Assert.False(row.gameObject.activeSelf);
             }
         }
     }
