@@ -324,7 +324,7 @@ namespace UnityEngine
                 type = type.GetGenericArguments()[0];
             }
             return type.IsPrimitive || type.IsEnum || type == typeof(string) || typeof(Object).IsAssignableFrom(type)
-                || Placeholders.IsStandInType(type) || type.IsSerializable && !type.IsGenericType && type.Assembly != typeof(object).Assembly;
+                || Placeholders.IsStandInType(type) || type.IsDefined(typeof(SerializableAttribute), false) && !type.IsGenericType && type.Assembly != typeof(object).Assembly;
         }
 
         // References into the original tree point to the copy. Arrays and List<T> get their own
