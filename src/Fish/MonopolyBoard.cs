@@ -44,7 +44,8 @@ namespace Fish
         {
             if (((MsgMonopolyMap)arr[0]).code == 0)
             {
-                chess.position = GetComponentInParent<Monopoly>().map.GetPt(MonopolyData.chessIndex);
+                MonopolyMap map = GetComponentInParent<Monopoly>().map;
+                chess.position = map.itemRoot.TransformPoint(map.GetPt(MonopolyData.chessIndex));
             }
         }
 
@@ -59,7 +60,7 @@ namespace Fish
             List<GAction> steps = new List<GAction>();
             foreach (int index in msg.move_list)
             {
-                steps.Add(GAction.MoveTo(StepTime, map.GetPt(index)));
+                steps.Add(GAction.MoveTo(StepTime, map.itemRoot.TransformPoint(map.GetPt(index))));
             }
             steps.Add(GAction.CallFunc(() =>
             {
