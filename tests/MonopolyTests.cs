@@ -193,6 +193,8 @@ namespace Fish.Tests
                 rows[1].OnBtnGo();
                 PlayerLoop.RunFrame();
                 Assert.True(monopoly == null);
+                // No activity music outlives the board.
+                Assert.DoesNotContain(FmodSoundStudioEmitter.playing, e => e.eventName.StartsWith("activity_bgm"));
             }
         }
 
@@ -228,8 +230,12 @@ namespace Fish.Tests
                 EventCenter.Handler onRelease = args => released.Add(args);
                 EventCenter.Listen(PropertyEvents.event_add_property_lua, onRelease);
                 Monopoly monopoly = UIPopup.Load<Monopoly>("ui_monopoly", "monopoly");
+                // The map comes while the window is still growing open; the chess stands on its cell.
                 Boot.Dispatch(Map.Replace("'mission_id':1", "'mission_id':2"));
-                Assert.True((monopoly.board.chess.position - (Vector3)monopoly.map.GetPt(1)).magnitude < 0.01f);
+                PlayerLoop.Run(0.3f);
+                Assert.True((monopoly.board.chess.position - monopoly.map.itemRoot.TransformPoint(monopoly.map.GetPt(1))).magnitude < 0.01f);
+                // The steps land on their cells on a scaled canvas too.
+                monopoly.transform.localScale = new Vector3(0.5f, 0.5f, 1f);
 
                 monopoly.board.OnBtnThrow();
                 server.Request("monopoly_move");
@@ -241,7 +247,7 @@ namespace Fish.Tests
                 PlayerLoop.Run(0.6f);
                 // The step rewards, then the mission prize and the final rewards (the last mission).
                 Assert.Equal(new[] { "3588:1", "101:500", "3101:2", "101:20000", "3102:1" }, released.Select(a => a[0] + ":" + a[1]));
-                Assert.True((monopoly.board.chess.position - (Vector3)monopoly.map.GetPt(4)).magnitude < 0.01f);
+                Assert.True((monopoly.board.chess.position - monopoly.map.itemRoot.TransformPoint(monopoly.map.GetPt(4))).magnitude < 0.01f);
                 // The steel ball asks for the heat info.
                 server.Request("ballinko_heat_pro_info");
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using FmodSound;
 
 namespace Fish
@@ -85,9 +86,19 @@ namespace Fish
             }
         }
 
+        /// <summary>
+        /// A track SetParameterEffect switched to plays in place of the activity music it switched
+        /// from, so a stop of a track that no longer plays as itself stops the switched-to one.
+        /// </summary>
         public static void StopEffect(string name)
         {
-            foreach (FmodSoundStudioEmitter emitter in FmodSoundStudioEmitter.playing.FindAll(e => e.eventName == name))
+            List<FmodSoundStudioEmitter> emitters = FmodSoundStudioEmitter.playing.FindAll(e => e.eventName == name);
+            if (emitters.Count == 0 && parameterEffect != null)
+            {
+                emitters = FmodSoundStudioEmitter.playing.FindAll(e => e.eventName == parameterEffect);
+                parameterEffect = null;
+            }
+            foreach (FmodSoundStudioEmitter emitter in emitters)
             {
                 emitter.Stop();
             }
