@@ -64,6 +64,7 @@ namespace Fish.Tests
                 bag.itemList[Bag.itemArr.FindIndex(i => i.itemId == 3111)].OnClick();
                 Assert.Equal("紫水晶", bag._itemName.text);
                 Assert.EndsWith("2小时后自动消失", bag._itemDes.text);
+                Assert.Equal("2小时后自动消失", Bag.inst.GetItemExpiresDes((int)inTwoHours));
                 Assert.Equal("icon_crystal_purple_big", bag._itemIcon.sprite.name);
                 Assert.True(bag._btnLeft.gameObject.activeSelf);
                 Assert.False(bag._btnRight.gameObject.activeSelf);

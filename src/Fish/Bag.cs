@@ -419,12 +419,12 @@ namespace Fish
         }
 
         /// <summary>
-        /// expires is in seconds and the server time in milliseconds; the remainder is cast to int
-        /// and used as seconds.
+        /// expires is in seconds and the server time in milliseconds; the server time is taken to
+        /// seconds before the remainder is cast to int.
         /// </summary>
         public string GetOverDueTime(int expires)
         {
-            int addSeconds = (int) (expires * 1000 - Utils.GetServerNowTime());
+            int addSeconds = (int) (expires - Utils.GetServerNowTime() / 1000);
             if (addSeconds <= 0)
             {
                 return "";
