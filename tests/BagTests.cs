@@ -41,6 +41,12 @@ namespace Fish.Tests
             Assert.Empty(Bag.inst.GetItemInfoById(3107).actions);
             Assert.Equal(new[] { "sell", "give" }, Bag.inst.GetItemInfoById(3553).actions);
 
+            // Used up: a fixed item and one of the present-limit list stay at zero, others go.
+            Boot.Dispatch("{'msgId':1002,'result':{'userId':0,'itm':{'item:13101':0,'item:13107':0,'item:13111':0}}}");
+            Assert.Equal(0, Bag.inst.GetItemInfoById(3101).count);
+            Assert.Equal(0, Bag.inst.GetItemInfoById(3107).count);
+            Assert.Null(Bag.inst.GetItemInfoById(3111));
+
             FillBag("{'id':7,'kindId':13553,'count':1}", 0);
             Assert.Equal(new[] { "sell" }, Bag.inst.GetItemInfoById(3553).actions);
         }

@@ -336,9 +336,10 @@ namespace Fish
                     if (item != null)
                     {
                         item.count = itmid.Value;
-                        // Zero-count items are dropped unless listed in permanentList; the six
-                        // fixed items are not in that list, so they are dropped too.
-                        if (!permanentList.Contains(itmid.Key) && item.count == 0)
+                        // Zero-count items are dropped unless listed in permanentList (kind ids)
+                        // or among the six fixed items, which stay shown at zero.
+                        if (!IsInPresentLimitItems(itmid.Key) && item.count == 0
+                            && !new[] { 3101, 3102, 3103, 3104, 3110, 3126 }.Contains(itmid.Key))
                         {
                             RemoveMapItem(itmid.Key);
                             RemoveArrItem(itmid.Key);
