@@ -327,7 +327,7 @@ namespace Fish
                         continue;
                     }
 
-                    if (itmid.Key == 3088 || itmid.Key == 3529 || itmid.Key == 3530 || itmid.Key == 3531)
+                    if (itmid.Key == 3088 || itmid.Key == 3089 || itmid.Key == 3529 || itmid.Key == 3530 || itmid.Key == 3531)
                     {
                         continue;
                     }
