@@ -61,8 +61,8 @@ namespace Fish
             }
 
             // The current selection is kept if the item is still in the bag; otherwise the first
-            // entry is selected. An empty bag sends id 0, and ClickBagItem returns early whenever
-            // the lookup gives null.
+            // entry is selected. An empty bag or a null first slot sends id 0, and ClickBagItem
+            // returns early whenever the lookup gives null.
             int itemId = 0;
             if (Bag.itemArr.Count == 0)
             {
@@ -70,7 +70,7 @@ namespace Fish
             }
             else
             {
-                itemId = _curSelectItemId == 0 || Bag.inst.GetItemInfoById(_curSelectItemId) == null ? Bag.itemArr[0].itemId : _curSelectItemId;
+                itemId = _curSelectItemId == 0 || Bag.inst.GetItemInfoById(_curSelectItemId) == null ? (Bag.itemArr[0] == null ? 0 : Bag.itemArr[0].itemId) : _curSelectItemId;
             }
 
             // Unity runs OnEnable before Start, so ClickBagItem is already listening when this
