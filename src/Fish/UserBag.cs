@@ -157,8 +157,8 @@ namespace Fish
 
             int ln = item.light_effect;
 
-            // Zero actions hide both buttons. One action centres the left button at x 0; two
-            // actions place the buttons at -90 and +90. The chosen action strings are kept for
+            // Zero actions hide both buttons. One action centres the left button at x 0; two or
+            // more place the first two at -90 and +90. The chosen action strings are kept for
             // OnBtnLeft and OnBtnRight.
             if (itemInfo.actions.Count < 1)
             {
@@ -173,7 +173,7 @@ namespace Fish
                 _btnLeft.transform.localPosition = new Vector3(0, -140, 0);
                 SetButtonText(_btnLeft, _labBtnLeft, itemInfo.actions[0]);
             }
-            else if (itemInfo.actions.Count < 3)
+            else
             {
                 _action1 = itemInfo.actions[0];
                 _action2 = itemInfo.actions[1];
