@@ -50,6 +50,14 @@ namespace Fish.Tests
                 Boot.Dispatch(Total(Utils.GetTimeStamp() - 1));
                 PlayerLoop.Run(1.1f);
                 server.Request("hatch_total_info");
+                // Hidden, the entry and the window poll no more.
+                entry.SetActive(false);
+                UI.canvas.Find("hatch_main").gameObject.SetActive(false);
+                NetSender.GetHatchStaticInfo();
+                server.Request("hatch_static_info");
+                PlayerLoop.Run(5.1f);
+                NetSender.GetHatchStaticInfo();
+                Assert.Equal("hatch_static_info", (string)server.Request()["params"]["action"]);
             }
             Hall.activities.Remove("egg_collect");
         }
@@ -169,6 +177,13 @@ namespace Fish.Tests
                 Boot.Dispatch("{'msgId':2205,'result':{'code':1,'eggId':2001}}");
                 PlayerLoop.Run(1.1f);
                 Assert.Equal("hatch_synthes_shibai", Boot.Window<HatchSynthesizeResult>().ani.lastPlayed);
+                eggs[0].OnClick();
+                eggs[0].OnClick();
+                merge.OnBtnSynthes();
+                server.Request("hatch_synthesize");
+                // Away from the tab and back before the answer: the button sends again.
+                merge.gameObject.SetActive(false);
+                merge.gameObject.SetActive(true);
                 eggs[0].OnClick();
                 eggs[0].OnClick();
                 merge.OnBtnSynthes();
