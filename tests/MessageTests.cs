@@ -75,7 +75,7 @@ namespace Fish.Tests
             var game = Receive<MsgNewBatteryChangeBatteryGame>("{'msgId':3010,'result':{'reason':4,'batteryId':4318,'level':6}}");
             Eq("4 4318 6", game.code, game.crgId, game.level);
             Eq("4326", Receive<MsgNewBattreryLevelUp>("{'msgId':2104,'result':{'rareGunId':4326}}").rareGunId);
-            Eq("[22:700 3101:2]", Receive<MsgNewBattreryReward>("{'msgId':2103,'result':{'rewards':[{'name':'item:10022','count':700},{'name':'item:13101','count':2}]}}").rewards);
+            Eq("[22:700 101:2]", Receive<MsgNewBattreryReward>("{'msgId':2103,'result':{'rewards':[{'itemId':'item:10022','count':700},{'itemId':'user:chip','count':2}]}}").rewards);
             var gun = Receive<MsgChangeGun>("{'msgId':3007,'result':{'seatId':3,'crgId':4202}}");
             Eq("3 4202", gun.seatId, gun.crgId);
         }

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace Fish
 {
     /// <summary>
-    /// Reward for a cannon level; keys come from splitting the item name at ":1".
+    /// Reward for a cannon level; keys are the item ids of the rewards' "itemId" names.
     /// </summary>
     public class MsgNewBattreryReward : MsgBase
     {
@@ -25,9 +25,9 @@ namespace Fish
             {
                 var content = (JObject)rewardsJson[i];
                 int count = Int(content, "count");
-                string itemId = String(content, "name");
-                // E.g. "item:10022" gives "0022", so the key is 22; a name without ":1" throws.
-                int btteryItemId = int.Parse(itemId.Split(new string[] { ":1" }, StringSplitOptions.None)[1]);
+                string itemId = String(content, "itemId");
+                // E.g. "item:10022" gives 22 and "user:chip" gives 101.
+                int btteryItemId = Config.GetItemId(itemId);
                 // Dictionary.Add throws on a duplicate id, so each reward name must be distinct.
                 rewards.Add(btteryItemId, count);
             }
