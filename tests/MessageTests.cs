@@ -116,8 +116,8 @@ namespace Fish.Tests
                 Game.roomId = 430021234;
                 var info = Receive<MsgNewBieRewardInfo>("{'msgId':2131,'result':{'rooms_order':[43001,43002,43003],'info':{'43001':{'cost_chip':100," +
                     "'cost_chip_conf':[100,200,300],'lottery_count':1,'fowfmpqfts':[12,14.5,16]},'43002':{'cost_chip_conf':[500],'fowfmpqfts':[30]}," +
-                    "'43003':{'cost_chip_conf':[900],'fowfmpqfts':[40]},'fowfmpqft':20.5,'end_time':5000000000}}}");
-                Eq("True False 0 20.5 5000000000", info.isShow, info.isLastRoom, info.curRoomLotteryCount, info.rewardNum, info.endTime);
+                    "'43003':{'cost_chip_conf':[900],'fowfmpqfts':[40]}},'fowfmpqft':20.5,'end_time':5000000000,'show_type':2}}");
+                Eq("True False 0 20.5 5000000000 2", info.isShow, info.isLastRoom, info.curRoomLotteryCount, info.rewardNum, info.endTime, info.rewardType);
                 // Rooms up to the current one count, and the first unfinished one gives the costs.
                 Eq("3 1 100 [100 200 300] [12 14.5 16]", info.leftLotteryCount, info.lotteryCount, info.costChip, info.costChipConfig, info.rewardConfig);
 

@@ -71,11 +71,9 @@ namespace Fish
             {
                 isShow = false;
             }
-            // These are read from info, whereas the sample reply puts fowfmpqft and show_type at
-            // the result level.
-            rewardNum = Float(info, "fowfmpqft");
-            endTime = Long(info, "end_time");
-            rewardType = Int(info, "show_type");
+            rewardNum = Float(result, "fowfmpqft");
+            endTime = Long(result, "end_time");
+            rewardType = Int(result, "show_type");
             for(int i = 0; i < rooms_order.Count; i++)
             {
                 int roomId = (int)rooms_order[i];
