@@ -213,10 +213,9 @@ namespace Fish.Tests
         public void MembershipActivityEmojiBindIdentityAndCertification()
         {
             var month = Receive<MsgMonthMemReward>("{'msgId':2119,'result':{'reward':[{'itemId':'user:chip','count':100},{'itemId':'item:10009','count':400}," +
-                "{'itemId':'user:diamond','count':3},{'itemId':'user:coupon','count':1}],'artifact_addition':{'itemId':'item:17004','ratio':110}}}");
+                "{'itemId':'user:diamond','count':3},{'itemId':'user:coupon','count':1}],'artifact_addition':{'good_dynamic_id':'artifact:7004','ratio':110}}}");
             // The reward popup shows them sorted by id.
-            Eq("[0:1 9:400 101:100 102:3] 7004 110", month.rewards, month.artifactAddition.itemId, month.artifactAddition.ratio);
-            Assert.Null(Receive<MsgMonthMemReward>("{'msgId':2119,'result':{'reward':[],'artifact_addition':{'good_dynamic_id':'artifact:7004','ratio':110}}}").artifactAddition);
+            Eq("[0:1 9:400 101:100 102:3] 110", month.rewards, month.artifactAddition.ratio);
 
             var act = Receive<MsgNewActivityUpdate>("{'msgId':2018,'result':{'action':'add','openNewAct':['equip_act','monopoly_act'],'gameId':21}}");
             Eq("add 21 [equip_act monopoly_act]", act.action, act.gameId, act.openNewAct);

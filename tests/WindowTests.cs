@@ -208,7 +208,7 @@ namespace Fish.Tests
         [Fact]
         public void MonthCardRewardShowsItsPopupWithTheArtifactBonus()
         {
-            Boot.Dispatch("{'msgId':2119,'result':{'code':0,'reward':[{'itemId':'item:13101','count':2}],'artifact_addition':{'itemId':'item:13555','ratio':10}}}");
+            Boot.Dispatch("{'msgId':2119,'result':{'code':0,'reward':[{'itemId':'item:13101','count':2}],'artifact_addition':{'good_dynamic_id':'item:13555','ratio':10}}}");
             GameRewardView view = Boot.Window<GameRewardView>();
             Assert.Equal("2", view.bg.transform.Find("1").GetComponent<GameRewardItem>().num.text);
             Assert.Equal(string.Format(Config.Str("string_shenqijubaopenshengxiao"), 10), view.artifactAdd.text);

@@ -51,13 +51,12 @@ namespace Fish
             if (result["artifact_addition"]!=null)
             {
                 JObject artifactAdditionJson = (JObject)result.GetValue("artifact_addition");
-                // This reads "itemId", while the sample reply carries "good_dynamic_id"; without
-                // "itemId" artifactAddition stays null.
-                var goodDynamicId = artifactAdditionJson["itemId"];
+                // Without "good_dynamic_id" artifactAddition stays null.
+                var goodDynamicId = artifactAdditionJson["good_dynamic_id"];
                 if (goodDynamicId != null)
                 {
                     artifactAddition = new MsgArtifactAddition();
-                    artifactAddition.itemId = Fish.Config.GetItemId((string)artifactAdditionJson.GetValue("itemId"));
+                    artifactAddition.itemId = Fish.Config.GetItemId((string)artifactAdditionJson.GetValue("good_dynamic_id"));
                     artifactAddition.ratio = (int)artifactAdditionJson.GetValue("ratio");
                 }
             }
