@@ -137,8 +137,11 @@ namespace Fish.Tests
             Assert.Equal(new[] { "5万", "1" }, new[] { cells[1].itemCount1.text, cells[1].itemCount3.text });
             Assert.Equal("0时0分3秒后消失", cells[1].countdown.text);
             Assert.False(cells[1].soldOut.activeSelf);
+            // A cell given a package without a countdown drops its old one.
+            cells[0].SetData(ShopData.inst.monthLists[0]);
             PlayerLoop.Run(3.1f);
             Assert.True(cells[1].soldOut.activeSelf);
+            Assert.False(cells[0].soldOut.activeSelf);
 
             Boot.Window<NewerShop>().OnBtnTab((int)NewerShop.ShopType.WeekGift);
             PlayerLoop.RunFrame();

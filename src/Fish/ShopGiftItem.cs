@@ -351,16 +351,15 @@ namespace Fish
 
         private void SetCountdown(int _seconds)
         {
-            // A countdown of zero or less hides the timer and leaves any countdown already running
-            // untouched.
+            // Any earlier repeating countdown is cancelled first, so reusing the item never starts
+            // two timers nor lets an old one mark the new package sold out.
+            CancelInvoke("_OnCountdown");
+            // A countdown of zero or less hides the timer.
             if (_seconds <= 0)
             {
                 countdown.gameObject.SetActive(false);
                 return;
             }
-            // Any earlier repeating countdown is cancelled first, so reusing the item never starts
-            // two timers.
-            CancelInvoke("_OnCountdown");
             seconds = _seconds;
             countdown.gameObject.SetActive(true);
             countdown.text = _FormatSeconds(_seconds);
