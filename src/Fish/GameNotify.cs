@@ -187,7 +187,7 @@ namespace Fish
                  has("gift_store_TY28GIFTSTORE12205") || 
                  has("gift_store_TY28GIFTSTORE12206") || 
                  has("gift_store_TY28GIFTSTORE12207") || 
-                 has("gift_store_TY28GIFTSTORE1220"); 
+                 has("gift_store_TY28GIFTSTORE12208"); 
         }
 
         /// <summary>

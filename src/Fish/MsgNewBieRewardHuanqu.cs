@@ -4,7 +4,7 @@ using Newtonsoft.Json.Linq;
 namespace Fish
 {
     /// <summary>
-    /// Same reply shape as the lottery, but rwd is never read, so it stays 0.
+    /// Same reply shape as the lottery; rwd is the value won.
     /// </summary>
     public class MsgNewBieRewardHuanqu : MsgBase
     {
@@ -19,6 +19,7 @@ namespace Fish
             userId = Int(result, "userId");
             gameId = Int(result, "gameId");
             code = Int(result, "code");
+            rwd = Float(result, "rwd");
         }
     }
 }
