@@ -75,7 +75,7 @@ namespace Fish.Tests
             var game = Receive<MsgNewBatteryChangeBatteryGame>("{'msgId':3010,'result':{'reason':4,'batteryId':4318,'level':6}}");
             Eq("4 4318 6", game.code, game.crgId, game.level);
             Eq("4326", Receive<MsgNewBattreryLevelUp>("{'msgId':2104,'result':{'rareGunId':4326}}").rareGunId);
-            Eq("[22:700 3101:2]", Receive<MsgNewBattreryReward>("{'msgId':2103,'result':{'rewards':[{'name':'item:10022','count':700},{'name':'item:13101','count':2}]}}").rewards);
+            Eq("[22:700 101:2]", Receive<MsgNewBattreryReward>("{'msgId':2103,'result':{'rewards':[{'itemId':'item:10022','count':700},{'itemId':'user:chip','count':2}]}}").rewards);
             var gun = Receive<MsgChangeGun>("{'msgId':3007,'result':{'seatId':3,'crgId':4202}}");
             Eq("3 4202", gun.seatId, gun.crgId);
         }
@@ -116,8 +116,8 @@ namespace Fish.Tests
                 Game.roomId = 430021234;
                 var info = Receive<MsgNewBieRewardInfo>("{'msgId':2131,'result':{'rooms_order':[43001,43002,43003],'info':{'43001':{'cost_chip':100," +
                     "'cost_chip_conf':[100,200,300],'lottery_count':1,'fowfmpqfts':[12,14.5,16]},'43002':{'cost_chip_conf':[500],'fowfmpqfts':[30]}," +
-                    "'43003':{'cost_chip_conf':[900],'fowfmpqfts':[40]},'fowfmpqft':20.5,'end_time':5000000000}}}");
-                Eq("True False 0 20.5 5000000000", info.isShow, info.isLastRoom, info.curRoomLotteryCount, info.rewardNum, info.endTime);
+                    "'43003':{'cost_chip_conf':[900],'fowfmpqfts':[40]}},'fowfmpqft':20.5,'end_time':5000000000,'show_type':2}}");
+                Eq("True False 0 20.5 5000000000 2", info.isShow, info.isLastRoom, info.curRoomLotteryCount, info.rewardNum, info.endTime, info.rewardType);
                 // Rooms up to the current one count, and the first unfinished one gives the costs.
                 Eq("3 1 100 [100 200 300] [12 14.5 16]", info.leftLotteryCount, info.lotteryCount, info.costChip, info.costChipConfig, info.rewardConfig);
 
@@ -213,10 +213,9 @@ namespace Fish.Tests
         public void MembershipActivityEmojiBindIdentityAndCertification()
         {
             var month = Receive<MsgMonthMemReward>("{'msgId':2119,'result':{'reward':[{'itemId':'user:chip','count':100},{'itemId':'item:10009','count':400}," +
-                "{'itemId':'user:diamond','count':3},{'itemId':'user:coupon','count':1}],'artifact_addition':{'itemId':'item:17004','ratio':110}}}");
+                "{'itemId':'user:diamond','count':3},{'itemId':'user:coupon','count':1}],'artifact_addition':{'good_dynamic_id':'artifact:7004','ratio':110}}}");
             // The reward popup shows them sorted by id.
-            Eq("[0:1 9:400 101:100 102:3] 7004 110", month.rewards, month.artifactAddition.itemId, month.artifactAddition.ratio);
-            Assert.Null(Receive<MsgMonthMemReward>("{'msgId':2119,'result':{'reward':[],'artifact_addition':{'good_dynamic_id':'artifact:7004','ratio':110}}}").artifactAddition);
+            Eq("[0:1 9:400 101:100 102:3] 110", month.rewards, month.artifactAddition.ratio);
 
             var act = Receive<MsgNewActivityUpdate>("{'msgId':2018,'result':{'action':'add','openNewAct':['equip_act','monopoly_act'],'gameId':21}}");
             Eq("add 21 [equip_act monopoly_act]", act.action, act.gameId, act.openNewAct);
