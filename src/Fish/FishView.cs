@@ -212,7 +212,7 @@ namespace Fish {
                             continue;
                         }
                         alphaVal = mats[i].GetFloat("_Alpha");
-                        materials.Add(mats[i], alphaVal);
+                        materials[mats[i]] = alphaVal;
                     }
                 }
 
