@@ -68,8 +68,9 @@ namespace Fish
             Utils.ClearChildren(cannonParent);
             this.wingScale = wingScale;
             EquipmentCombine.cannonScale = cannonScale;
-            // When both ids are 0 or below, both parents are left empty and no delayed load is
-            // scheduled.
+            BreakCannonLoading();
+            // When both ids are 0 or below, both parents are left empty, an earlier delayed load is
+            // cancelled and none is scheduled.
             if (wingId > 0 || cannonId > 0) {
                 StartLoad(wingId, cannonId);
             }
