@@ -308,7 +308,7 @@ namespace Fish
             isRolling = true;
 
             // The gain panel fades in over 1 s each time a new gain starts rolling.
-            carrierBallPanel2.RunAction(GAction.BlendTo(0, 1));
+            carrierBallPanel2.RunAction(GAction.BlendTo(1, 1));
             carrierBallPanel2.SetActive(true);
         }
 

@@ -348,7 +348,7 @@ namespace Fish
 			this.gain = gain;
 			isRolling = true;
 			// The panel fades in over 1 s at the same time as it is shown.
-			carrierBallPanel2.RunAction(GAction.BlendTo(0f, 1f));
+			carrierBallPanel2.RunAction(GAction.BlendTo(1f, 1f));
 			carrierBallPanel2.SetActive(true);
 		}
 
