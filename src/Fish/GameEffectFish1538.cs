@@ -326,8 +326,8 @@ namespace Fish
                 preGain = gain;
                 scoreTimer = 0;
                 scoreTextCounter++;
-                // On the awake round's count the panel gets a larger pop and is destroyed after
-                // 2.5 s, before its 5.6 s action sequence finishes.
+                // On the awake round's count the panel gets a larger pop and is destroyed when its
+                // 6.1 s action sequence finishes.
                 if (scoreTextCounter == awakeRound)
                 {
                     carrierBallPanel2.RunAction(GAction.Sequence(
@@ -336,7 +336,7 @@ namespace Fish
                         GAction.DelayTime(4.0f),
                         GAction.BlendTo(0.5f, 0)
                         ));
-                    Destroy(carrierBallPanel2, 2.5f);
+                    Destroy(carrierBallPanel2, 6.1f);
                 }
                 else
                 {

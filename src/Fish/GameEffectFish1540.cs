@@ -366,7 +366,7 @@ namespace Fish
 				scoreTimer = 0;
 				scoreTextCounter++;
 				// Only the roll that reaches awakeRound gets the large pulse. The panel is then
-				// destroyed after 2.5 s.
+				// destroyed when its pulse, hold and fade-out end (6.1 s).
 				if(scoreTextCounter == awakeRound)
 				{
 					carrierBallPanel2.RunAction(
@@ -376,7 +376,7 @@ namespace Fish
 							GAction.DelayTime(4f),
 							GAction.BlendTo(0.5f, 0f))
 					);
-					GameObject.Destroy(carrierBallPanel2, 2.5f);
+					GameObject.Destroy(carrierBallPanel2, 6.1f);
 				}else{
 					carrierBallPanel2.RunAction(
 						GAction.Sequence(
