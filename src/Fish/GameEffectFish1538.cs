@@ -292,7 +292,8 @@ namespace Fish
             Dictionary<int, List<MsgCommonItem>> fishDie = (Dictionary<int, List<MsgCommonItem>>)arrs[3];
             DealSmallFishDie(fishDie);
 
-            if (Game.isLzlAudioOpen && roundCounter == 5)
+            // The client that reported the round played it when it sent the report.
+            if (Game.isLzlAudioOpen && roundCounter == 5 && Game.seatId != seatId && !RobotModel.isMyRobot(seatId))
             {
                 Audio.PlayEffect("celebrity_bosslast");
             }

@@ -339,7 +339,8 @@ namespace Fish
 			DealSmallFishDie(dicJp);
 			if (Game.isLzlAudioOpen)
 			{//中奖5次时，导演需要
-				if (roundCounter == 5)
+				// The client that reported the round played it when it sent the report.
+				if (roundCounter == 5 && Game.seatId != seatId && !RobotModel.isMyRobot(seatId))
 					Audio.PlayEffect("linzhiling_bosslast");
 			}
 		}
