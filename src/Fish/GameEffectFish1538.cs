@@ -292,7 +292,8 @@ namespace Fish
             Dictionary<int, List<MsgCommonItem>> fishDie = (Dictionary<int, List<MsgCommonItem>>)arrs[3];
             DealSmallFishDie(fishDie);
 
-            if (Game.isLzlAudioOpen && roundCounter == 5)
+            // The client that reported the round played it when it sent the report.
+            if (Game.isLzlAudioOpen && roundCounter == 5 && Game.seatId != seatId && !RobotModel.isMyRobot(seatId))
             {
                 Audio.PlayEffect("celebrity_bosslast");
             }
@@ -308,7 +309,7 @@ namespace Fish
             isRolling = true;
 
             // The gain panel fades in over 1 s each time a new gain starts rolling.
-            carrierBallPanel2.RunAction(GAction.BlendTo(0, 1));
+            carrierBallPanel2.RunAction(GAction.BlendTo(1, 1));
             carrierBallPanel2.SetActive(true);
         }
 
@@ -326,8 +327,8 @@ namespace Fish
                 preGain = gain;
                 scoreTimer = 0;
                 scoreTextCounter++;
-                // On the awake round's count the panel gets a larger pop and is destroyed after
-                // 2.5 s, before its 5.6 s action sequence finishes.
+                // On the awake round's count the panel gets a larger pop and is destroyed when its
+                // 6.1 s action sequence finishes.
                 if (scoreTextCounter == awakeRound)
                 {
                     carrierBallPanel2.RunAction(GAction.Sequence(
@@ -336,7 +337,7 @@ namespace Fish
                         GAction.DelayTime(4.0f),
                         GAction.BlendTo(0.5f, 0)
                         ));
-                    Destroy(carrierBallPanel2, 2.5f);
+                    Destroy(carrierBallPanel2, 6.1f);
                 }
                 else
                 {

@@ -339,7 +339,8 @@ namespace Fish
 			DealSmallFishDie(dicJp);
 			if (Game.isLzlAudioOpen)
 			{//中奖5次时，导演需要
-				if (roundCounter == 5)
+				// The client that reported the round played it when it sent the report.
+				if (roundCounter == 5 && Game.seatId != seatId && !RobotModel.isMyRobot(seatId))
 					Audio.PlayEffect("linzhiling_bosslast");
 			}
 		}
@@ -348,7 +349,7 @@ namespace Fish
 			this.gain = gain;
 			isRolling = true;
 			// The panel fades in over 1 s at the same time as it is shown.
-			carrierBallPanel2.RunAction(GAction.BlendTo(0f, 1f));
+			carrierBallPanel2.RunAction(GAction.BlendTo(1f, 1f));
 			carrierBallPanel2.SetActive(true);
 		}
 
@@ -366,7 +367,7 @@ namespace Fish
 				scoreTimer = 0;
 				scoreTextCounter++;
 				// Only the roll that reaches awakeRound gets the large pulse. The panel is then
-				// destroyed after 2.5 s.
+				// destroyed when its pulse, hold and fade-out end (6.1 s).
 				if(scoreTextCounter == awakeRound)
 				{
 					carrierBallPanel2.RunAction(
@@ -376,7 +377,7 @@ namespace Fish
 							GAction.DelayTime(4f),
 							GAction.BlendTo(0.5f, 0f))
 					);
-					GameObject.Destroy(carrierBallPanel2, 2.5f);
+					GameObject.Destroy(carrierBallPanel2, 6.1f);
 				}else{
 					carrierBallPanel2.RunAction(
 						GAction.Sequence(
