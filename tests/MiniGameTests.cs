@@ -218,12 +218,13 @@ namespace Fish.Tests
             Assert.Equal(2, called);
             Assert.Equal(new[] { 3, 7 }, Hidden(lamps));
 
-            // A band of three lamps moves to its target.
+            // A band of three lamps moves to its target, and on to the queued one as a band.
             lamps.Reset();
-            lamps.RunTrans(new[] { 15 }, () => called++, 3, 10);
-            PlayerLoop.Run(5f);
+            lamps.RunTrans(new[] { 15, 20 }, () => called++, 3, 10);
+            PlayerLoop.Run(7f);
             Assert.Equal(3, called);
-            Assert.Equal(new[] { 14 }, Hidden(lamps));
+            Assert.All(new[] { 17, 18 }, i => Assert.Equal(0f, lamps.imgs[i].color.a));
+            Assert.Equal(new[] { 14, 19 }, Hidden(lamps));
         }
 
         [Fact]

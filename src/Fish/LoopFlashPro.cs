@@ -36,6 +36,7 @@ namespace Fish
         System.Action cb;
         bool isDududu;
         bool isShowTransVoice;
+        bool isTrans;
 
         int lastIndex;
         int lotteryTimes;
@@ -58,6 +59,7 @@ namespace Fish
             lotteryTimes = 0;
             this.isDududu = isDududu;
             this.isShowTransVoice = isShowTransVoice;
+            isTrans = false;
 
             Run(lastIndex, order0, loop, seconds, false);
             lastIndex = order0;
@@ -72,6 +74,7 @@ namespace Fish
             this.cb = cb;
             this.length = step;
             lastIndex = last;
+            isTrans = true;
 
             int order0 = list[0];
             list.RemoveAt(0);
@@ -90,6 +93,7 @@ namespace Fish
             list.AddRange(Array.ConvertAll(order, o => o + 1));
             this.cb = cb;
             lastIndex = 1;
+            isTrans = false;
 
             int order0 = list[0];
             list.RemoveAt(0);
@@ -370,9 +374,12 @@ namespace Fish
                 // Forward distance to the next stop. A target equal to lastIndex counts as a full
                 // ring, not zero.
                 int count = order > lastIndex ? (order - lastIndex) : (imgs.Length + order - lastIndex);
-                // Chained draws run at 0.04 s per lamp on curve2, a full ring as one loop. A gap of
-                // 5 lamps takes 0.2 s.
-                Run(lastIndex, order, count / imgs.Length, count * 0.04f, true);
+                // Chained draws run at 0.04 s per lamp on curve2, a full ring as one loop, as a band
+                // after RunTrans. A gap of 5 lamps takes 0.2 s.
+                if (isTrans)
+                    RunTransInner(lastIndex, order, count / imgs.Length, count * 0.04f, true);
+                else
+                    Run(lastIndex, order, count / imgs.Length, count * 0.04f, true);
                 lastIndex = order;
             }
             else
