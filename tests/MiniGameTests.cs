@@ -234,20 +234,26 @@ namespace Fish.Tests
             Text plain = new GameObject("plain").AddComponent<Text>();
             Text timed = new GameObject("timed").AddComponent<Text>();
             Text rolled = new GameObject("rolled").AddComponent<Text>();
+            Text percent = new GameObject("percent").AddComponent<Text>();
             GameEffectRollingNumber number = go.AddComponent<GameEffectRollingNumber>();
             number.text = plain;
             GameEffectRollingNumberChangeTime changeTime = go.AddComponent<GameEffectRollingNumberChangeTime>();
             changeTime.text = timed;
             RollText roll = go.AddComponent<RollText>();
+            go.AddComponent<RollText>();
 
             number.Init(1000, 1f, false);
             Lua("function(c) c:Init(250, 0, 1000, 1, 3, true) end", changeTime);
+            // Both channels of one roll at once, beside an idle roll: each keeps its own range and time.
             roll.InitRollText(0, 40000, rolled, 0.5f);
+            roll.InitRollText2(0, 200, percent, 1f);
             PlayerLoop.Run(0.5f);
             Assert.Equal(Utils.GetGainNumberString(500), plain.text);
+            Assert.Equal("x100%", percent.text);
             PlayerLoop.Run(0.6f);
             Assert.Equal(Utils.GetGainNumberString(1000), plain.text);
             Assert.Equal(Utils.GetGainNumberString(40000), rolled.text);
+            Assert.Equal("x200%", percent.text);
             Assert.NotEqual(Utils.GetGainNumberString(250), timed.text);
             PlayerLoop.Run(0.5f);
             Assert.Equal(Utils.GetGainNumberString(250), timed.text);

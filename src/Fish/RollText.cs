@@ -3,19 +3,23 @@ using UnityEngine.UI;
 namespace Fish
 {
     /// <summary>
-    /// Rolls a number label toward a target. All state is static, so both channels share one timer
-    /// and one range, and every instance shares them too.
+    /// Rolls a number label toward a target. Each instance has two channels, each with its own
+    /// timer and range.
     /// </summary>
     public class RollText : MonoBehaviour
     {
-        static float time = 0f;
-        static float rollTime = 0.5f;
-        static float currentGrade;
-        static float targetGrade;
-        static bool rollIsEnd = true;
-        static bool rollIsEnd2 = true;
-        static Text text;
-        static Text text2;
+        float time = 0f;
+        float rollTime = 0.5f;
+        float currentGrade;
+        float targetGrade;
+        float time2 = 0f;
+        float rollTime2 = 0.5f;
+        float currentGrade2;
+        float targetGrade2;
+        bool rollIsEnd = true;
+        bool rollIsEnd2 = true;
+        Text text;
+        Text text2;
 
         public void InitRollText(float _currentGrade, float _targetGrade, Text _text, float _rollTime = 0.5f)
         {
@@ -27,15 +31,14 @@ namespace Fish
             text = _text;
         }
         /// <summary>
-        /// Starting this resets the same timer and values as InitRollText, so running both at once
-        /// makes them affect each other.
+        /// Same as InitRollText for the second channel, shown as a percentage.
         /// </summary>
         public void InitRollText2(float _currentGrade, float _targetGrade, Text _text, float _rollTime = 0.5f)
         {
-            time = 0;
-            rollTime = _rollTime;
-            currentGrade = _currentGrade;
-            targetGrade = _targetGrade;
+            time2 = 0;
+            rollTime2 = _rollTime;
+            currentGrade2 = _currentGrade;
+            targetGrade2 = _targetGrade;
             rollIsEnd2 = false;
             text2 = _text;
         }
@@ -70,16 +73,16 @@ namespace Fish
             if (rollIsEnd2)
                 return;
 
-            if (time >= rollTime)
+            if (time2 >= rollTime2)
             {
                 rollIsEnd2 = true;
-                text2.text = "x"+targetGrade.ToString()+"%";
+                text2.text = "x"+targetGrade2.ToString()+"%";
             }
 
-            time += Time.deltaTime;
+            time2 += Time.deltaTime;
 
-            var lenTime = time / rollTime;
-            var score = (long)Mathf.Lerp(currentGrade, targetGrade, lenTime);
+            var lenTime = time2 / rollTime2;
+            var score = (long)Mathf.Lerp(currentGrade2, targetGrade2, lenTime);
             text2.text = "x"+Utils.GetGainNumberString(score) + "%";
         }
     }
