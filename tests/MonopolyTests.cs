@@ -105,6 +105,7 @@ namespace Fish.Tests
         {
             using (TestServer server = new TestServer())
             {
+                GameObject camera = new GameObject("Camera_Main");
                 Monopoly monopoly = UIPopup.Load<Monopoly>("ui_monopoly", "monopoly");
                 server.Request("monopoly_map");
                 server.Request("monopoly_quest_task_info");
@@ -124,6 +125,16 @@ namespace Fish.Tests
                 Assert.Equal(new Vector3(0.75f, 0.75f, 0.75f), items.GetChild(1).Find("icon").localScale);
                 Assert.Equal(10004, MonopolyMap.mapMoveType[27]);
                 Assert.True((monopoly.map.GetPt(3) - new Vector2(-261.25f, -265)).magnitude < 0.01f);
+
+                // The scene camera is hidden behind the board, and again when the board, hidden
+                // and shown, gets the map again.
+                Assert.False(camera.activeSelf);
+                monopoly.gameObject.SetActive(false);
+                Assert.True(camera.activeSelf);
+                monopoly.gameObject.SetActive(true);
+                Boot.Dispatch(Map);
+                PlayerLoop.Run(0.6f);
+                Assert.False(camera.activeSelf);
 
                 Boot.Dispatch("{'msgId':2155,'result':{'code':3}}");
                 PlayerLoop.RunFrame();

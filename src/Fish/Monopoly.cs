@@ -103,33 +103,32 @@ namespace Fish
         //关闭相机
         void SetCameraClose()
         {
-            // Only a camera that was not assigned gets looked up by name and hidden; one already
-            // wired in the inspector is left running here but is still re-enabled in
-            // SetCameraOpen.
+            // A camera that was not assigned is looked up by name; each one there, assigned or
+            // found, is hidden here and re-enabled in SetCameraOpen.
             if (Camera_Main == null)
             {
                 Camera_Main = GameObject.Find("Camera_Main");
-                if (Camera_Main != null)
-                {
-                    Camera_Main.SetActive(false);
-                }
+            }
+            if (Camera_Main != null)
+            {
+                Camera_Main.SetActive(false);
             }
             if (Camera_Effect == null)
             {
                 Camera_Effect = GameObject.Find("Camera_Effect");
-                if (Camera_Effect != null)
-                {
-                    Camera_Effect.SetActive(false);
-                }
+            }
+            if (Camera_Effect != null)
+            {
+                Camera_Effect.SetActive(false);
             }
 
             if (Camera_EffectBloom == null)
             {
                 Camera_EffectBloom = GameObject.Find("Camera_EffectBloom");
-                if (Camera_EffectBloom != null)
-                {
-                    Camera_EffectBloom.SetActive(false);
-                }
+            }
+            if (Camera_EffectBloom != null)
+            {
+                Camera_EffectBloom.SetActive(false);
             }
         }
 
@@ -169,7 +168,7 @@ namespace Fish
             monoRoot.SetActive(true);
 
             // The scene cameras are hidden half a second after the map arrives rather than at
-            // once; OnDisable turns back on whichever of them were found.
+            // once; OnDisable turns back on whichever of them were assigned or found.
             Invoke("SetCameraClose", 0.5f);
 
             InitTitlePool();
