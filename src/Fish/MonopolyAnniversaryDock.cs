@@ -37,6 +37,11 @@ namespace Fish
         private void OnDestroy()
         {
             EventCenter.Ignore("evt_monopoly_info", OnEvtMonopolyInfo);
+            // A hook left on a destroyed dock would restart its destroyed effect.
+            if (itemDrop == SetOnPositionEffect)
+            {
+                itemDrop = null;
+            }
         }
 
         void OnEvtMonopolyInfo(object[] arr)

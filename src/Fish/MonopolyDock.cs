@@ -24,8 +24,9 @@ namespace Fish
             EventCenter.Listen("evt_monopoly_info", OnEvtMonopolyInfo);
             EventCenter.Listen("evt_monopoly_item_change", OnEvtMonopolyItemChange);
             EventCenter.Listen("item_info_chg", OnEventItemChange);
-            // This is the static hook that flying items call when they land
-            // (MonopolyAnniversaryDock.itemDrop). The last dock started owns it.
+            // These are the static hooks that flying items call when they land
+            // (MonopolyAnniversaryDock.itemDrop first). The last dock started owns them until it
+            // is destroyed.
             itemDrop = SetOnPositionEffect;
             MonopolyAnniversaryDock.itemDrop = SetOnPositionEffect;
             NetSender.SendFishMsg("game", "monopoly_map");
@@ -37,6 +38,15 @@ namespace Fish
             EventCenter.Ignore("evt_monopoly_item_change", OnEvtMonopolyItemChange);
             EventCenter.Ignore("evt_monopoly_item_change", OnEvtMonopolyItemChange);
             EventCenter.Ignore("item_info_chg", OnEventItemChange);
+            // Neither hook is left on a destroyed dock.
+            if (itemDrop == SetOnPositionEffect)
+            {
+                itemDrop = null;
+            }
+            if (MonopolyAnniversaryDock.itemDrop == SetOnPositionEffect)
+            {
+                MonopolyAnniversaryDock.itemDrop = null;
+            }
         }
 
         void OnEvtMonopolyInfo(object[] arr)
@@ -486,9 +496,12 @@ namespace Fish
                         ),
                     GAction.CallFunc(() =>
                     {
-                        // This is a static delegate. It throws if no dock has assigned it before
-                        // an item lands.
-                        MonopolyAnniversaryDock.itemDrop();
+                        // The static hook is set by the docks as they start and cleared as they
+                        // go; with no dock left the item lands with no effect.
+                        if (MonopolyAnniversaryDock.itemDrop != null)
+                        {
+                            MonopolyAnniversaryDock.itemDrop();
+                        }
                     }),
                     GAction.RemoveSelf()
                 ));
