@@ -65,6 +65,9 @@ namespace Fish.Tests
             MonopolyDock dock = Asset.LoadPrefab<MonopolyDock>(UI.canvas, "ui_monopoly", "monopoly_dock");
             PlayerLoop.RunFrame();
             dock.DropEffect.SetActive(false);
+            // An anniversary dock that came and went leaves the landing to the regular dock.
+            Object.Destroy(Asset.LoadPrefab<MonopolyAnniversaryDock>(UI.canvas, "ui_monopoly", "monopoly_anniversary_dock").gameObject, 0.1f);
+            PlayerLoop.Run(0.2f);
 
             List<object[]> released = new List<object[]>();
             EventCenter.Handler onRelease = args => released.Add(args);

@@ -496,11 +496,16 @@ namespace Fish
                         ),
                     GAction.CallFunc(() =>
                     {
-                        // The static hook is set by the docks as they start and cleared as they
-                        // go; with no dock left the item lands with no effect.
+                        // The static hooks are set by the docks as they start and cleared as they
+                        // go: the anniversary one, which every dock sets, else the regular dock's
+                        // own; with no dock left the item lands with no effect.
                         if (MonopolyAnniversaryDock.itemDrop != null)
                         {
                             MonopolyAnniversaryDock.itemDrop();
+                        }
+                        else if (MonopolyDock.itemDrop != null)
+                        {
+                            MonopolyDock.itemDrop();
                         }
                     }),
                     GAction.RemoveSelf()
