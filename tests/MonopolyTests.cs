@@ -61,7 +61,7 @@ namespace Fish.Tests
             FishView fish = new GameObject("fish").AddComponent<FishView>();
             fish.transform.SetParent(view.transform);
             fish.fishId = 7;
-            fish.transform.position = new Vector3(300, 100, 0);
+            fish.transform.position = new Vector3(3, 1, 0);
             MonopolyDock dock = Asset.LoadPrefab<MonopolyDock>(UI.canvas, "ui_monopoly", "monopoly_dock");
             PlayerLoop.RunFrame();
             dock.DropEffect.SetActive(false);
@@ -77,8 +77,8 @@ namespace Fish.Tests
             Assert.NotNull(item);
             PlayerLoop.Run(1f);
             Assert.Empty(released);
-            // Child 0 is the icon the flying ones are copied from.
-            Assert.Equal(new Vector3(300, 100, 0), item.transform.GetChild(1).position);
+            // Child 0 is the icon the flying ones are copied from; they start on the fish, in UI units.
+            Assert.Equal(new Vector3(216, 72, 0), item.transform.GetChild(1).position);
             PlayerLoop.Run(1.5f);
             EventCenter.Ignore(PropertyEvents.event_add_property_lua, onRelease);
             Assert.Equal(new object[] { 3564, 2L }, released.Single());

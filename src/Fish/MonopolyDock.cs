@@ -452,7 +452,7 @@ namespace Fish
             }
             else
             {
-                fishPos = fish.transform.position;
+                fishPos = Position.View2UI(fish.transform.position);
             }
             flyTime = Vector2.Distance(fishPos, destPos) / 750.0f;
 
