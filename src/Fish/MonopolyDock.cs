@@ -457,10 +457,11 @@ namespace Fish
             flyTime = Vector2.Distance(fishPos, destPos) / 750.0f;
 
             InitEffect();
-            // This matches the item timeline: 0.5 delay plus 0.2 scale-in, plus 0.2 per item of
-            // stagger, plus the flight. The property event fires once, after the last item should
-            // have landed. Example: 6 items with a 0.4 flight give 0.7 + 1.2 + 0.4 = 2.3 seconds.
-            Invoke("OnEffectFinished", 0.7f + intervalTime * itemCount + flyTime);
+            // This matches the item timeline: 0.5 delay plus 0.45 scale-up, plus 0.2 scale-in
+            // and 0.2 of stagger per item before the last, plus the flight. The property event
+            // fires once, when the last item lands. Example: 6 items with a 0.4 flight give
+            // 0.95 + 1.2 + 0.4 = 2.55 seconds.
+            Invoke("OnEffectFinished", 0.5f + 0.45f + intervalTime * itemCount + flyTime);
         }
 
         void OnEffectFinished()
