@@ -61,10 +61,13 @@ namespace Fish.Tests
             FishView fish = new GameObject("fish").AddComponent<FishView>();
             fish.transform.SetParent(view.transform);
             fish.fishId = 7;
-            fish.transform.position = new Vector3(300, 100, 0);
+            fish.transform.position = new Vector3(3, 1, 0);
             MonopolyDock dock = Asset.LoadPrefab<MonopolyDock>(UI.canvas, "ui_monopoly", "monopoly_dock");
             PlayerLoop.RunFrame();
             dock.DropEffect.SetActive(false);
+            // An anniversary dock that came and went leaves the landing to the regular dock.
+            Object.Destroy(Asset.LoadPrefab<MonopolyAnniversaryDock>(UI.canvas, "ui_monopoly", "monopoly_anniversary_dock").gameObject, 0.1f);
+            PlayerLoop.Run(0.2f);
 
             List<object[]> released = new List<object[]>();
             EventCenter.Handler onRelease = args => released.Add(args);
@@ -74,8 +77,8 @@ namespace Fish.Tests
             Assert.NotNull(item);
             PlayerLoop.Run(1f);
             Assert.Empty(released);
-            // Child 0 is the icon the flying ones are copied from.
-            Assert.Equal(new Vector3(300, 100, 0), item.transform.GetChild(1).position);
+            // Child 0 is the icon the flying ones are copied from; they start on the fish, in UI units.
+            Assert.Equal(new Vector3(216, 72, 0), item.transform.GetChild(1).position);
             PlayerLoop.Run(1.5f);
             EventCenter.Ignore(PropertyEvents.event_add_property_lua, onRelease);
             Assert.Equal(new object[] { 3564, 2L }, released.Single());
@@ -105,6 +108,7 @@ namespace Fish.Tests
         {
             using (TestServer server = new TestServer())
             {
+                GameObject camera = new GameObject("Camera_Main");
                 Monopoly monopoly = UIPopup.Load<Monopoly>("ui_monopoly", "monopoly");
                 server.Request("monopoly_map");
                 server.Request("monopoly_quest_task_info");
@@ -124,6 +128,16 @@ namespace Fish.Tests
                 Assert.Equal(new Vector3(0.75f, 0.75f, 0.75f), items.GetChild(1).Find("icon").localScale);
                 Assert.Equal(10004, MonopolyMap.mapMoveType[27]);
                 Assert.True((monopoly.map.GetPt(3) - new Vector2(-261.25f, -265)).magnitude < 0.01f);
+
+                // The scene camera is hidden behind the board, and again when the board, hidden
+                // and shown, gets the map again.
+                Assert.False(camera.activeSelf);
+                monopoly.gameObject.SetActive(false);
+                Assert.True(camera.activeSelf);
+                monopoly.gameObject.SetActive(true);
+                Boot.Dispatch(Map);
+                PlayerLoop.Run(0.6f);
+                Assert.False(camera.activeSelf);
 
                 Boot.Dispatch("{'msgId':2155,'result':{'code':3}}");
                 PlayerLoop.RunFrame();

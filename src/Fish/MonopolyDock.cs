@@ -24,8 +24,9 @@ namespace Fish
             EventCenter.Listen("evt_monopoly_info", OnEvtMonopolyInfo);
             EventCenter.Listen("evt_monopoly_item_change", OnEvtMonopolyItemChange);
             EventCenter.Listen("item_info_chg", OnEventItemChange);
-            // This is the static hook that flying items call when they land
-            // (MonopolyAnniversaryDock.itemDrop). The last dock started owns it.
+            // These are the static hooks that flying items call when they land
+            // (MonopolyAnniversaryDock.itemDrop first). The last dock started owns them until it
+            // is destroyed.
             itemDrop = SetOnPositionEffect;
             MonopolyAnniversaryDock.itemDrop = SetOnPositionEffect;
             NetSender.SendFishMsg("game", "monopoly_map");
@@ -37,6 +38,15 @@ namespace Fish
             EventCenter.Ignore("evt_monopoly_item_change", OnEvtMonopolyItemChange);
             EventCenter.Ignore("evt_monopoly_item_change", OnEvtMonopolyItemChange);
             EventCenter.Ignore("item_info_chg", OnEventItemChange);
+            // Neither hook is left on a destroyed dock.
+            if (itemDrop == SetOnPositionEffect)
+            {
+                itemDrop = null;
+            }
+            if (MonopolyAnniversaryDock.itemDrop == SetOnPositionEffect)
+            {
+                MonopolyAnniversaryDock.itemDrop = null;
+            }
         }
 
         void OnEvtMonopolyInfo(object[] arr)
@@ -442,15 +452,16 @@ namespace Fish
             }
             else
             {
-                fishPos = fish.transform.position;
+                fishPos = Position.View2UI(fish.transform.position);
             }
             flyTime = Vector2.Distance(fishPos, destPos) / 750.0f;
 
             InitEffect();
-            // This matches the item timeline: 0.5 delay plus 0.2 scale-in, plus 0.2 per item of
-            // stagger, plus the flight. The property event fires once, after the last item should
-            // have landed. Example: 6 items with a 0.4 flight give 0.7 + 1.2 + 0.4 = 2.3 seconds.
-            Invoke("OnEffectFinished", 0.7f + intervalTime * itemCount + flyTime);
+            // This matches the item timeline: 0.5 delay plus 0.45 scale-up, plus 0.2 scale-in
+            // and 0.2 of stagger per item before the last, plus the flight. The property event
+            // fires once, when the last item lands. Example: 6 items with a 0.4 flight give
+            // 0.95 + 1.2 + 0.4 = 2.55 seconds.
+            Invoke("OnEffectFinished", 0.5f + 0.45f + intervalTime * itemCount + flyTime);
         }
 
         void OnEffectFinished()
@@ -486,9 +497,17 @@ namespace Fish
                         ),
                     GAction.CallFunc(() =>
                     {
-                        // This is a static delegate. It throws if no dock has assigned it before
-                        // an item lands.
-                        MonopolyAnniversaryDock.itemDrop();
+                        // The static hooks are set by the docks as they start and cleared as they
+                        // go: the anniversary one, which every dock sets, else the regular dock's
+                        // own; with no dock left the item lands with no effect.
+                        if (MonopolyAnniversaryDock.itemDrop != null)
+                        {
+                            MonopolyAnniversaryDock.itemDrop();
+                        }
+                        else if (MonopolyDock.itemDrop != null)
+                        {
+                            MonopolyDock.itemDrop();
+                        }
                     }),
                     GAction.RemoveSelf()
                 ));
