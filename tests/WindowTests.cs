@@ -251,6 +251,20 @@ namespace Fish.Tests
             PlayerLoop.RunFrame();
             Assert.Equal(new[] { "second", "first" }, called);
             BackKey.DelBackKey(first);
+
+            // A static method has no target object.
+            BackKey.RegisterBackKey(StaticBack);
+            PlayerLoop.PressKey(KeyCode.Escape);
+            PlayerLoop.RunFrame();
+            BackKey.DelBackKey(StaticBack);
+            Assert.Equal(1, staticBacks);
+        }
+
+        private static int staticBacks;
+
+        private static void StaticBack()
+        {
+            staticBacks++;
         }
 
         [Fact]

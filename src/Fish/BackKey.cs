@@ -40,8 +40,8 @@ namespace Fish
             {
                 System.Delegate d = inst._callbacks.Peek();
                 // Skips a callback whose target has become a destroyed Unity object, since that
-                // reads as "null".
-                if (d.Target.ToString() != "null")
+                // reads as "null". A static method has no target.
+                if (d.Target == null || d.Target.ToString() != "null")
                 {
                     inst._callbacks.Peek()();
                 }
