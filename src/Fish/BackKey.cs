@@ -39,11 +39,16 @@ namespace Fish
             if (Input.GetKeyDown(KeyCode.Escape) && inst._callbacks.Count > 0)
             {
                 System.Delegate d = inst._callbacks.Peek();
-                // Skips a callback whose target has become a destroyed Unity object, since that
-                // reads as "null". A static method has no target.
+                // Drops a callback whose target has become a destroyed Unity object, since that
+                // reads as "null", so the next press reaches the one below. A static method has no
+                // target.
                 if (d.Target == null || d.Target.ToString() != "null")
                 {
                     inst._callbacks.Peek()();
+                }
+                else
+                {
+                    inst._callbacks.Pop();
                 }
             }
         }
