@@ -51,7 +51,8 @@ namespace Fish.Tests
             Child(setting.groupFPS, 2).isOn = true;
             Boot.LastBox().OnBtnOk();
             EventCenter.Ignore("set_graphic_quality", onQuality);
-            Assert.Equal(new object[] { 0, 2 }, quality);
+            // The frame rate's change still carries the quality level.
+            Assert.Equal(new object[] { 0, 0 }, quality);
             Assert.Equal(2, PlayerPrefs.GetInt("fps_level"));
             Assert.Equal(60, Application.targetFrameRate);
 

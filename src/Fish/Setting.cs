@@ -221,8 +221,8 @@ namespace Fish
             PlayerPrefs.SetInt("fps_level", nextFPSLevel);
             Application.targetFrameRate = FrameRates[currFPSLevel];
             // Frame-rate changes are raised on the same "set_graphic_quality" event as quality,
-            // carrying the fps level.
-            EventCenter.Trigger("set_graphic_quality", currFPSLevel);
+            // which carries the quality level.
+            EventCenter.Trigger("set_graphic_quality", currQualityLevel);
 
             BI.Inst.ReportBi(120220, "quality", currQualityLevel, "fps", currFPSLevel);
         }
