@@ -282,8 +282,8 @@ namespace Fish
 
         /// <summary>
         /// Only the "on" toggle's events matter: true requests permission, false turns the setting
-        /// off. The setting becomes true only after permission is granted. On denial the toggle
-        /// stays on while the setting stays false.
+        /// off. The setting becomes true only after permission is granted. On denial the "off"
+        /// toggle is turned back on, as the setting stays false.
         /// </summary>
         private void OnSwitchReplayOn(bool value)
         {
@@ -306,6 +306,7 @@ namespace Fish
                         else
                         {
                             MessageBox.Inst.Show("权限申请失败！");
+                            groupReplay.transform.GetChild(0).GetComponent<Toggle>().isOn = true;
                         }
                     }); 
                 }
