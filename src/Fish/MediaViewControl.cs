@@ -154,8 +154,7 @@ namespace Fish
         private void OnSeekSliderValueChange(float value)
         {
             // The slider runs 0..1, so 0.5 on a 60 s clip seeks to 30 s, in the duration's units.
-            // UpdateBottomBar sets the slider value too, which fires this handler again and
-            // re-seeks to the same point.
+            // UpdateBottomBar sets the slider value too, without firing this handler again.
             MyMediaPlayer.Control.Seek(value * MyMediaPlayer.Info.GetDuration());
             UpdateBottomBar();
         }
@@ -188,7 +187,7 @@ namespace Fish
                 {
                     alpha = (MyMediaPlayer.Control.GetCurrentTime() - timelineRange.startTime) / timelineRange.duration;
                 }
-                SeekSlider.value = Mathf.Clamp01((float)alpha);
+                SeekSlider.SetValueWithoutNotify(Mathf.Clamp01((float)alpha));
             }
         }
     }

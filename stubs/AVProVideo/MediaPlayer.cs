@@ -85,12 +85,14 @@ namespace RenderHeads.Media.AVProVideo
             private bool m_Looping;
             private double m_Time;
             private double m_Duration;
+            private double m_SeekTo = -1;
 
             public void Open(double duration)
             {
                 m_Open = true;
                 m_Playing = false;
                 m_Time = 0;
+                m_SeekTo = -1;
                 m_Duration = duration;
             }
 
@@ -99,6 +101,7 @@ namespace RenderHeads.Media.AVProVideo
                 m_Open = false;
                 m_Playing = false;
                 m_Time = 0;
+                m_SeekTo = -1;
                 m_Duration = 0;
             }
 
@@ -126,14 +129,15 @@ namespace RenderHeads.Media.AVProVideo
                 return m_Playing;
             }
 
-            // Clamped to 0..duration; nothing open: no effect.
+            // Clamped to 0..duration; nothing open: no effect. As a real player's, the seek lands
+            // in the next frame: until then the current time is the old one.
             public void Seek(double time)
             {
                 if (!m_Open)
                 {
                     return;
                 }
-                m_Time = time < 0 ? 0 : (time > m_Duration ? m_Duration : time);
+                m_SeekTo = time < 0 ? 0 : (time > m_Duration ? m_Duration : time);
             }
 
             public void SetLooping(bool looping)
@@ -160,6 +164,12 @@ namespace RenderHeads.Media.AVProVideo
             // Reaching the end: back to 0 when looping, else it stays at the end and stops.
             public void Advance(double seconds)
             {
+                if (m_SeekTo >= 0)
+                {
+                    m_Time = m_SeekTo;
+                    m_SeekTo = -1;
+                    return;
+                }
                 if (!m_Playing)
                 {
                     return;
