@@ -172,7 +172,7 @@ namespace Fish
         private void PlayFlyEffect()
         {
             _spine.AnimationState.SetAnimation(0, "show", false);
-            Vector2 startPos = GetBeginPosition();
+            Vector3 startPos = GetBeginPosition();
             // The target is read before the position is overwritten with the start point, so the
             // badge returns to its original place.
             Vector2 targetPos = EntryGo.transform.position;
