@@ -42,6 +42,8 @@ namespace Fish
                 throw new System.Exception(str + " RawImage is Null");
             }
 
+            // A code made before is replaced, so its texture is freed.
+            Destroy(encoded);
             encoded = new Texture2D(256, 256);
             QrCodeStr = str;
 
