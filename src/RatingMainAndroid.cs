@@ -11,6 +11,7 @@ public class RatingMainAndroid : WindowBase
 
     void Start()
     {
+        BI.Inst.ReportBi(120101, "proj_source", Rating.source);
         Rating.source = 0;
     }
 
