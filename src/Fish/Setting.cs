@@ -221,8 +221,8 @@ namespace Fish
             PlayerPrefs.SetInt("fps_level", nextFPSLevel);
             Application.targetFrameRate = FrameRates[currFPSLevel];
             // Frame-rate changes are raised on the same "set_graphic_quality" event as quality,
-            // carrying the fps level.
-            EventCenter.Trigger("set_graphic_quality", currFPSLevel);
+            // which carries the quality level.
+            EventCenter.Trigger("set_graphic_quality", currQualityLevel);
 
             BI.Inst.ReportBi(120220, "quality", currQualityLevel, "fps", currFPSLevel);
         }
@@ -282,8 +282,8 @@ namespace Fish
 
         /// <summary>
         /// Only the "on" toggle's events matter: true requests permission, false turns the setting
-        /// off. The setting becomes true only after permission is granted. On denial the toggle
-        /// stays on while the setting stays false.
+        /// off. The setting becomes true only after permission is granted. On denial the "off"
+        /// toggle is turned back on, as the setting stays false.
         /// </summary>
         private void OnSwitchReplayOn(bool value)
         {
@@ -306,6 +306,7 @@ namespace Fish
                         else
                         {
                             MessageBox.Inst.Show("权限申请失败！");
+                            groupReplay.transform.GetChild(0).GetComponent<Toggle>().isOn = true;
                         }
                     }); 
                 }
