@@ -253,8 +253,10 @@ namespace Fish.Tests
             PlayerLoop.Run(0.7f);
             mini.ChangeButton.onClick.Invoke();
             Assert.True(control.IsPlaying());
-            // The seek lands in the next frame; the pause then shows where it went.
+            // The seek lands in the next frame and holds; the pause then shows where it went.
             mini.SeekSlider.value = 0.5f;
+            PlayerLoop.RunFrame();
+            Assert.Equal(5.0, control.GetCurrentTime(), 3);
             PlayerLoop.Run(0.7f);
             mini.ChangeButton.onClick.Invoke();
             Assert.Equal("00:05 / 00:10", mini.TimeText.text);
