@@ -35,7 +35,7 @@ namespace Fish
         public static List<BagItemInfo> itemArr = new List<BagItemInfo>(); //存储物品的数组
         public static Dictionary<int, BagItemInfo> itemMap = new Dictionary<int, BagItemInfo>(); //存储物品的字典
         public static int tradeStatus = 0;
-        private List<int> permanentList = new List<int>();
+        private List<int> presentLimitItems = new List<int>();
         /// <summary>
         /// Not used by the shown methods; counts are stored as received.
         /// </summary>
@@ -243,9 +243,9 @@ namespace Fish
         {
             if (gd.gameId == 9999)
             {
-                permanentList.Clear();
+                presentLimitItems.Clear();
                 tradeStatus = gd.gdata.tradeStatus;
-                permanentList = gd.gdata.present_limit_items;
+                presentLimitItems = gd.gdata.present_limit_items;
                 sellLists = gd.gdata.sellLists;
             }
         }
@@ -255,7 +255,7 @@ namespace Fish
             // The limit list holds server kind ids, so the 10000 offset is added back before the
             // lookup.
             int id = 10000 + itemId;
-            int idx = permanentList.IndexOf(id);
+            int idx = presentLimitItems.IndexOf(id);
             if (idx < 0)
             {
                 return false;
@@ -336,7 +336,7 @@ namespace Fish
                     if (item != null)
                     {
                         item.count = itmid.Value;
-                        // Zero-count items are dropped unless listed in permanentList (kind ids)
+                        // Zero-count items are dropped unless listed in presentLimitItems (kind ids)
                         // or among the six fixed items, which stay shown at zero.
                         if (!IsInPresentLimitItems(itmid.Key) && item.count == 0
                             && !new[] { 3101, 3102, 3103, 3104, 3110, 3126 }.Contains(itmid.Key))
