@@ -310,58 +310,58 @@ namespace Fish
                 return;
             }
 
-            Dictionary<int, int> m = msg.itm;
-            if (m.Count > 0)
+            Dictionary<int, int> itemCounts = msg.itm;
+            if (itemCounts.Count > 0)
             {
-                foreach (var itmid in m)
+                foreach (var entry in itemCounts)
                 {
-                    if (itmid.Key >= 3901 && itmid.Key <= 3999)
+                    if (entry.Key >= 3901 && entry.Key <= 3999)
                     {
                         // Wears the new wing when none is worn or the wing is permanent; the wing
                         // info is requested either way.
-                        if (Wing.inst.dressedWingId == 0 || Config.GetConfigWing(itmid.Key).permanent == 1)
+                        if (Wing.inst.dressedWingId == 0 || Config.GetConfigWing(entry.Key).permanent == 1)
                         {
-                            NetSender.SendDressWingMsg(itmid.Key + 10000);
+                            NetSender.SendDressWingMsg(entry.Key + 10000);
                         }
                         NetSender.GetWingInfo();
                         continue;
                     }
 
-                    if (itmid.Key == 3088 || itmid.Key == 3089 || itmid.Key == 3529 || itmid.Key == 3530 || itmid.Key == 3531)
+                    if (entry.Key == 3088 || entry.Key == 3089 || entry.Key == 3529 || entry.Key == 3530 || entry.Key == 3531)
                     {
                         continue;
                     }
 
-                    BagItemInfo item = GetItemInfoById(itmid.Key);
+                    BagItemInfo item = GetItemInfoById(entry.Key);
                     if (item != null)
                     {
-                        item.count = itmid.Value;
+                        item.count = entry.Value;
                         // Zero-count items are dropped unless listed in presentLimitItems (kind ids)
                         // or among the six fixed items, which stay shown at zero.
-                        if (!IsInPresentLimitItems(itmid.Key) && item.count == 0
-                            && !new[] { 3101, 3102, 3103, 3104, 3110, 3126 }.Contains(itmid.Key))
+                        if (!IsInPresentLimitItems(entry.Key) && item.count == 0
+                            && !new[] { 3101, 3102, 3103, 3104, 3110, 3126 }.Contains(entry.Key))
                         {
-                            RemoveMapItem(itmid.Key);
-                            RemoveArrItem(itmid.Key);
+                            RemoveMapItem(entry.Key);
+                            RemoveArrItem(entry.Key);
                         }
                     }
                     else
                     {
                         item = new BagItemInfo();
-                        Config.Item cfg = Config.GetItem(itmid.Key);
+                        Config.Item cfg = Config.GetItem(entry.Key);
                         // Items with no config are skipped; the give and sell rules below repeat
                         // those in SetBagInfo.
                         if (cfg != null)
                         {
-                            item.itemId = itmid.Key;
-                            item.count = itmid.Value;
+                            item.itemId = entry.Key;
+                            item.count = entry.Value;
                             item.icon = cfg.bigIcon;
                             var actionsList = new List<string>(cfg.actions);
                             item.actions = actionsList;
                             if (item.actions.Contains("give"))
                             {
                                 //无法赠送这个礼券
-                                if (tradeStatus == 0 || Me.vipLevel < 2 || IsInPresentLimitItems(itmid.Key))
+                                if (tradeStatus == 0 || Me.vipLevel < 2 || IsInPresentLimitItems(entry.Key))
                                 {
                                     item.actions.Remove("give");
                                 }
@@ -369,24 +369,24 @@ namespace Fish
 
                             if (item.actions.Contains("sell"))
                             {
-                                bool isContains = sellLists.ContainsKey(string.Format("{0}", itmid.Key));
+                                bool isContains = sellLists.ContainsKey(string.Format("{0}", entry.Key));
                                 if (!isContains)
                                 {
-                                    if (!Me.laserSaleStatus && (itmid.Key == 3106 || itmid.Key == 3107 || itmid.Key == 3108 || itmid.Key == 3109))
+                                    if (!Me.laserSaleStatus && (entry.Key == 3106 || entry.Key == 3107 || entry.Key == 3108 || entry.Key == 3109))
                                     {
                                         item.actions.Remove("sell");
                                     }
                                 }
                                 else
                                 {
-                                    if (sellLists[string.Format("{0}", itmid.Key)] == 0)
+                                    if (sellLists[string.Format("{0}", entry.Key)] == 0)
                                     {
                                         item.actions.Remove("sell");
                                     }
                                 }
                             }
 
-                            itemMap.Add(itmid.Key, item);
+                            itemMap.Add(entry.Key, item);
                             itemArr.Add(item);
                         }
                     }
