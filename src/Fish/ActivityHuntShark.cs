@@ -62,11 +62,11 @@ namespace Fish
             {
                 return;
             }
-            Dictionary<int, int> m = msg.itm;
-            if (m.Count > 0) {
-                foreach (var itmid in m) {
-                    if (itmid.Key == 3122){
-                        this.torpedo = itmid.Value;
+            Dictionary<int, int> itemCounts = msg.itm;
+            if (itemCounts.Count > 0) {
+                foreach (var entry in itemCounts) {
+                    if (entry.Key == 3122){
+                        this.torpedo = entry.Value;
                         // The refresh event fires only when item 3122 is present; other item
                         // changes leave this view untouched.
                         EventCenter.Trigger("update_new_year_data");
