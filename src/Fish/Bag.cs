@@ -356,8 +356,7 @@ namespace Fish
                             item.itemId = entry.Key;
                             item.count = entry.Value;
                             item.icon = cfg.bigIcon;
-                            var actionsList = new List<string>(cfg.actions);
-                            item.actions = actionsList;
+                            item.actions = new List<string>(cfg.actions);
                             if (item.actions.Contains("give"))
                             {
                                 //无法赠送这个礼券
