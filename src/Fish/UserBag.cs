@@ -51,12 +51,12 @@ namespace Fish
             // Bag.itemArr. A null slot just gets no data.
             for (int i = 0; i < Bag.itemArr.Count; ++i)
             {
-                var b = Asset.LoadPrefab<BagItem>(scrollRect.content.transform, "ui_bag", "bag_item");
-                itemList.Add(b);
+                var bagItem = Asset.LoadPrefab<BagItem>(scrollRect.content.transform, "ui_bag", "bag_item");
+                itemList.Add(bagItem);
 
                 if (Bag.itemArr[i] != null)
                 {
-                    b.SetItemData(Bag.itemArr[i]);
+                    bagItem.SetItemData(Bag.itemArr[i]);
                 }
             }
 
