@@ -188,30 +188,29 @@ namespace Fish
 
         private string GetOverDueTime(int expires)
         {
-            long servertime = Utils.GetServerNowTime();
             // expires is in seconds and the server time in milliseconds. An expiry already past
             // returns an empty string.
-            int countdowm = (int)(expires - Utils.GetServerNowTime() / 1000);
-            if (countdowm <= 0)
+            int countdown = (int)(expires - Utils.GetServerNowTime() / 1000);
+            if (countdown <= 0)
                 return "";
 
             // The integer division happens before the conversion to double, so each unit is
             // already truncated and Math.Round leaves it unchanged; e.g. 129600 / 86400 gives 1.
-            double day = countdowm / (60 * 60 * 24);
+            double day = countdown / (60 * 60 * 24);
 
             // When the larger unit rounds below 1, the text falls back to hours, then to minutes.
             string timeStr = string.Format(Config.Str("string_Xtian2"), Math.Round(day));
             if(Math.Round(day) < 1)
             {
-                double hour = countdowm / (60 * 60);
+                double hour = countdown / (60 * 60);
                 timeStr = string.Format(Config.Str("string_Xxiaoshi"), Math.Round(hour));
                 if (Math.Round(hour) < 1)
                 {
-                    double num = countdowm / 60;
-                    timeStr = string.Format(Config.Str("string_Xfenzhong"), Math.Round(num));
-                    if(Math.Round(num) < 1)
+                    double min = countdown / 60;
+                    timeStr = string.Format(Config.Str("string_Xfenzhong"), Math.Round(min));
+                    if(Math.Round(min) < 1)
                     {
-                        timeStr = string.Format(Config.Str("string_Xmiao"), countdowm);
+                        timeStr = string.Format(Config.Str("string_Xmiao"), countdown);
                     }
                 }
             }
