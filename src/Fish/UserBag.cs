@@ -399,8 +399,7 @@ namespace Fish
                     break;
                 case "sell":
 
-                    BagSellItem bagSellItem = Asset.LoadPrefab<BagSellItem>(UI.canvas, "ui_bag", "bag_sell");
-                    bagSellItem.SetData(_curSelectItemId);
+                    Asset.LoadPrefab<BagSellItem>(UI.canvas, "ui_bag", "bag_sell").SetData(_curSelectItemId);
                     break;
                 case "give":
                     break;
