@@ -34,7 +34,7 @@ namespace Fish
         {
             if (repatCounter >= RepeatTime) return;
             this.gameObject.SetActive(true);
-            var clone = Instantiate(gameObject, transform.parent) as GameObject;
+            var clone = Instantiate(gameObject, transform.parent);
             // The clone's copy is disabled so it does not start spawning clones of its own.
             clone.GetComponent<Repeat>().enabled = false;
             GameObject.Destroy(clone, DestoryTime);
@@ -48,7 +48,7 @@ namespace Fish
         void RepeatForeverFunc()
         {
             this.gameObject.SetActive(true);
-            var clone = Instantiate(gameObject, transform.parent) as GameObject;
+            var clone = Instantiate(gameObject, transform.parent);
             clone.GetComponent<Repeat>().enabled = false;
             GameObject.Destroy(clone, DestoryTime);
             Invoke("RepeatForeverFunc", InvokeTime);
