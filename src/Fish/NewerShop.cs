@@ -175,7 +175,7 @@ public class NewerShop : WindowBase
 
         // Exp is shown divided by 10, e.g. 250/1000 displays as 25/100.
         vipPro.text = (Me.vipExp/10) + "/" + (Me.vipExpNext/10);
-		slideVip.value = (float)Me.vipExp / (float)Me.vipExpNext;
+		slideVip.value = (float)Me.vipExp / Me.vipExpNext;
 		textMoreCharge.text = ((Me.vipExpNext - Me.vipExp) / 10).ToString();
 
 		textVip.text = "VIP" + (Me.vipLevel + 1);
