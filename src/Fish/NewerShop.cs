@@ -193,32 +193,32 @@ public class NewerShop : WindowBase
 
         switch (btnIdx)
 		{
-            case 1:
+            case (int)ShopType.DayGift:
                 btnDayGift.image.sprite = Asset.LoadSprite("atlas_shop_new", "shop_btn_blue_common");
                 textDayGift.sprite = Asset.LoadSprite("atlas_shop_newer", "shop_txt_white_day");
                 textDayGift.SetNativeSize();
                 break;
-            case 2:
+            case (int)ShopType.WeekGift:
                 btnWeekGift.image.sprite = Asset.LoadSprite("atlas_shop_new", "shop_btn_blue_common");
                 textWeekGift.sprite = Asset.LoadSprite("atlas_shop_newer", "shop_txt_white_week");
                 textWeekGift.SetNativeSize();
                 break;
-            case 3:
+            case (int)ShopType.MonthGift:
                 btnMonthGift.image.sprite = Asset.LoadSprite("atlas_shop_new", "shop_btn_blue_common");
                 textMonthGift.sprite = Asset.LoadSprite("atlas_shop_newer", "shop_txt_white_month");
                 textMonthGift.SetNativeSize();
                 break;
-			case 4:
+			case (int)ShopType.Chip:
 				btnGold.image.sprite = Asset.LoadSprite("atlas_shop_new", "shop_btn_blue_common");
                 textGold.sprite = Asset.LoadSprite("atlas_shop_new", "shop_txt_white_coin");
 				textGold.SetNativeSize();
 				break;
-			case 5:
+			case (int)ShopType.Diamond:
 				btnDiamond.image.sprite = Asset.LoadSprite("atlas_shop_new", "shop_btn_blue_common");
                 textDiamond.sprite = Asset.LoadSprite("atlas_shop_new", "shop_txt_white_diamond");
 				textDiamond.SetNativeSize();
 				break;
-			case 6:
+			case (int)ShopType.Conch:
 				btnCoupon.image.sprite = Asset.LoadSprite("atlas_shop_new", "shop_btn_blue_common");
                 textCoupon.sprite = Asset.LoadSprite("atlas_shop_new", "shop_txt_white_counting");
 				textCoupon.SetNativeSize();
@@ -240,32 +240,32 @@ public class NewerShop : WindowBase
 	{
         switch (preIndex)
 		{
-            case 1:
+            case (int)ShopType.DayGift:
                 btnDayGift.image.sprite = Asset.LoadSprite("atlas_shop_new", "shop_btn_blue_press");
                 textDayGift.sprite = Asset.LoadSprite("atlas_shop_newer", "shop_txt_blue_day");
                 textDayGift.SetNativeSize();
                 break;
-            case 2:
+            case (int)ShopType.WeekGift:
                 btnWeekGift.image.sprite = Asset.LoadSprite("atlas_shop_new", "shop_btn_blue_press");
                 textWeekGift.sprite = Asset.LoadSprite("atlas_shop_newer", "shop_txt_blue_week");
                 textWeekGift.SetNativeSize();
                 break;
-            case 3:
+            case (int)ShopType.MonthGift:
                 btnMonthGift.image.sprite = Asset.LoadSprite("atlas_shop_new", "shop_btn_blue_press");
                 textMonthGift.sprite = Asset.LoadSprite("atlas_shop_newer", "shop_txt_blue_month");
                 textMonthGift.SetNativeSize();
                 break;
-            case 4:
+            case (int)ShopType.Chip:
 				btnGold.image.sprite = Asset.LoadSprite("atlas_shop_new", "shop_btn_blue_press");
                 textGold.sprite = Asset.LoadSprite("atlas_shop_new", "shop_txt_blue_coin");
 				textGold.SetNativeSize();
 				break;
-			case 5:
+			case (int)ShopType.Diamond:
 				btnDiamond.image.sprite = Asset.LoadSprite("atlas_shop_new", "shop_btn_blue_press");
                 textDiamond.sprite = Asset.LoadSprite("atlas_shop_new", "shop_txt_blue_diamond");
 				textDiamond.SetNativeSize();
 				break;
-			case 6:
+			case (int)ShopType.Conch:
 				btnCoupon.image.sprite = Asset.LoadSprite("atlas_shop_new", "shop_btn_blue_press");
                 textCoupon.sprite = Asset.LoadSprite("atlas_shop_new", "shop_txt_blue_counting");
 				textCoupon.SetNativeSize();
