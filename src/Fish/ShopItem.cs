@@ -129,7 +129,7 @@ namespace Fish
             {
                 artifactAddition.SetActive(true);
                 Text count = artifactAddition.transform.Find("value").GetComponent<Text>();
-                long value = info.number * (long)Mathf.CeilToInt(info.addChipRation * 100000) / 100000;
+                long value = info.number * Mathf.CeilToInt(info.addChipRation * 100000) / 100000;
                 count.text = Utils.AbbrWan(value);
             }
 
