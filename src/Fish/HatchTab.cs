@@ -113,9 +113,9 @@ namespace Fish
         }
 
 
-        public void OnClickArrow(string arr)
+        public void OnClickArrow(string direction)
         {
-            if(arr.Equals("down"))//点击下箭头
+            if(direction.Equals("down"))//点击下箭头
             {
                 list_positions.DOVerticalNormalizedPos(0, 0.5f);
             }
