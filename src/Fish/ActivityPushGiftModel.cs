@@ -105,7 +105,7 @@ namespace Fish
             Framework4Unity.Instance.sdkInterface.PushLocalNotification(alarmId, delaySeconds * 1000, title, subTitle, content, param);
         }
 
-        public void CancelMobieNotification(int alarmId)
+        public void CancelMobileNotification(int alarmId)
         {
             Framework4Unity.Instance.sdkInterface.CancelLocalNotification(alarmId);
         }
@@ -270,7 +270,7 @@ namespace Fish
                         }
                         else
                         {
-                            CancelMobieNotification(id);
+                            CancelMobileNotification(id);
                         }
                     }
                 }
