@@ -18,17 +18,17 @@ namespace Fish
             NetSender.GetHatchTotalInfo();
             Hatch.Instance.isShowWindow = false;
             // The ripeness check starts 1 s after enabling and repeats every 5 s until disabled.
-            InvokeRepeating(nameof(TictGameDot), 1f, 5);
-            EventCenter.Listen("hatch_total_info", OnEvtHatchTotlaInfo);
+            InvokeRepeating(nameof(TickGameDot), 1f, 5);
+            EventCenter.Listen("hatch_total_info", OnEvtHatchTotalInfo);
         }
 
         private void OnDisable()
         {
-            CancelInvoke(nameof(TictGameDot));
-            EventCenter.Ignore("hatch_total_info", OnEvtHatchTotlaInfo);
+            CancelInvoke(nameof(TickGameDot));
+            EventCenter.Ignore("hatch_total_info", OnEvtHatchTotalInfo);
         }
 
-        void OnEvtHatchTotlaInfo(params object[] arr)
+        void OnEvtHatchTotalInfo(params object[] arr)
         {
             // The window's task rows show the tasks in order; a row without a task hides.
             HatchTaskItem[] rows = GetComponentsInChildren<HatchTaskItem>(true);
@@ -50,7 +50,7 @@ namespace Fish
         /// <summary>
         /// 5秒检查成熟
         /// </summary>
-        void TictGameDot()
+        void TickGameDot()
         {
             // Skipped when the event is inactive or a notice for it is already set.
             if(!Hall.activities.Contains("egg_collect") || GameNotify.Inst.GetNotify("egg_collect"))
