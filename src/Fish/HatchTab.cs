@@ -38,7 +38,7 @@ namespace Fish
             // These event names end in a space. Listen and Ignore must use the exact same string,
             // and triggers must match it too.
             EventCenter.Listen("hatch_unclock_position ", OnEvtUnclockPosition);
-            EventCenter.Listen("hatch_update_egg_list ", OnEvtEggeList);//蛋变少，数量变化
+            EventCenter.Listen("hatch_update_egg_list ", OnEvtEggList);//蛋变少，数量变化
            
         }
 
@@ -55,10 +55,10 @@ namespace Fish
             EventCenter.Ignore("hatch_get_hatch_reward", OnEvtUpdateList);
             EventCenter.Ignore("hatch_total_info", OnEvtTotalInfo);
             EventCenter.Ignore("hatch_unclock_position ", OnEvtUnclockPosition);
-            EventCenter.Ignore("hatch_update_egg_list ", OnEvtEggeList);
+            EventCenter.Ignore("hatch_update_egg_list ", OnEvtEggList);
         }
 
-        void OnEvtEggeList(params object[] arr)
+        void OnEvtEggList(params object[] arr)
         {
             InitEggList();
         }
