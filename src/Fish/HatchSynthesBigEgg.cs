@@ -25,16 +25,16 @@ namespace Fish
 
         private void OnEnable()
         {
-            EventCenter.Listen("hatch_on_drag_begin", ONEvtDragBegin);
-            EventCenter.Listen("hatch_on_drag_end", ONEvtDragEnd);
+            EventCenter.Listen("hatch_on_drag_begin", OnEvtDragBegin);
+            EventCenter.Listen("hatch_on_drag_end", OnEvtDragEnd);
         }
 
         private void OnDisable()
         {
-            EventCenter.Ignore("hatch_on_drag_begin", ONEvtDragBegin);
-            EventCenter.Ignore("hatch_on_drag_end", ONEvtDragEnd);
+            EventCenter.Ignore("hatch_on_drag_begin", OnEvtDragBegin);
+            EventCenter.Ignore("hatch_on_drag_end", OnEvtDragEnd);
         }
-        void  ONEvtDragBegin(params object[] arr)
+        void  OnEvtDragBegin(params object[] arr)
         {
             // The drop hint shows only on empty slots, and only while Hatch.Instance.eggItemView
             // is unset.
@@ -43,7 +43,7 @@ namespace Fish
                 dargTipEffect.SetActive(true);
             }
         }
-        void ONEvtDragEnd(params object[] arr)
+        void OnEvtDragEnd(params object[] arr)
         {
             dargTipEffect.SetActive(false);
         }
