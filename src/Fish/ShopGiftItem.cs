@@ -67,7 +67,7 @@ namespace Fish
             // Kept for OnSoldOut, which picks the "life" message for lifetime limits and the other
             // message for every other type.
             limit_type = package.limit_type;
-            CheckArtifactAddtin(package);
+            CheckArtifactAddition(package);
             SetIcon(package.icon);
 
             // The background hides on an empty desc, but the text is still looked up through
@@ -267,7 +267,7 @@ namespace Fish
             icon.SetNativeSize();
         }
 
-        private void CheckArtifactAddtin(MsgNewGiftStore.Package package)
+        private void CheckArtifactAddition(MsgNewGiftStore.Package package)
         {
             if (package.addition > 0)
             {
