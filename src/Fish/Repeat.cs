@@ -14,7 +14,7 @@ namespace Fish
         public float DestoryTime = 1f;
         public bool RepeatForever;
         public float StartDelayTime;
-        int repatCounter;
+        int repeatCounter;
 
         void Start()
         {
@@ -32,13 +32,13 @@ namespace Fish
 
         void RepeatFunc()
         {
-            if (repatCounter >= RepeatTime) return;
+            if (repeatCounter >= RepeatTime) return;
             this.gameObject.SetActive(true);
             var clone = Instantiate(gameObject, transform.parent);
             // The clone's copy is disabled so it does not start spawning clones of its own.
             clone.GetComponent<Repeat>().enabled = false;
             GameObject.Destroy(clone, DestoryTime);
-            repatCounter++;
+            repeatCounter++;
             Invoke("RepeatFunc", InvokeTime);
 
         }
