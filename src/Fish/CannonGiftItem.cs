@@ -21,8 +21,8 @@ namespace Fish
             // The days left are rounded up, so any part of a day counts as a full day. For
             // example, 90000 seconds shows 2. The division by 3600*24f is done in float so the
             // rounding works.
-            int d = Mathf.CeilToInt((data.endTime - Utils.GetTimeStamp()) / (3600 * 24f));
-            time.text = string.Format(Config.Str("string_shengyutian"), d);
+            int days = Mathf.CeilToInt((data.endTime - Utils.GetTimeStamp()) / (3600 * 24f));
+            time.text = string.Format(Config.Str("string_shengyutian"), days);
             icon.sprite = Asset.LoadSprite("atlas_shop", data.icon);
             oldPrice.text = string.Format(Config.Str("string_yuanjiayuan"), data.oldPrice);
             price.text = string.Format(Config.Str("string_Xdianquan"), data.newPrice);
