@@ -159,18 +159,18 @@ namespace Fish
                     // Moves items 3451 to 3480 to slot 6, right after the six fixed items; this
                     // runs after every added item, and the insert throws if the list holds fewer
                     // than six entries.
-                    List<BagItemInfo> temp = new List<BagItemInfo>();
+                    List<BagItemInfo> movedItems = new List<BagItemInfo>();
                     for (int j = itemArr.Count - 1; j >= 0; j--)
                     {
                         BagItemInfo info = itemArr[j];
                         if (info.itemId >= 3451 && info.itemId <= 3480)
                         {
-                            temp.Add(info);
+                            movedItems.Add(info);
                             itemArr.RemoveAt(j);
                         }
                     }
 
-                    itemArr.InsertRange(6, temp);
+                    itemArr.InsertRange(6, movedItems);
                 }
             }
             EventCenter.Trigger("item_list_recive");
