@@ -75,9 +75,9 @@ namespace Fish
             empty_node.SetActive(false);
             isEmpty = true;
             _itemInfo = null;
-            foreach(var obj in stars)
+            foreach(var star in stars)
             {
-                obj.SetActive(true);
+                star.SetActive(true);
             }
         }
 
