@@ -24,8 +24,8 @@ namespace Fish
             this.weaponId = this.Int(obj, "weaponId", 0);
             this.fishId = this.Int(obj, "fishId", 0);
             // dirx and diry default to 0 when absent, giving a zero direction.
-            this.dirx = (float)this.Float((JObject)obj, "dirx", 0f);
-            this.diry = (float)this.Float((JObject)obj, "diry", 0f);
+            this.dirx = this.Float(obj, "dirx", 0f);
+            this.diry = this.Float(obj, "diry", 0f);
             JArray itemArray = (JArray)obj.GetValue("items");
             for (int i = 0; i < itemArray.Count; ++i)
             {

@@ -18,10 +18,9 @@ namespace Fish
             this.seatId = this.Int(obj, "seatId", 0);
             this.bulletId = this.Int(obj, "bulletId", 0);
             this.weaponId = this.Int(obj, "weaponId", 0);
-            // The coordinates come back from Float and are narrowed here. A missing coordinate
-            // becomes 0.
-            this.x = (float)this.Float((JObject)obj, "x", 0f);
-            this.y = (float)this.Float((JObject)obj, "y", 0f);
+            // A missing coordinate becomes 0.
+            this.x = this.Float(obj, "x", 0f);
+            this.y = this.Float(obj, "y", 0f);
             this.gold = this.Long(obj, "gold", 0);
         }
     }
