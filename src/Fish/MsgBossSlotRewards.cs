@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 using System;
-using static Fish.MsgGetBossSlotRewards;
 
 namespace Fish
 {
@@ -49,7 +48,7 @@ namespace Fish
                     key = int.Parse(splits[1]);
                     //神器
                     if (key ==3179 || key == 3180 || key == 3181 || key ==3182 || key == 3183) {
-                        isArtifact = true;;
+                        isArtifact = true;
                     }
                 }
                 // Dictionary.Add throws if the same id appears twice in one reply.
@@ -107,7 +106,7 @@ namespace Fish
                     //神器
                     if (key == 3179 || key == 3180 || key == 3181 || key == 3182 || key == 3183)
                     {
-                        isArtifact = true; ;
+                        isArtifact = true;
                     }
                 }
                 rewardIds.Add(key);
