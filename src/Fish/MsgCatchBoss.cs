@@ -37,24 +37,23 @@ namespace Fish
             // The gain array is optional, so without it items stays empty.
             if(result["gain"]!=null)
             {
-                JArray gain=(JArray)result.GetValue("gain");
-                for(int i=0;i<gain.Count;i++)
+                JArray gainArray=(JArray)result.GetValue("gain");
+                for(int i=0;i<gainArray.Count;i++)
                 {
-                    JObject itemObj = (JObject)gain[i];
-                    string _name = this.String(itemObj, "name", "");
-                    long _count = this.Long(itemObj, "count", 0);
-                    int _id = this.Int(itemObj, "itemId", 0);
+                    JObject itemObj = (JObject)gainArray[i];
+                    long count = this.Long(itemObj, "count", 0);
+                    int itemId = this.Int(itemObj, "itemId", 0);
                     MsgCommonItem item = new MsgCommonItem();
-                    item.itemId = _id;
-                    item.itemCount = _count;
+                    item.itemId = itemId;
+                    item.itemCount = count;
                     // Order matters: the entry with id 1 must come before ids 3106 to 3109 in the
                     // array. Otherwise those items copy the gain value as it stood at that point
                     // (0 if not yet seen).
-                    if(_id==1)
+                    if(itemId==1)
                     {
-                        this.gain = _count;
+                        this.gain = count;
                     }
-                    if (_id == 3106 || _id == 3107 || _id == 3108 || _id == 3109)
+                    if (itemId == 3106 || itemId == 3107 || itemId == 3108 || itemId == 3109)
                     {
                         item.gain = this.gain;
                     }
