@@ -73,9 +73,9 @@ namespace Fish
                     {
                         // The id is the text after the first ":1". A matching key without it
                         // throws, and a repeated id throws on Add.
-                        int _id = int.Parse(key.Split(new string[] { ":1" }, System.StringSplitOptions.None)[1]);
-                        int _count = (int)item.Value;
-                        this.itm.Add(_id, _count);
+                        int id = int.Parse(key.Split(new string[] { ":1" }, System.StringSplitOptions.None)[1]);
+                        int count = (int)item.Value;
+                        this.itm.Add(id, count);
                     }
                 }
             }
