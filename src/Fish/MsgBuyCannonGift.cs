@@ -69,8 +69,8 @@ namespace Fish
                     // Wings arrive as name strings and are turned into item ids through
                     // Config.GetItemId, in server order.
                     String name = (string)wingArray[iWg];
-                    int ti = Config.GetItemId(name);
-                    item.wings.Add(ti);
+                    int itemId = Config.GetItemId(name);
+                    item.wings.Add(itemId);
                 }
                 // Each content entry pairs a name, resolved through Config.GetItemId, with a
                 // count.
@@ -79,9 +79,9 @@ namespace Fish
                 {
                     JObject ctItem = (JObject)contentArray[iCt];
                     String name = String(ctItem, "name", "");
-                    int ti = Config.GetItemId(name);
+                    int itemId = Config.GetItemId(name);
                     int cnt = Int(ctItem, "count", 0);
-                    item.items.Add(new MsgCommonItem(ti, cnt));
+                    item.items.Add(new MsgCommonItem(itemId, cnt));
                 }
                 this.products.Add(item);
             }
@@ -109,9 +109,9 @@ namespace Fish
                 JObject item =(JObject)items[i];
                 // Item names are resolved through the Config table, not through the "user:"
                 // mapping used by other replies.
-                var ti = Config.GetItemId(String(item, "name", ""));
+                var itemId = Config.GetItemId(String(item, "name", ""));
                 int cnt = Int(item, "count", 0);
-                this.rewards.Add(new MsgGiftItem(ti, cnt));
+                this.rewards.Add(new MsgGiftItem(itemId, cnt));
             }
         }
     }
