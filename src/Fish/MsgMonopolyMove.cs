@@ -93,10 +93,10 @@ namespace Fish
                     if(index == 0 || index == 2)
                     {
 
-                        JArray result1 = (JArray)cur.GetValue("reward");
-                        for (int j = 0; j < result1.Count; j++)
+                        JArray rewardArray = (JArray)cur.GetValue("reward");
+                        for (int j = 0; j < rewardArray.Count; j++)
                         {
-                            JObject item = (JObject)result1[j];
+                            JObject item = (JObject)rewardArray[j];
                             int itemId = Config.GetItemId(String(item, "name"));
                             int count = Int(item, "count");
 
