@@ -66,28 +66,28 @@ namespace Fish
             //消耗数据
             for (int i = 0; i < new_batterys.Count; i++)
             {
-                var Crg = new MsgWeaponCrg();
-                Crg.crgId = (int)new_batterys[i];
-                Crg.curLevel = (int)upgraded_levels[i];
-                bool flag = false;           
+                var crg = new MsgWeaponCrg();
+                crg.crgId = (int)new_batterys[i];
+                crg.curLevel = (int)upgraded_levels[i];
+                bool hasCost = false;           
                 // Only the first cost entry is used; the loop breaks after it.
                 foreach (var item in (JObject)consumes[i])
                 {
-                    Crg.consumeItemId = Config.GetItemId(item.Key);
+                    crg.consumeItemId = Config.GetItemId(item.Key);
                                                 
                     JArray elements = (JArray)item.Value;
                     for (int j = 0; j < elements.Count; j++)
                     {
-                        Crg.consumes.Add((int)elements[j]);
+                        crg.consumes.Add((int)elements[j]);
                     }
-                    flag = true;
+                    hasCost = true;
                     break;
                 }            
                 
                 // Max level is cost count plus one, e.g. four costs gives max level 5; no cost
                 // entry means max level 1.
-                Crg.maxLevel = flag ? (Crg.consumes.Count + 1) : 1;
-                list.Add(Crg);
+                crg.maxLevel = hasCost ? (crg.consumes.Count + 1) : 1;
+                list.Add(crg);
             }
             //当前炮座id
             var cur_battery =(JObject)result["cur_battery"];
