@@ -26,9 +26,9 @@ namespace Fish
                 int count = Int(content, "count");
                 string itemId = String(content, "itemId");
                 // E.g. "item:10022" gives 22 and "user:chip" gives 101.
-                int btteryItemId = Config.GetItemId(itemId);
+                int rewardItemId = Config.GetItemId(itemId);
                 // Dictionary.Add throws on a duplicate id, so each reward name must be distinct.
-                rewards.Add(btteryItemId, count);
+                rewards.Add(rewardItemId, count);
             }
         }
     }
