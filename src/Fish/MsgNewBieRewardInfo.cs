@@ -50,7 +50,6 @@ namespace Fish
             if (roomItem != null)
             {
                 isShow = true; 
-                var chipConfigs = (JArray)roomItem.GetValue("cost_chip_conf");
                 curRoomLotteryCount = Int(roomItem, "lottery_count");
                 var chipConfig = (JArray)roomItem.GetValue("cost_chip_conf");
                 costChipConfig = new List<double>();
