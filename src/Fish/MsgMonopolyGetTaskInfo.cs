@@ -80,9 +80,9 @@ namespace Fish
                 item.taskId = String(quest, "task_id");
                 // Only the first reward item is shown; a task with an empty reward_items array
                 // throws here.
-                JObject witems = (JObject)((JArray)quest["reward_items"])[0];
-                item.itemIcon = Config.GetItemIcon((string)witems["name"]);
-                item.itemCount = Int(witems, "count");
+                JObject firstReward = (JObject)((JArray)quest["reward_items"])[0];
+                item.itemIcon = Config.GetItemIcon((string)firstReward["name"]);
+                item.itemCount = Int(firstReward, "count");
                 item.desc = String(quest, "desc");
                 item.curValue = Int(quest, "cur_progress");
                 item.maxValue = Int(quest, "max_progress");
