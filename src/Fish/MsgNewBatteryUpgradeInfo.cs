@@ -57,11 +57,11 @@ namespace Fish
         public List<MsgWeaponCrg> list = new List<MsgWeaponCrg>();
         public MsgNewBatteryUpgradeInfo(JObject jobj)
         {   
-            JObject result = (JObject)jobj["result"]["ret"];
+            JObject ret = (JObject)jobj["result"]["ret"];
             //{"msgId":2126,"result":{"ret":{"new_batterys":[4202,4209,4318,4326],"cur_battery":{"4326":80},"action":"success","upgraded_levels":[1,1,1,1],"consumes":[{"item:7100":[40000]},{"item:7100":[40000]},{"item:7100":[2,100,200,250,650]},{"item:7100":[2,100,200,650]}],"code":0},"userId":1005869},"result_render":1}
-            JArray new_batterys=(JArray)result["new_batterys"];
-            JArray upgraded_levels = (JArray)result["upgraded_levels"];
-            JArray consumes = (JArray)result["consumes"];
+            JArray new_batterys=(JArray)ret["new_batterys"];
+            JArray upgraded_levels = (JArray)ret["upgraded_levels"];
+            JArray consumes = (JArray)ret["consumes"];
 
             //消耗数据
             for (int i = 0; i < new_batterys.Count; i++)
@@ -90,7 +90,7 @@ namespace Fish
                 list.Add(crg);
             }
             //当前炮座id
-            var cur_battery =(JObject)result["cur_battery"];
+            var cur_battery =(JObject)ret["cur_battery"];
 
             // Only the first key of cur_battery is taken as the current cannon and its level.
             foreach (var item in cur_battery)
