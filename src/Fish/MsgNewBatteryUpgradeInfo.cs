@@ -57,40 +57,40 @@ namespace Fish
         public List<MsgWeaponCrg> list = new List<MsgWeaponCrg>();
         public MsgNewBatteryUpgradeInfo(JObject jobj)
         {   
-            JObject result = (JObject)jobj["result"]["ret"];
+            JObject ret = (JObject)jobj["result"]["ret"];
             //{"msgId":2126,"result":{"ret":{"new_batterys":[4202,4209,4318,4326],"cur_battery":{"4326":80},"action":"success","upgraded_levels":[1,1,1,1],"consumes":[{"item:7100":[40000]},{"item:7100":[40000]},{"item:7100":[2,100,200,250,650]},{"item:7100":[2,100,200,650]}],"code":0},"userId":1005869},"result_render":1}
-            JArray new_batterys=(JArray)result["new_batterys"];
-            JArray upgraded_levels = (JArray)result["upgraded_levels"];
-            JArray consumes = (JArray)result["consumes"];
+            JArray new_batterys=(JArray)ret["new_batterys"];
+            JArray upgraded_levels = (JArray)ret["upgraded_levels"];
+            JArray consumes = (JArray)ret["consumes"];
 
             //消耗数据
             for (int i = 0; i < new_batterys.Count; i++)
             {
-                var Crg = new MsgWeaponCrg();
-                Crg.crgId = (int)new_batterys[i];
-                Crg.curLevel = (int)upgraded_levels[i];
-                bool flag = false;           
+                var crg = new MsgWeaponCrg();
+                crg.crgId = (int)new_batterys[i];
+                crg.curLevel = (int)upgraded_levels[i];
+                bool hasCost = false;           
                 // Only the first cost entry is used; the loop breaks after it.
                 foreach (var item in (JObject)consumes[i])
                 {
-                    Crg.consumeItemId = Config.GetItemId(item.Key);
+                    crg.consumeItemId = Config.GetItemId(item.Key);
                                                 
                     JArray elements = (JArray)item.Value;
                     for (int j = 0; j < elements.Count; j++)
                     {
-                        Crg.consumes.Add((int)elements[j]);
+                        crg.consumes.Add((int)elements[j]);
                     }
-                    flag = true;
+                    hasCost = true;
                     break;
                 }            
                 
                 // Max level is cost count plus one, e.g. four costs gives max level 5; no cost
                 // entry means max level 1.
-                Crg.maxLevel = flag ? (Crg.consumes.Count + 1) : 1;
-                list.Add(Crg);
+                crg.maxLevel = hasCost ? (crg.consumes.Count + 1) : 1;
+                list.Add(crg);
             }
             //当前炮座id
-            var cur_battery =(JObject)result["cur_battery"];
+            var cur_battery =(JObject)ret["cur_battery"];
 
             // Only the first key of cur_battery is taken as the current cannon and its level.
             foreach (var item in cur_battery)
