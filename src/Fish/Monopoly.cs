@@ -230,7 +230,7 @@ namespace Fish
             // Progress is used over total, e.g. 3 of 4 gives 75% and a fill of 0.75; a total of
             // zero gives NaN or infinity rather than an exception, because the division is in
             // floats.
-            float result = (float)MonopolyData.dailyRewardDayUseCount / (float)MonopolyData.dailyRewardTotalCount;
+            float result = (float)MonopolyData.dailyRewardDayUseCount / MonopolyData.dailyRewardTotalCount;
             dailyRewardSliderText.text = Mathf.RoundToInt((result * 100)) + "%";
             dailyRewardSliderImage.fillAmount = result;
 
@@ -253,7 +253,7 @@ namespace Fish
         void OnEvtMonopolyGetTaskInfo(object[] arr)
         {
             MsgMonopolyGetTaskInfo msg = (MsgMonopolyGetTaskInfo)arr[0];
-            bool flag = false;
+            bool hasReward = false;
             int totalItemCount = 0;
             // Only tasks that are finished but not yet rewarded count, and their item counts are
             // summed into the dot and the number next to it.
@@ -262,11 +262,11 @@ namespace Fish
                 MsgMonopolyGetTaskInfo.Item item = msg.items[i];
                 if (!item.rewarded && item.curValue >= item.maxValue)
                 {
-                    flag = true;
+                    hasReward = true;
                     totalItemCount += item.itemCount;
                 }
             }
-            getDiceDot.SetActive(flag);
+            getDiceDot.SetActive(hasReward);
             diceCount.text = totalItemCount.ToString();
         }
 
