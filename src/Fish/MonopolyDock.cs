@@ -560,7 +560,7 @@ namespace Fish
 
         void OnEventMonopolyInitMap(object[] arr)
         {
-            var msg = ((MsgMonopolyMap)(arr[0]));
+            var msg = (MsgMonopolyMap)arr[0];
             if (msg.code != 0)
             {
                 return;
@@ -572,10 +572,10 @@ namespace Fish
         void InitItem()
         {
             //每次切换地图时先删除item
-            MonopolyLevelItem[] array = base.GetComponentsInChildren<MonopolyLevelItem>();
-            for (int i = 0; i < array.Length; i++)
+            MonopolyLevelItem[] oldItems = GetComponentsInChildren<MonopolyLevelItem>();
+            for (int i = 0; i < oldItems.Length; i++)
             {
-                Destroy(array[i].gameObject);
+                Destroy(oldItems[i].gameObject);
             }
 
             List<MonopolyLevelItem> items = new List<MonopolyLevelItem>();
@@ -653,8 +653,7 @@ namespace Fish
 
             min = min % 60;
 
-            string result = "";
-            result = NumToStr(hour) + ":" + NumToStr(min) + ":" + NumToStr(sec);
+            string result = NumToStr(hour) + ":" + NumToStr(min) + ":" + NumToStr(sec);
             // From 24 hours on, only whole days are shown. For example, 90000 seconds gives hour
             // 25, shown as 1 plus the day suffix.
             if (hour >= 24)
@@ -736,7 +735,7 @@ namespace Fish
 
         public void OnEventMonopolyInitMap(params object[] arr)
         {
-            var msg = ((MsgMonopolyMap)(arr[0]));
+            var msg = (MsgMonopolyMap)arr[0];
             if (msg.code != 0)
             {
                 return;
@@ -760,8 +759,8 @@ namespace Fish
 
             // The count is taken once up front. Destroy is deferred to the end of the frame, so
             // childCount stays the same during the loop either way.
-            var _original = itemRoot.childCount;
-            for (int i = 0; i < _original; i++)
+            var itemCount = itemRoot.childCount;
+            for (int i = 0; i < itemCount; i++)
             {
                 Destroy(itemRoot.GetChild(i).gameObject);
             }
@@ -929,12 +928,12 @@ namespace Fish
             {
                 var pt = GetPt(index);
                 GameObject obj = Asset.LoadPrefab(itemRoot, "ui_monopoly", "reward");
-                Image sp = obj.GetComponentInChildren<Image>();
-                if (sp != null)
+                Image icon = obj.GetComponentInChildren<Image>();
+                if (icon != null)
                 {
-                    string image1 = Config.GetConfigMonopoly(MonopolyData.missionId).gift_image;
-                    sp.sprite = Asset.LoadSprite("atlas_monopoly", image1);
-                    sp.transform.localScale = GetRewardScale(index);
+                    string giftImage = Config.GetConfigMonopoly(MonopolyData.missionId).gift_image;
+                    icon.sprite = Asset.LoadSprite("atlas_monopoly", giftImage);
+                    icon.transform.localScale = GetRewardScale(index);
                 }
 
                 obj.transform.localPosition = pt;
@@ -979,11 +978,11 @@ namespace Fish
                 return new Vector2(x1, y1);
             }
 
-            int rule = index / col;
-            int ss = index % col;
-            ss = (rule % 2 != 0) ? (col - 1 - ss) : ss;
-            float x = (ss - col * 0.5f) * spaceX + 0.5f * spaceX;
-            float y = (rule - row * 0.5f) * spaceY + 0.5f * spaceY;
+            int rowIndex = index / col;
+            int colIndex = index % col;
+            colIndex = (rowIndex % 2 != 0) ? (col - 1 - colIndex) : colIndex;
+            float x = (colIndex - col * 0.5f) * spaceX + 0.5f * spaceX;
+            float y = (rowIndex - row * 0.5f) * spaceY + 0.5f * spaceY;
             return new Vector2(x, y);
         }
 
