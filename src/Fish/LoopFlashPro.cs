@@ -24,7 +24,7 @@ namespace Fish
 
         private int fromIndex = 0;
         private int index = 0;
-        private List<int> list = new List<int>();
+        private List<int> stops = new List<int>();
         private string lotteryType = "primary";
 
         /// <summary>
@@ -45,17 +45,17 @@ namespace Fish
 
         /// <summary>
         /// The first entry of order is run at once and the rest are queued for OnFinish. order must
-        /// not be empty, or list[0] throws.
+        /// not be empty, or stops[0] throws.
         /// </summary>
         public void RunNormal(int[] order, System.Action cb, int last = 1, bool isDududu = false, bool isShowTransVoice = false)
         {
             // AddRange appends, so a call without Reset keeps stops left over from an earlier run.
-            list.AddRange(order);
+            stops.AddRange(order);
             this.cb = cb;
             lastIndex = last;
 
-            int order0 = list[0];
-            list.RemoveAt(0);
+            int order0 = stops[0];
+            stops.RemoveAt(0);
             lotteryTimes = 0;
             this.isDududu = isDududu;
             this.isShowTransVoice = isShowTransVoice;
@@ -70,14 +70,14 @@ namespace Fish
         /// </summary>
         public void RunTrans(int[] order, System.Action cb, int step = 1, int last = 10)
         {
-            list.AddRange(order);
+            stops.AddRange(order);
             this.cb = cb;
             this.length = step;
             lastIndex = last;
             isTrans = true;
 
-            int order0 = list[0];
-            list.RemoveAt(0);
+            int order0 = stops[0];
+            stops.RemoveAt(0);
             lotteryTimes = 0;
 
             RunTransInner(lastIndex, order0, loop, seconds, false);
@@ -90,13 +90,13 @@ namespace Fish
         /// </summary>
         public void Run(int[] order, System.Action cb)
         {
-            list.AddRange(Array.ConvertAll(order, o => o + 1));
+            stops.AddRange(Array.ConvertAll(order, o => o + 1));
             this.cb = cb;
             lastIndex = 1;
             isTrans = false;
 
-            int order0 = list[0];
-            list.RemoveAt(0);
+            int order0 = stops[0];
+            stops.RemoveAt(0);
             Run(lastIndex, order0, loop, seconds, false);
             lastIndex = order0;
         }
@@ -137,10 +137,10 @@ namespace Fish
             {
                 // Curve input goes from 1/total to 1. The curve should rise, or a step gets a
                 // negative delay.
-                float v1 = i / (float)total;
-                float v2 = again ? curve2.Evaluate(v1) : curve1.Evaluate(v1);
+                float progress = i / (float)total;
+                float curveValue = again ? curve2.Evaluate(progress) : curve1.Evaluate(progress);
 
-                var time = totalSeconds * v2;
+                var time = totalSeconds * curveValue;
                 // Storing the difference lets each Invoke wait only for its own step. Three steps
                 // ending at 0.5, 1.2 and 2.0 seconds give 0.5, 0.7 and 0.8.
                 times.Add(time - lastTime);
@@ -187,10 +187,10 @@ namespace Fish
             float lastTime = 0;
             for (int i = 1; i <= total; ++i)
             {
-                float v1 = i / (float)total;
-                float v2 = again ? curve2.Evaluate(v1) : curve1.Evaluate(v1);
+                float progress = i / (float)total;
+                float curveValue = again ? curve2.Evaluate(progress) : curve1.Evaluate(progress);
 
-                var time = totalSeconds * v2;
+                var time = totalSeconds * curveValue;
                 times.Add(time - lastTime);
                 lastTime = time;
             }
@@ -203,8 +203,8 @@ namespace Fish
 
         void FlashTrans()
         {
-            // ii is the head of the band; the band covers ii and the length-1 lamps behind it.
-            var ii = (fromIndex + index) % imgs.Length;
+            // lamp is the head of the band; the band covers lamp and the length-1 lamps behind it.
+            var lamp = (fromIndex + index) % imgs.Length;
 
             var time = times[index];
 
@@ -217,13 +217,13 @@ namespace Fish
                     // trailing lamps as steps taken are hidden.
                     if (index >= i)
                     {
-                        imgIndex = (ii + imgs.Length - i) % imgs.Length;
+                        imgIndex = (lamp + imgs.Length - i) % imgs.Length;
                         imgs[imgIndex].color = new Color(1, 1, 1, 0);
                     }
                 }
 
                 // The lamp just behind the band is shown again, unless it was won earlier.
-                imgIndex = (ii - length + imgs.Length) % imgs.Length;
+                imgIndex = (lamp - length + imgs.Length) % imgs.Length;
                 if (!records.Contains(imgIndex))
                     imgs[imgIndex].color = new Color(1, 1, 1, 1);
 
@@ -233,15 +233,14 @@ namespace Fish
                 return;
             }
             // Last step: the head lamp is recorded as won and the band blinks before OnFinish.
-            records.Add(ii);
-            imgIndex = (ii - length + imgs.Length) % imgs.Length;
+            records.Add(lamp);
+            imgIndex = (lamp - length + imgs.Length) % imgs.Length;
             if (!records.Contains(imgIndex))
                 imgs[imgIndex].color = new Color(1, 1, 1, 1);
             Audio.PlayEffect("activity_lucky_lottery_reward", false);
             for (int i = 1; i < length; i++)
             {
-                int temp = ii + imgs.Length - i;
-                var img = imgs[temp % imgs.Length];
+                var img = imgs[(lamp + imgs.Length - i) % imgs.Length];
                 var seq = DOTween.Sequence();
                 seq.Append(img.DOFade(0, 0.2f));
                 seq.Append(img.DOFade(1, 0.2f));
@@ -251,7 +250,7 @@ namespace Fish
                 seq.Append(img.DOFade(1, 0.2f));
                 seq.Append(img.DOFade(0, 0.2f));
             }
-            var img2 = imgs[ii];
+            var img2 = imgs[lamp];
             // Only the head's sequence calls OnFinish, so the chain moves on once. Both blink
             // sequences take 7 × 0.2 = 1.4 s.
             img2.DOKill();
@@ -268,8 +267,8 @@ namespace Fish
 
         void Flash()
         {
-            var ii = (fromIndex + index) % imgs.Length;
-            var image = imgs[ii];
+            var lamp = (fromIndex + index) % imgs.Length;
+            var image = imgs[lamp];
             // The fade lasts 1.2 × the step gap plus 0.1 s, so it overlaps the next lamp and
             // leaves a fading trail.
             float time = times[index] * 1.2f;
@@ -301,11 +300,11 @@ namespace Fish
             }
             else
             {
-                records.Add(ii);
+                records.Add(lamp);
 
                 // Lamps 9 and 21 get a longer blink and a special sound, and can trigger the train
                 // voice, before OnFinish.
-                if (ii == 9 || ii == 21)
+                if (lamp == 9 || lamp == 21)
                 {
                     image.DOKill();
                     var seq = DOTween.Sequence();
@@ -365,10 +364,10 @@ namespace Fish
 
         void OnFinish()
         {
-            if (list.Count > 0)
+            if (stops.Count > 0)
             {
-                var order = list[0];
-                list.RemoveAt(0);
+                var order = stops[0];
+                stops.RemoveAt(0);
                 lotteryTimes++;
 
                 // Forward distance to the next stop. A target equal to lastIndex counts as a full
@@ -421,7 +420,7 @@ namespace Fish
             isDududu = false;
 
             lastIndex = 0;
-            list.Clear();
+            stops.Clear();
             cb = null;
         }
 
