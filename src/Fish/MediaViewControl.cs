@@ -77,16 +77,16 @@ namespace Fish
                     _mediaTimer += Time.deltaTime;
                     float mediaMaxTime = 0.3f;
                     // Can exceed 1 on the last frame; Lerp clamps it.
-                    float progess = _mediaTimer / mediaMaxTime;
-                    MediaCanvasGroup.alpha = Mathf.Lerp(0, 1, progess);
-                    MediaCanvasGroup.transform.localScale = Vector3.Lerp(Vector3.one, Vector3.one * 1.5f, progess);
+                    float progress = _mediaTimer / mediaMaxTime;
+                    MediaCanvasGroup.alpha = Mathf.Lerp(0, 1, progress);
+                    MediaCanvasGroup.transform.localScale = Vector3.Lerp(Vector3.one, Vector3.one * 1.5f, progress);
                     if (_isPlaying)
                     {
-                        BottomBar.anchoredPosition = Vector2.Lerp(new Vector2(0, -_bottomBarHeight), new Vector2(0, 0), progess);
+                        BottomBar.anchoredPosition = Vector2.Lerp(new Vector2(0, -_bottomBarHeight), new Vector2(0, 0), progress);
                     }
                     else
                     {
-                        BottomBar.anchoredPosition = Vector2.Lerp(new Vector2(0, 0), new Vector2(0, -_bottomBarHeight), progess);
+                        BottomBar.anchoredPosition = Vector2.Lerp(new Vector2(0, 0), new Vector2(0, -_bottomBarHeight), progress);
                     }
                     if (_mediaTimer >= mediaMaxTime)
                     {
@@ -98,8 +98,8 @@ namespace Fish
                 {
                     _mediaTimer += Time.deltaTime;
                     float mediaMaxTime = 0.3f;
-                    float progess = _mediaTimer / mediaMaxTime;
-                    MediaCanvasGroup.alpha = Mathf.Lerp(1, 0, progess);
+                    float progress = _mediaTimer / mediaMaxTime;
+                    MediaCanvasGroup.alpha = Mathf.Lerp(1, 0, progress);
                     if (_mediaTimer >= mediaMaxTime)
                     {
                         _changeStep = 0;
@@ -181,13 +181,13 @@ namespace Fish
                 string end = Helper.GetTimeString(timelineRange.duration, false);
                 TimeText.text = string.Format("{0} / {1}", cur, end);
 
-                double alpha = 0;
+                double progress = 0;
                 // Zero duration leaves progress at 0 to avoid dividing by zero.
                 if (timelineRange.duration > 0d)
                 {
-                    alpha = (MyMediaPlayer.Control.GetCurrentTime() - timelineRange.startTime) / timelineRange.duration;
+                    progress = (MyMediaPlayer.Control.GetCurrentTime() - timelineRange.startTime) / timelineRange.duration;
                 }
-                SeekSlider.SetValueWithoutNotify(Mathf.Clamp01((float)alpha));
+                SeekSlider.SetValueWithoutNotify(Mathf.Clamp01((float)progress));
             }
         }
     }
