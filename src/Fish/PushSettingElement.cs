@@ -25,7 +25,7 @@ namespace Fish
         void Awake()
         {
             _toggleRect = ToggleBtn.transform as RectTransform;
-            ToggleBtn.onClick.AddListener(OnClickToogle);
+            ToggleBtn.onClick.AddListener(OnClickToggle);
         }
 
         void Update()
@@ -51,7 +51,7 @@ namespace Fish
             }
         }
 
-        void OnClickToogle()
+        void OnClickToggle()
         {
             // Clicks are ignored while the knob slides, so the state cannot flip mid-animation.
             if (_isMoving) 
@@ -67,7 +67,7 @@ namespace Fish
         /// <summary>
         /// Used on init: places the knob with no animation.
         /// </summary>
-        void SetToogleStateImmediate(bool state)
+        void SetToggleStateImmediate(bool state)
         {
             _toggleState = state;
             ToggleTxt.text = _toggleState ? "开" : "关";
@@ -86,7 +86,7 @@ namespace Fish
             NoticeType = noticeType;
             Desc.text = desc;
             bool state = ActivityPushGiftModel.GetPlayerPrefsToggleState(noticeType);
-            SetToogleStateImmediate(state);
+            SetToggleStateImmediate(state);
         }
     }
 }
