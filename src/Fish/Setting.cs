@@ -69,9 +69,9 @@ namespace Fish
                 (sliderMusic.transform as RectTransform).anchoredPosition = new Vector2(53, -65);
                 (protocolObject.transform as RectTransform).anchoredPosition = new Vector2(-100f, -110f);
                 (privacyObject.transform as RectTransform).anchoredPosition = new Vector2(100, -110);
-                RectTransform rtm = frameObject.transform as RectTransform;
-                rtm.anchoredPosition = new Vector2(0, 0);
-                rtm.sizeDelta = new Vector2(464, 308);
+                RectTransform frameRect = frameObject.transform as RectTransform;
+                frameRect.anchoredPosition = new Vector2(0, 0);
+                frameRect.sizeDelta = new Vector2(464, 308);
             }
         }
         void Start()
@@ -84,10 +84,10 @@ namespace Fish
                 for (int i = 0; i < groupQuality.transform.childCount; i++)
                 {
                     // Copy of the loop variable so each listener captures its own index.
-                    int ii = i;
+                    int index = i;
                     groupQuality.transform.GetChild(i).GetComponent<Toggle>().onValueChanged.AddListener((bool value) =>
                     {
-                        OnSelectQuality(ii, value);
+                        OnSelectQuality(index, value);
                     });
                 }
                 // Listeners are added before the saved level is selected. Selecting fires
@@ -104,10 +104,10 @@ namespace Fish
 
                 for (int i = 0; i < groupFPS.transform.childCount; i++)
                 {
-                    int ii = i;
+                    int index = i;
                     groupFPS.transform.GetChild(i).GetComponent<Toggle>().onValueChanged.AddListener((bool value) =>
                     {
-                        OnSelectFPS(ii, value);
+                        OnSelectFPS(index, value);
                     });
                 }
                 int fpsLevel = PlayerPrefs.GetInt("fps_level", 1);
@@ -260,20 +260,20 @@ namespace Fish
         private void InitReplayContent()
         {
             groupReplay.Refresh();
-            Toggle toggle2 = groupReplay.transform.GetChild(0).GetComponent<Toggle>();
-            Toggle toggle1 = groupReplay.transform.GetChild(1).GetComponent<Toggle>();
+            Toggle offToggle = groupReplay.transform.GetChild(0).GetComponent<Toggle>();
+            Toggle onToggle = groupReplay.transform.GetChild(1).GetComponent<Toggle>();
             if (ReplayKitMgr.Instance.ReplayPlayerSettingStates)
             {
-                toggle2.isOn = false;
-                toggle1.isOn = true;
+                offToggle.isOn = false;
+                onToggle.isOn = true;
             }
             else
             {
-                toggle2.isOn = true;
-                toggle1.isOn = false;
+                offToggle.isOn = true;
+                onToggle.isOn = false;
             }
-            toggle2.onValueChanged.AddListener(OnSwitchReplayOff);
-            toggle1.onValueChanged.AddListener(OnSwitchReplayOn);
+            offToggle.onValueChanged.AddListener(OnSwitchReplayOff);
+            onToggle.onValueChanged.AddListener(OnSwitchReplayOn);
         }
 
         private void OnSwitchReplayOff(bool value)
