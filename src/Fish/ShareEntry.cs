@@ -86,7 +86,7 @@ namespace Fish
             RefreshCountdown(_timer);
         }
 
-        private void DestorySelf()
+        private void DestroySelf()
         {
             Destroy(gameObject);
         }
@@ -97,15 +97,15 @@ namespace Fish
             // instead.
             if (ShareMgr.inst.LatestBossShareInfo == null)
             {
-                DestorySelf();
+                DestroySelf();
                 return;
             }
 
             _spine.AnimationState.SetAnimation(0, "wait", true);
-            var mgr = UIPopup.Load<ShareMainView>("ui_share", "share_main", false);
-            if (mgr != null)
+            var view = UIPopup.Load<ShareMainView>("ui_share", "share_main", false);
+            if (view != null)
             {
-                mgr.SetData(
+                view.SetData(
                     ShareMgr.inst.LatestBossShareInfo.ShareType,
                     ShareMgr.inst.LatestBossShareInfo.BossID,
                     ShareMgr.inst.LatestBossShareInfo.Title,
@@ -141,7 +141,7 @@ namespace Fish
             // a negative value.
             if (second < 0)
             {
-                DestorySelf();
+                DestroySelf();
                 return;
             }
 
@@ -180,7 +180,7 @@ namespace Fish
             Countdown.gameObject.SetActive(false);
             ClickButton.interactable = false;
             EntryGo.transform.position = startPos;
-            EntryGo.gameObject.RunAction(GAction.Sequence(
+            EntryGo.RunAction(GAction.Sequence(
                 GAction.ScaleTo(0.5f, 1.5f,1.5f,1.5f),
                 GAction.DelayTime(1f),
                 GAction.Spawn(
