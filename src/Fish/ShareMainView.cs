@@ -454,9 +454,8 @@ namespace Fish
             }
         }
 
-        private void ShareVideo(string code)
+        private void ShareVideo(string appCode)
         {
-            string appCode = code;
             BIShareHelper.Report(120505);
             // Permission is requested only when recorded replays are being shared and the player
             // setting is off; the share prompt is shown whether or not the request succeeds.

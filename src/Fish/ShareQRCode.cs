@@ -47,9 +47,9 @@ namespace Fish
             encoded = new Texture2D(256, 256);
             QrCodeStr = str;
 
-            var color32 = Encode(QrCodeStr, encoded.width, encoded.height);
+            var pixels = Encode(QrCodeStr, encoded.width, encoded.height);
             // The pixel array length must equal 256*256 to match the texture size.
-            encoded.SetPixels32(color32);
+            encoded.SetPixels32(pixels);
             encoded.Apply();
             
             image.texture = encoded;
