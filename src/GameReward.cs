@@ -23,10 +23,6 @@ public class GameReward
     {
         if (msgGiftItems != null && msgGiftItems.Count > 0)
         {
-            int rewardGroupCount = msgGiftItems.Count;
-
-            string reward_ani = "animation" + msgGiftItems.Count;
-
             // Up to 5 items use the reward_5 layout, more use reward; a null or empty list only
             // logs.
             if (msgGiftItems.Count <= 5)
