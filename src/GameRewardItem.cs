@@ -93,12 +93,12 @@ public class GameRewardItem : MonoBehaviour
         {
             //道具
             itemInfo = Config.GetItem(itm._id);
-            var spriteTmp = Asset.LoadSprite("atlas_icon", itemInfo.icon);
-            if (spriteTmp == null)
+            var sprite = Asset.LoadSprite("atlas_icon", itemInfo.icon);
+            if (sprite == null)
             {
-                spriteTmp = Asset.LoadSprite("atlas_icon", itemInfo.bigIcon);
+                sprite = Asset.LoadSprite("atlas_icon", itemInfo.bigIcon);
             }
-            icon.sprite = spriteTmp;
+            icon.sprite = sprite;
             itemType = ItemType.item;
             // light_effect2 of 1 or 2 shows a burst at 1 s, then a steady light 0.5 s later.
             if (itemInfo.light_effect2 != 0)

@@ -22,7 +22,7 @@ public class GameRewardView : WindowBase
     private static GameReward _gameReward = null;
 
     List<GameRewardItem> itemList = new List<GameRewardItem>();
-    List<MsgGiftItem> giftItemTmp;
+    List<MsgGiftItem> remainingItems;
 
 
     public GameObject artifactImg;
@@ -39,9 +39,9 @@ public class GameRewardView : WindowBase
     /// </summary>
     void OnDestroy()
     {
-        if(giftItemTmp != null && giftItemTmp.Count > 0)
+        if(remainingItems != null && remainingItems.Count > 0)
         {
-            GameReward.Inst.ShowReward(giftItemTmp);
+            GameReward.Inst.ShowReward(remainingItems);
         }
         else
         {
@@ -51,11 +51,11 @@ public class GameRewardView : WindowBase
 
     public void ShowReward(List<MsgGiftItem> msgGiftItems, MsgArtifactAddition artifactAddition = null, bool isPlaySound = true)
     {
-        msgGiftItems?.Sort(new RewardsItemCompairer());
+        msgGiftItems?.Sort(new RewardsItemComparer());
         if(msgGiftItems != null && msgGiftItems.Count > 10)
         {
             // Keeps every item after the first 10 for the next popup.
-            giftItemTmp = msgGiftItems.GetRange(10, msgGiftItems.Count - 10);
+            remainingItems = msgGiftItems.GetRange(10, msgGiftItems.Count - 10);
         }
 
         if (msgGiftItems != null && msgGiftItems.Count > 0)
@@ -220,7 +220,7 @@ public class GameRewardView : WindowBase
         
     }
 
-    private class RewardsItemCompairer : IComparer<MsgGiftItem>
+    private class RewardsItemComparer : IComparer<MsgGiftItem>
     {
         public int Compare(MsgGiftItem x, MsgGiftItem y)
         {
