@@ -57,7 +57,7 @@ public class PushPushMove : MonoBehaviour{
     public bool allowGame;
     Vector2 endClickPos;
 
-    bool isMoveing;
+    bool isMoving;
     //移动定时器
     float moveTimer;
     float speed = 0f;
@@ -103,7 +103,7 @@ public class PushPushMove : MonoBehaviour{
         PointerEventData eventData = (PointerEventData)_eventData;
 
         // A rejected drag sets errorPush so its matching end event is ignored too.
-        if (isMoveing || isEnding || !allowGame)
+        if (isMoving || isEnding || !allowGame)
         {
             errorPush = true;
             return;
@@ -119,7 +119,7 @@ public class PushPushMove : MonoBehaviour{
     {
         PointerEventData eventData = (PointerEventData)_eventData;
 
-        if (isMoveing || isEnding || errorPush || !allowGame)
+        if (isMoving || isEnding || errorPush || !allowGame)
         {
             return;
         }
@@ -145,7 +145,7 @@ public class PushPushMove : MonoBehaviour{
         Debug.Log("Screen.height:" + Screen.height + "    dragDistance:" + dragDistance);
         // Power is swipe speed: 160 units in 0.2 s gives 160 / 0.2 / 45 ≈ 17.8.
         power = dragDistance / dragTimer / 45f;
-        isMoveing = true;
+        isMoving = true;
         dir = 1;
 
         roleAnimator.Play("move");
@@ -240,7 +240,7 @@ public class PushPushMove : MonoBehaviour{
 
     void RoleMove()
     {
-        if (!isMoveing)
+        if (!isMoving)
         {
             return;
         }
@@ -290,14 +290,12 @@ public class PushPushMove : MonoBehaviour{
 
     void MoveEnd()
     {
-        this.isMoveing = false;
+        this.isMoving = false;
         this.isEnding = true;
 
         EventCenter.Trigger("evt_push_push_move_end", rolePosCounter, isTouchMountain);
 
         roleAnimator.Play("jump");
-
-        Vector3 euler = penguinGo.localEulerAngles;
 
         Vector3 endV = new Vector3(-90, 0, 0);
 
@@ -357,7 +355,7 @@ public class PushPushMove : MonoBehaviour{
 
     void SetRoleStoneRotate()
     {
-        if (!isMoveing)
+        if (!isMoving)
         {
             return;
         }
@@ -371,7 +369,7 @@ public class PushPushMove : MonoBehaviour{
 
     void SetStoneAnimation()
     {
-        if (!isMoveing)
+        if (!isMoving)
         {
             return;
         }
@@ -382,16 +380,16 @@ public class PushPushMove : MonoBehaviour{
             // Bump height shrinks with time: 0.05 at the start, 0.025 after 10 s.
             float itemPosY = 0.5f / (moveTimer + 10f);
 
-            Vector2 v = new Vector2(0f, itemPosY);
+            Vector2 bump = new Vector2(0f, itemPosY);
 
             GameObject stone = stones[rolePosCounter];
 
-            GAction a = GAction.MoveBy(0.4f, -v);
+            GAction down = GAction.MoveBy(0.4f, -bump);
 
-            GAction b = GAction.MoveBy(0.4f, v);
+            GAction up = GAction.MoveBy(0.4f, bump);
 
 
-            stone.RunAction(GAction.Sequence(a, b));
+            stone.RunAction(GAction.Sequence(down, up));
 
             Audio.PlayEffect("activity_push_push_push_" + rolePosCounter);
         }
