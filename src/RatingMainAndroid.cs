@@ -43,7 +43,7 @@ public class RatingMainAndroid : WindowBase
     /// </summary>
     private void OnApplicationPause(bool paused)
     {
-        if (paused == false && paused != true)
+        if (!paused)
         {
             if (CutToBack)
             {
