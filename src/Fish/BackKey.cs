@@ -38,11 +38,11 @@ namespace Fish
             // page priority.
             if (Input.GetKeyDown(KeyCode.Escape) && inst._callbacks.Count > 0)
             {
-                System.Delegate d = inst._callbacks.Peek();
+                System.Delegate top = inst._callbacks.Peek();
                 // Drops a callback whose target has become a destroyed Unity object, since that
                 // reads as "null", so the next press reaches the one below. A static method has no
                 // target.
-                if (d.Target == null || d.Target.ToString() != "null")
+                if (top.Target == null || top.Target.ToString() != "null")
                 {
                     inst._callbacks.Peek()();
                 }
