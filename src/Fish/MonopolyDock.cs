@@ -841,7 +841,7 @@ namespace Fish
                 var pt2 = GetPt(item.Value);
                 float dif_y = pt2.y - pt1.y;
                 string resName;
-                string imageName1 = "";
+                string imageName = "";
 
                 if (dif_y > 0)
                 {
@@ -852,19 +852,19 @@ namespace Fish
                     if (pt2.x - pt1.x < 0)
                     {
                         resName = "transfer_down_left";
-                        imageName1 = Config.GetConfigMonopoly(MonopolyData.missionId).transfer_left_image;
+                        imageName = Config.GetConfigMonopoly(MonopolyData.missionId).transfer_left_image;
                     }
                     else
                     {
                         resName = "transfer_down_right";
-                        imageName1 = Config.GetConfigMonopoly(MonopolyData.missionId).transfer_right_image;
+                        imageName = Config.GetConfigMonopoly(MonopolyData.missionId).transfer_right_image;
                     }
                 }
 
                 var transfer = Asset.LoadPrefab(itemRoot, "ui_monopoly", resName);
                 if (dif_y < 0)
                 {
-                    transfer.GetComponentInChildren<Image>().sprite = Asset.LoadSprite("atlas_monopoly", imageName1);
+                    transfer.GetComponentInChildren<Image>().sprite = Asset.LoadSprite("atlas_monopoly", imageName);
                 }
 
                 Vector2 dir = pt2 - pt1;
