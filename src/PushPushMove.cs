@@ -203,7 +203,7 @@ public class PushPushMove : MonoBehaviour{
         float movetimer = 0;
         float collidedrag = 0;
         int _rolePosCounter = 0;
-        int _isTouchMoutain = 0;
+        int _isTouchMountain = 0;
 
         float intervalTime = 0.02f;
         Vector3 rolePosition = this.role.localPosition;
@@ -219,9 +219,9 @@ public class PushPushMove : MonoBehaviour{
             //碰撞
             if (rolePosition.z > maxDistance && dir > 0 || rolePosition.z < 0 && dir < 0)
             {
-                if (dir > 0 && _isTouchMoutain == 0)
+                if (dir > 0 && _isTouchMountain == 0)
                 {
-                    _isTouchMoutain = 1;
+                    _isTouchMountain = 1;
                 }
 
                 dir = -dir;
@@ -233,7 +233,7 @@ public class PushPushMove : MonoBehaviour{
             _rolePosCounter = Mathf.FloorToInt((rolePosition.z + 0.2f) / stoneWidth);
         }
 
-        EventCenter.Trigger("evt_push_push_move_result", _rolePosCounter, _isTouchMoutain);
+        EventCenter.Trigger("evt_push_push_move_result", _rolePosCounter, _isTouchMountain);
 
         Debug.Log("push  _rolePosition:" + rolePosition + "      _rolePosCounter:" + _rolePosCounter);
     }
