@@ -1258,8 +1258,7 @@ namespace Fish
         /// <summary>
         /// Checks the current weapon's upgrade row against the bag: item 3114 against redcrystal,
         /// 3112 against bluecrystal, 3113 against yellowcrystal and 3111 against purplecrystal,
-        /// with a missing bag entry counting as 0. The local names differ from the ids they hold;
-        /// this pairing is what gets compared. Returns false when the weapon has no upgrade row.
+        /// with a missing bag entry counting as 0. Returns false when the weapon has no upgrade row.
         /// </summary>
         public static bool crystalEnough()
         {
@@ -1269,14 +1268,14 @@ namespace Fish
                 return false;
             }
 
-            var item3113 = Bag.inst.GetItemInfoById(3114);
+            var item3114 = Bag.inst.GetItemInfoById(3114);
             var item3112 = Bag.inst.GetItemInfoById(3112);
-            var item3111 = Bag.inst.GetItemInfoById(3113);
-            var item3110 = Bag.inst.GetItemInfoById(3111);
-            int item3114Count = item3113 == null ? 0 : item3113.count;
+            var item3113 = Bag.inst.GetItemInfoById(3113);
+            var item3111 = Bag.inst.GetItemInfoById(3111);
+            int item3114Count = item3114 == null ? 0 : item3114.count;
             int item3112Count = item3112 == null ? 0 : item3112.count;
-            int item3113Count = item3111 == null ? 0 : item3111.count;
-            int item3111Count = item3110 == null ? 0 : item3110.count;
+            int item3113Count = item3113 == null ? 0 : item3113.count;
+            int item3111Count = item3111 == null ? 0 : item3111.count;
             int forge3114Count = forge.redcrystal;
             int forge3112Count = forge.bluecrystal;
             int forge3113Count = forge.yellowcrystal;
