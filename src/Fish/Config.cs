@@ -360,13 +360,13 @@ namespace Fish
         }
 
         /// <summary>
-        /// The lookup is by the fish id the table is keyed on, whatever the parameter is called.
+        /// The lookup is by the fish id the table is keyed on.
         /// </summary>
-        public static ConfigBossEffect GetConfigBossEffect(int rank)
+        public static ConfigBossEffect GetConfigBossEffect(int fishId)
         {
-            if (inst.configBossEffectDic.ContainsKey(rank))
+            if (inst.configBossEffectDic.ContainsKey(fishId))
             {
-                return inst.configBossEffectDic[rank];
+                return inst.configBossEffectDic[fishId];
             }
             return null;
         }
@@ -2209,11 +2209,11 @@ namespace Fish
 
         }
 
-        public static ConfigMonopoly GetConfigMonopoly(int rank)
+        public static ConfigMonopoly GetConfigMonopoly(int missionId)
         {
-            if (inst.configMonopolyDic.ContainsKey(rank))
+            if (inst.configMonopolyDic.ContainsKey(missionId))
             {
-                return inst.configMonopolyDic[rank];
+                return inst.configMonopolyDic[missionId];
             }
             return null;
         }
@@ -3130,14 +3130,11 @@ namespace Fish
 
         }
 
-        /// <summary>
-        /// Looks up by wing id, whatever the parameter is called.
-        /// </summary>
-        public static ConfigWing GetConfigWing(int rank)
+        public static ConfigWing GetConfigWing(int wingId)
         {
-            if (inst.configWingsDic.ContainsKey(rank))
+            if (inst.configWingsDic.ContainsKey(wingId))
             {
-                return inst.configWingsDic[rank];
+                return inst.configWingsDic[wingId];
             }
             return null;
         }
