@@ -157,7 +157,7 @@ namespace Fish
             inst.LoadCannon();
             inst.LoadCannonEffect();
             inst.LoadCannonSpeciality();
-            inst.LoadCannonFragment();
+            inst.LoadCannonMethod();
             inst.LoadConfigSeries();
 
             inst.LoadAchievement();
@@ -599,7 +599,7 @@ namespace Fish
         /// <summary>
         /// Fills cannonMethods from ct_cannon_method.
         /// </summary>
-        private void LoadCannonFragment()
+        private void LoadCannonMethod()
         {
             foreach (var kv in LoadRawTable("ct_cannon_method"))
             {
