@@ -153,7 +153,7 @@ namespace Fish
         public class CannonEffect
         {
             /// <summary>
-            /// All five columns are kept as unparsed text.
+            /// id is parsed; the other four columns are kept as unparsed text.
             /// </summary>
             public int id;
             public string name;
@@ -266,8 +266,7 @@ namespace Fish
         public class ConfigCompetitionReward
         {
             /// <summary>
-            /// rank holds the first column, but the dictionary holding these rows is keyed by load
-            /// position from 0, not by rank.
+            /// rank holds the first column and is the key GetArenaReward takes.
             /// </summary>
             public int rank;
             public int reward_type;
