@@ -212,25 +212,25 @@ namespace Fish
         /// </summary>
         public int GetNotifyAnniversaryButton()
         {
-            int count0 = 0, count1 = 0, count2 = 0, count3 = 0;
+            int penguinCount = 0, jumpRollCount = 0, monopolyCount = 0, exchangeShopCount = 0;
             if (_notifyList.ContainsKey("push_penguin"))
             {
-                count0 = _notifyList["push_penguin"]._count;
+                penguinCount = _notifyList["push_penguin"]._count;
             }
             if (_notifyList.ContainsKey("jump_roll"))
             {
-                count1 = _notifyList["jump_roll"]._count;
+                jumpRollCount = _notifyList["jump_roll"]._count;
             }
             if (_notifyList.ContainsKey("monopoly2_game"))
             {
-                count2 = _notifyList["monopoly2_game"]._count;
+                monopolyCount = _notifyList["monopoly2_game"]._count;
             }
             if (_notifyList.ContainsKey("zhounian_exchange_shop"))
             {
-                count3 = _notifyList["zhounian_exchange_shop"]._count;
+                exchangeShopCount = _notifyList["zhounian_exchange_shop"]._count;
             }
 
-            return count0 + count1 + count2 + count3;
+            return penguinCount + jumpRollCount + monopolyCount + exchangeShopCount;
         }
     }
 }
