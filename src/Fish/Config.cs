@@ -763,25 +763,25 @@ namespace Fish
         {
             foreach (var kv in LoadRawTable("ct_cardsys_info"))
             {
-                int itemId = int.Parse(kv.Key);
+                int seasonVer = int.Parse(kv.Key);
                 var row = kv.Value;
 
                 var cf = new ConfigCardSysInfo();
 
-                cf.season_ver = itemId;
+                cf.season_ver = seasonVer;
                 cf.groups_num = int.Parse(row["groups_num"]);
                 cf.season_reward = int.Parse(row["season_reward"]);
                 cf.type = int.Parse(row["type"]);
 
-                configCardSysInfo.Add(itemId, cf);
+                configCardSysInfo.Add(seasonVer, cf);
             }
         }
 
-        public static ConfigCardSysInfo GetCardSysInfo(int itemId)
+        public static ConfigCardSysInfo GetCardSysInfo(int seasonVer)
         {
-            if (inst.configCardSysInfo.ContainsKey(itemId))
+            if (inst.configCardSysInfo.ContainsKey(seasonVer))
             {
-                return inst.configCardSysInfo[itemId];
+                return inst.configCardSysInfo[seasonVer];
             }
             return null;
         }
