@@ -2491,8 +2491,8 @@ namespace Fish
 
                 // The first column is the fish id and the dictionary key.
                 Recording itemConfig = new Recording();
-                int tempRecordID = int.Parse(kv.Key);
-                itemConfig.fish_id = tempRecordID;
+                int fishId = int.Parse(kv.Key);
+                itemConfig.fish_id = fishId;
                 // default is required and holds exactly one round. time3 to time10 may be empty or
                 // hold several rounds separated by '|'.
                 itemConfig.defaultTime = ParseRecordRound(row["default"]);
@@ -2504,7 +2504,7 @@ namespace Fish
                 itemConfig.time8 = ParseRecrodRounds(row["time8"]);
                 itemConfig.time9 = ParseRecrodRounds(row["time9"]);
                 itemConfig.time10 = ParseRecrodRounds(row["time10"]);
-                Recordings.Add(tempRecordID, itemConfig);
+                Recordings.Add(fishId, itemConfig);
             }
         }
 
