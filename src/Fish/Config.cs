@@ -2755,8 +2755,8 @@ namespace Fish
         {
             foreach (var kv in inst.storeConfigs)
             {
-                ConfigShop cc = kv.Value;
-                if (cc.shop_type == 4 && cc.number >= coupon)
+                ConfigShop shop = kv.Value;
+                if (shop.shop_type == 4 && shop.number >= coupon)
                 {
                     return kv.Key;
                 }
