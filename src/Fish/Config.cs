@@ -157,7 +157,7 @@ namespace Fish
             inst.LoadCannon();
             inst.LoadCannonEffect();
             inst.LoadCannonSpeciality();
-            inst.LoadCannonFragment();
+            inst.LoadCannonMethod();
             inst.LoadConfigSeries();
 
             inst.LoadAchievement();
@@ -360,13 +360,13 @@ namespace Fish
         }
 
         /// <summary>
-        /// The lookup is by the fish id the table is keyed on, whatever the parameter is called.
+        /// The lookup is by the fish id the table is keyed on.
         /// </summary>
-        public static ConfigBossEffect GetConfigBossEffect(int rank)
+        public static ConfigBossEffect GetConfigBossEffect(int fishId)
         {
-            if (inst.configBossEffectDic.ContainsKey(rank))
+            if (inst.configBossEffectDic.ContainsKey(fishId))
             {
-                return inst.configBossEffectDic[rank];
+                return inst.configBossEffectDic[fishId];
             }
             return null;
         }
@@ -599,7 +599,7 @@ namespace Fish
         /// <summary>
         /// Fills cannonMethods from ct_cannon_method.
         /// </summary>
-        private void LoadCannonFragment()
+        private void LoadCannonMethod()
         {
             foreach (var kv in LoadRawTable("ct_cannon_method"))
             {
@@ -763,25 +763,25 @@ namespace Fish
         {
             foreach (var kv in LoadRawTable("ct_cardsys_info"))
             {
-                int itemId = int.Parse(kv.Key);
+                int seasonVer = int.Parse(kv.Key);
                 var row = kv.Value;
 
                 var cf = new ConfigCardSysInfo();
 
-                cf.season_ver = itemId;
+                cf.season_ver = seasonVer;
                 cf.groups_num = int.Parse(row["groups_num"]);
                 cf.season_reward = int.Parse(row["season_reward"]);
                 cf.type = int.Parse(row["type"]);
 
-                configCardSysInfo.Add(itemId, cf);
+                configCardSysInfo.Add(seasonVer, cf);
             }
         }
 
-        public static ConfigCardSysInfo GetCardSysInfo(int itemId)
+        public static ConfigCardSysInfo GetCardSysInfo(int seasonVer)
         {
-            if (inst.configCardSysInfo.ContainsKey(itemId))
+            if (inst.configCardSysInfo.ContainsKey(seasonVer))
             {
-                return inst.configCardSysInfo[itemId];
+                return inst.configCardSysInfo[seasonVer];
             }
             return null;
         }
@@ -1258,8 +1258,7 @@ namespace Fish
         /// <summary>
         /// Checks the current weapon's upgrade row against the bag: item 3114 against redcrystal,
         /// 3112 against bluecrystal, 3113 against yellowcrystal and 3111 against purplecrystal,
-        /// with a missing bag entry counting as 0. The local names differ from the ids they hold;
-        /// this pairing is what gets compared. Returns false when the weapon has no upgrade row.
+        /// with a missing bag entry counting as 0. Returns false when the weapon has no upgrade row.
         /// </summary>
         public static bool crystalEnough()
         {
@@ -1269,14 +1268,14 @@ namespace Fish
                 return false;
             }
 
-            var item3113 = Bag.inst.GetItemInfoById(3114);
+            var item3114 = Bag.inst.GetItemInfoById(3114);
             var item3112 = Bag.inst.GetItemInfoById(3112);
-            var item3111 = Bag.inst.GetItemInfoById(3113);
-            var item3110 = Bag.inst.GetItemInfoById(3111);
-            int item3114Count = item3113 == null ? 0 : item3113.count;
+            var item3113 = Bag.inst.GetItemInfoById(3113);
+            var item3111 = Bag.inst.GetItemInfoById(3111);
+            int item3114Count = item3114 == null ? 0 : item3114.count;
             int item3112Count = item3112 == null ? 0 : item3112.count;
-            int item3113Count = item3111 == null ? 0 : item3111.count;
-            int item3111Count = item3110 == null ? 0 : item3110.count;
+            int item3113Count = item3113 == null ? 0 : item3113.count;
+            int item3111Count = item3111 == null ? 0 : item3111.count;
             int forge3114Count = forge.redcrystal;
             int forge3112Count = forge.bluecrystal;
             int forge3113Count = forge.yellowcrystal;
@@ -2210,11 +2209,11 @@ namespace Fish
 
         }
 
-        public static ConfigMonopoly GetConfigMonopoly(int rank)
+        public static ConfigMonopoly GetConfigMonopoly(int missionId)
         {
-            if (inst.configMonopolyDic.ContainsKey(rank))
+            if (inst.configMonopolyDic.ContainsKey(missionId))
             {
-                return inst.configMonopolyDic[rank];
+                return inst.configMonopolyDic[missionId];
             }
             return null;
         }
@@ -2492,8 +2491,8 @@ namespace Fish
 
                 // The first column is the fish id and the dictionary key.
                 Recording itemConfig = new Recording();
-                int tempRecordID = int.Parse(kv.Key);
-                itemConfig.fish_id = tempRecordID;
+                int fishId = int.Parse(kv.Key);
+                itemConfig.fish_id = fishId;
                 // default is required and holds exactly one round. time3 to time10 may be empty or
                 // hold several rounds separated by '|'.
                 itemConfig.defaultTime = ParseRecordRound(row["default"]);
@@ -2505,7 +2504,7 @@ namespace Fish
                 itemConfig.time8 = ParseRecrodRounds(row["time8"]);
                 itemConfig.time9 = ParseRecrodRounds(row["time9"]);
                 itemConfig.time10 = ParseRecrodRounds(row["time10"]);
-                Recordings.Add(tempRecordID, itemConfig);
+                Recordings.Add(fishId, itemConfig);
             }
         }
 
@@ -2756,8 +2755,8 @@ namespace Fish
         {
             foreach (var kv in inst.storeConfigs)
             {
-                ConfigShop cc = kv.Value;
-                if (cc.shop_type == 4 && cc.number >= coupon)
+                ConfigShop shop = kv.Value;
+                if (shop.shop_type == 4 && shop.number >= coupon)
                 {
                     return kv.Key;
                 }
@@ -3131,14 +3130,11 @@ namespace Fish
 
         }
 
-        /// <summary>
-        /// Looks up by wing id, whatever the parameter is called.
-        /// </summary>
-        public static ConfigWing GetConfigWing(int rank)
+        public static ConfigWing GetConfigWing(int wingId)
         {
-            if (inst.configWingsDic.ContainsKey(rank))
+            if (inst.configWingsDic.ContainsKey(wingId))
             {
-                return inst.configWingsDic[rank];
+                return inst.configWingsDic[wingId];
             }
             return null;
         }
