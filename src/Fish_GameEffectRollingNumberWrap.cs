@@ -73,9 +73,9 @@ public class Fish_GameEffectRollingNumberWrap
 		try
 		{
 			LuaInterface.ToLua.CheckArgsCount(L, 2);
-			UnityEngine.Object obj = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 1);
-			UnityEngine.Object obj2 = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 2);
-			bool o = obj == obj2;
+			UnityEngine.Object arg0 = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 1);
+			UnityEngine.Object arg1 = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 2);
+			bool o = arg0 == arg1;
 			LuaInterface.LuaDLL.lua_pushboolean(L, o);
 			return 1;
 		}

@@ -134,9 +134,9 @@ public class Fish_JumpMainWrap
 			ToLua.CheckArgsCount(L, 2);
 			// ToObject does not check the type. The cast throws for a non-Unity value, and that
 			// exception is reported as a Lua error.
-			Object obj = (Object)ToLua.ToObject(L, 1);
-			Object lhs = (Object)ToLua.ToObject(L, 2);
-			bool b = obj == lhs;
+			Object arg0 = (Object)ToLua.ToObject(L, 1);
+			Object arg1 = (Object)ToLua.ToObject(L, 2);
+			bool b = arg0 == arg1;
 			LuaDLL.lua_pushboolean(L, b);
 			return 1;
 		}
