@@ -575,11 +575,11 @@ public class Fish_ArtifactWrap
 			// Setters read the panel from slot 1 and the new value from slot 2, which is how ToLua
 			// calls a registered variable's setter for obj.field = value.
 			obj = ToLua.ToObject(L, 1);
-			Fish.Artifact obj2 = (Fish.Artifact)obj;
+			Fish.Artifact artifact = (Fish.Artifact)obj;
 			// CheckObject rejects values of the wrong type with a Lua error before anything is
 			// assigned, so a failed set leaves the old field value in place.
 			Fish.ArtifactModels models = (Fish.ArtifactModels)ToLua.CheckObject<Fish.ArtifactModels>(L, 2);
-			obj2.models = models;
+			artifact.models = models;
 			result = 0;
 		}
 		catch (Exception e)
@@ -597,11 +597,11 @@ public class Fish_ArtifactWrap
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
-			Fish.Artifact obj2 = (Fish.Artifact)obj;
+			Fish.Artifact artifact = (Fish.Artifact)obj;
 			// The Lua value in slot 2 must convert to an ArtifactItem array. It replaces the field
 			// reference as a whole rather than updating the old array's contents.
 			Fish.ArtifactItem[] items = ToLua.CheckObjectArray<Fish.ArtifactItem>(L, 2);
-			obj2.items = items;
+			artifact.items = items;
 			result = 0;
 		}
 		catch (Exception e)
@@ -619,9 +619,9 @@ public class Fish_ArtifactWrap
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
-			Fish.Artifact obj2 = (Fish.Artifact)obj;
+			Fish.Artifact artifact = (Fish.Artifact)obj;
 			UnityEngine.UI.Text title = (UnityEngine.UI.Text)ToLua.CheckObject<UnityEngine.UI.Text>(L, 2);
-			obj2.title = title;
+			artifact.title = title;
 			result = 0;
 		}
 		catch (Exception e)
@@ -639,11 +639,11 @@ public class Fish_ArtifactWrap
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
-			Fish.Artifact obj2 = (Fish.Artifact)obj;
+			Fish.Artifact artifact = (Fish.Artifact)obj;
 			// GameObject fields use the overload that takes a runtime Type instead of the generic
 			// CheckObject, and the result is cast back to GameObject.
 			UnityEngine.GameObject currPrivilege = (UnityEngine.GameObject)ToLua.CheckObject(L, 2, typeof(UnityEngine.GameObject));
-			obj2.currPrivilege = currPrivilege;
+			artifact.currPrivilege = currPrivilege;
 			result = 0;
 		}
 		catch (Exception e)
@@ -661,9 +661,9 @@ public class Fish_ArtifactWrap
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
-			Fish.Artifact obj2 = (Fish.Artifact)obj;
+			Fish.Artifact artifact = (Fish.Artifact)obj;
 			TMPro.TextMeshProUGUI currDesc = (TMPro.TextMeshProUGUI)ToLua.CheckObject<TMPro.TextMeshProUGUI>(L, 2);
-			obj2.currDesc = currDesc;
+			artifact.currDesc = currDesc;
 			result = 0;
 		}
 		catch (Exception e)
@@ -681,9 +681,9 @@ public class Fish_ArtifactWrap
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
-			Fish.Artifact obj2 = (Fish.Artifact)obj;
+			Fish.Artifact artifact = (Fish.Artifact)obj;
 			UnityEngine.GameObject nextPrivilege = (UnityEngine.GameObject)ToLua.CheckObject(L, 2, typeof(UnityEngine.GameObject));
-			obj2.nextPrivilege = nextPrivilege;
+			artifact.nextPrivilege = nextPrivilege;
 			result = 0;
 		}
 		catch (Exception e)
@@ -701,9 +701,9 @@ public class Fish_ArtifactWrap
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
-			Fish.Artifact obj2 = (Fish.Artifact)obj;
+			Fish.Artifact artifact = (Fish.Artifact)obj;
 			UnityEngine.UI.Image nextTitle = (UnityEngine.UI.Image)ToLua.CheckObject<UnityEngine.UI.Image>(L, 2);
-			obj2.nextTitle = nextTitle;
+			artifact.nextTitle = nextTitle;
 			result = 0;
 		}
 		catch (Exception e)
@@ -721,9 +721,9 @@ public class Fish_ArtifactWrap
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
-			Fish.Artifact obj2 = (Fish.Artifact)obj;
+			Fish.Artifact artifact = (Fish.Artifact)obj;
 			TMPro.TextMeshProUGUI nextDesc = (TMPro.TextMeshProUGUI)ToLua.CheckObject<TMPro.TextMeshProUGUI>(L, 2);
-			obj2.nextDesc = nextDesc;
+			artifact.nextDesc = nextDesc;
 			result = 0;
 		}
 		catch (Exception e)
@@ -741,9 +741,9 @@ public class Fish_ArtifactWrap
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
-			Fish.Artifact obj2 = (Fish.Artifact)obj;
+			Fish.Artifact artifact = (Fish.Artifact)obj;
 			UnityEngine.UI.Image infoTitle = (UnityEngine.UI.Image)ToLua.CheckObject<UnityEngine.UI.Image>(L, 2);
-			obj2.infoTitle = infoTitle;
+			artifact.infoTitle = infoTitle;
 			result = 0;
 		}
 		catch (Exception e)
@@ -761,9 +761,9 @@ public class Fish_ArtifactWrap
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
-			Fish.Artifact obj2 = (Fish.Artifact)obj;
+			Fish.Artifact artifact = (Fish.Artifact)obj;
 			UnityEngine.UI.Image iconFrame = (UnityEngine.UI.Image)ToLua.CheckObject<UnityEngine.UI.Image>(L, 2);
-			obj2.iconFrame = iconFrame;
+			artifact.iconFrame = iconFrame;
 			result = 0;
 		}
 		catch (Exception e)
@@ -781,9 +781,9 @@ public class Fish_ArtifactWrap
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
-			Fish.Artifact obj2 = (Fish.Artifact)obj;
+			Fish.Artifact artifact = (Fish.Artifact)obj;
 			UnityEngine.UI.Image icon = (UnityEngine.UI.Image)ToLua.CheckObject<UnityEngine.UI.Image>(L, 2);
-			obj2.icon = icon;
+			artifact.icon = icon;
 			result = 0;
 		}
 		catch (Exception e)
@@ -801,9 +801,9 @@ public class Fish_ArtifactWrap
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
-			Fish.Artifact obj2 = (Fish.Artifact)obj;
+			Fish.Artifact artifact = (Fish.Artifact)obj;
 			TMPro.TextMeshProUGUI count = (TMPro.TextMeshProUGUI)ToLua.CheckObject<TMPro.TextMeshProUGUI>(L, 2);
-			obj2.count = count;
+			artifact.count = count;
 			result = 0;
 		}
 		catch (Exception e)
@@ -821,9 +821,9 @@ public class Fish_ArtifactWrap
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
-			Fish.Artifact obj2 = (Fish.Artifact)obj;
+			Fish.Artifact artifact = (Fish.Artifact)obj;
 			UnityEngine.UI.Button btnUse = (UnityEngine.UI.Button)ToLua.CheckObject<UnityEngine.UI.Button>(L, 2);
-			obj2.btnUse = btnUse;
+			artifact.btnUse = btnUse;
 			result = 0;
 		}
 		catch (Exception e)
@@ -841,9 +841,9 @@ public class Fish_ArtifactWrap
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
-			Fish.Artifact obj2 = (Fish.Artifact)obj;
+			Fish.Artifact artifact = (Fish.Artifact)obj;
 			UnityEngine.Animator useAnimator = (UnityEngine.Animator)ToLua.CheckObject<UnityEngine.Animator>(L, 2);
-			obj2.useAnimator = useAnimator;
+			artifact.useAnimator = useAnimator;
 			result = 0;
 		}
 		catch (Exception e)
@@ -861,9 +861,9 @@ public class Fish_ArtifactWrap
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
-			Fish.Artifact obj2 = (Fish.Artifact)obj;
+			Fish.Artifact artifact = (Fish.Artifact)obj;
 			UnityEngine.GameObject useEffect = (UnityEngine.GameObject)ToLua.CheckObject(L, 2, typeof(UnityEngine.GameObject));
-			obj2.useEffect = useEffect;
+			artifact.useEffect = useEffect;
 			result = 0;
 		}
 		catch (Exception e)
@@ -881,9 +881,9 @@ public class Fish_ArtifactWrap
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
-			Fish.Artifact obj2 = (Fish.Artifact)obj;
+			Fish.Artifact artifact = (Fish.Artifact)obj;
 			UnityEngine.UI.Text useText = (UnityEngine.UI.Text)ToLua.CheckObject<UnityEngine.UI.Text>(L, 2);
-			obj2.useText = useText;
+			artifact.useText = useText;
 			result = 0;
 		}
 		catch (Exception e)
@@ -901,9 +901,9 @@ public class Fish_ArtifactWrap
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
-			Fish.Artifact obj2 = (Fish.Artifact)obj;
+			Fish.Artifact artifact = (Fish.Artifact)obj;
 			UnityEngine.GameObject desc = (UnityEngine.GameObject)ToLua.CheckObject(L, 2, typeof(UnityEngine.GameObject));
-			obj2.desc = desc;
+			artifact.desc = desc;
 			result = 0;
 		}
 		catch (Exception e)
@@ -921,9 +921,9 @@ public class Fish_ArtifactWrap
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
-			Fish.Artifact obj2 = (Fish.Artifact)obj;
+			Fish.Artifact artifact = (Fish.Artifact)obj;
 			UnityEngine.UI.Text descText = (UnityEngine.UI.Text)ToLua.CheckObject<UnityEngine.UI.Text>(L, 2);
-			obj2.descText = descText;
+			artifact.descText = descText;
 			result = 0;
 		}
 		catch (Exception e)
