@@ -1,4 +1,4 @@
-// Stand-in for TextMeshPro (TMPro): TMP_Text and its UI and world-space forms, which hold their text and draw nothing.
+// Stand-in for TextMeshPro (TMPro): TMP_Text and its UI form, TextMeshProUGUI, which hold their text and draw nothing.
 using UnityEngine;
 using UnityEngine.UI;
 
