@@ -216,7 +216,7 @@ namespace UnityEngine
 
             if (sourceComponent != null)
             {
-                return (Object)map[sourceComponent];
+                return map[sourceComponent];
             }
             return root;
         }
@@ -224,8 +224,8 @@ namespace UnityEngine
         // Builds the GameObjects, Transforms and blank components of the copy, outside the live scene.
         private static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map)
         {
-            Transform st = source.m_Transform;
-            RectTransform sourceRect = st as RectTransform;
+            Transform sourceTransform = source.m_Transform;
+            RectTransform sourceRect = sourceTransform as RectTransform;
             var copy = new GameObject(source.name, true, sourceRect != null);
             copy.tag = source.tag;
             copy.layer = source.layer;
@@ -233,15 +233,15 @@ namespace UnityEngine
             copy.m_Placeholder = source.m_Placeholder;
             map[source] = copy;
 
-            Transform ct = copy.m_Transform;
-            ct.m_LocalPosition = st.m_LocalPosition;
-            ct.m_LocalRotation = st.m_LocalRotation;
-            ct.m_LocalScale = st.m_LocalScale;
+            Transform copyTransform = copy.m_Transform;
+            copyTransform.m_LocalPosition = sourceTransform.m_LocalPosition;
+            copyTransform.m_LocalRotation = sourceTransform.m_LocalRotation;
+            copyTransform.m_LocalScale = sourceTransform.m_LocalScale;
             if (sourceRect != null)
             {
-                ((RectTransform)ct).CopyRectFrom(sourceRect);
+                ((RectTransform)copyTransform).CopyRectFrom(sourceRect);
             }
-            map[st] = ct;
+            map[sourceTransform] = copyTransform;
 
             foreach (Component c in source.m_Components.ToArray())
             {
@@ -249,31 +249,31 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                Component nc;
+                Component componentCopy;
                 try
                 {
-                    nc = (Component)Activator.CreateInstance(c.GetType(), true);
+                    componentCopy = (Component)Activator.CreateInstance(c.GetType(), true);
                 }
                 catch (Exception e)
                 {
                     Debug.LogException(e is TargetInvocationException && e.InnerException != null ? e.InnerException : e);
                     continue;
                 }
-                nc.m_GameObject = copy;
+                componentCopy.m_GameObject = copy;
                 Behaviour b = c as Behaviour;
                 if (b != null)
                 {
-                    ((Behaviour)nc).m_Enabled = b.m_Enabled;
+                    ((Behaviour)componentCopy).m_Enabled = b.m_Enabled;
                 }
-                copy.m_Components.Add(nc);
-                map[c] = nc;
+                copy.m_Components.Add(componentCopy);
+                map[c] = componentCopy;
             }
 
-            foreach (Transform child in st.m_Children.ToArray())
+            foreach (Transform child in sourceTransform.m_Children.ToArray())
             {
                 GameObject childCopy = CopyTree(child.m_GameObject, map);
-                childCopy.m_Transform.m_Parent = ct;
-                ct.m_Children.Add(childCopy.m_Transform);
+                childCopy.m_Transform.m_Parent = copyTransform;
+                copyTransform.m_Children.Add(childCopy.m_Transform);
             }
             return copy;
         }
