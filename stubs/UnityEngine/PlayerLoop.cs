@@ -10,7 +10,6 @@ namespace UnityEngine
     // frames. Single-threaded: call it from one thread only (other threads marshal to it themselves).
     public static class PlayerLoop
     {
-        public const float FrameTime = 1f / 30f;
         private const double Epsilon = 1e-6; // tolerance when comparing game times
 
         private static readonly List<GameObject> s_Roots = new List<GameObject>();
