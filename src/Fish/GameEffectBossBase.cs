@@ -164,7 +164,7 @@ namespace Fish
                             {
                                 if (Config.GetCannon(item.itemId) != null || Config.GetConfigWing(item.itemId) != null)
                                 {
-                                    for (int _plus = 0; _plus < item.itemCount; _plus++)
+                                    for (int copy = 0; copy < item.itemCount; copy++)
                                     {
                                         //不播声音，鱼死之后再播
                                         dropList.Add(item.itemId);
@@ -244,9 +244,9 @@ namespace Fish
                     // Gain is compared per unit of weapon multiple, so the share threshold does
                     // not depend on bet size. A zero multiple would throw here. The cast to int
                     // truncates very large ratios.
-                    var roundGain = gain / multiple;
+                    var gainPerMultiple = gain / multiple;
 
-                    if (ShareMgr.inst.CheckBossShareCondition((int)roundGain))
+                    if (ShareMgr.inst.CheckBossShareCondition((int)gainPerMultiple))
                     {
                         ShareMgr.inst.gainChip = gain;
                         ShareMgr.inst.entityID = fishView.fishId;
@@ -364,13 +364,13 @@ namespace Fish
 		/// <param name="arr"></param>
 		protected virtual void OnEventFishDie(params object[] arr)
 		{
-			int _fishId = (int)arr[0];
-            int _die = (int)arr[2];
+			int dyingFishId = (int)arr[0];
+            int reason = (int)arr[2];
 
-			if (_fishId != fishId) return;
-            // Die code 3 is the catch path and is handled by catch_boss. Any other death removes
-            // the effect immediately.
-            if (_die != 3)
+			if (dyingFishId != fishId) return;
+            // A death by bullet is the catch path and is handled by catch_boss. Any other death
+            // removes the effect immediately.
+            if (reason != FishDieBlendsReason.BULLET)
 			{
 				if (isLastWave)
 				{
@@ -420,12 +420,12 @@ namespace Fish
 		{
 			foreach (KeyValuePair<int, List<MsgCommonItem>> p in catchFishes)
 			{
-				int _id = p.Key;
+				int smallFishId = p.Key;
 				// Only the first item of each fish's list is used, as its score count. An empty
 				// list throws.
 				MsgCommonItem item = p.Value[0];
-				EventCenter.Trigger("inner_skill_explode_fish", 5, seatId, 0, _id, item.itemCount, 1f, 0, false, fishId);
-                GameView.inst.FishDie(_id, 5, seatId, null);
+				EventCenter.Trigger("inner_skill_explode_fish", 5, seatId, 0, smallFishId, item.itemCount, 1f, 0, false, fishId);
+                GameView.inst.FishDie(smallFishId, FishDieBlendsReason.KILL, seatId, null);
             }
 		}
 		private void _DieEventNormal()
@@ -592,7 +592,7 @@ namespace Fish
 		{
 			roundCounter += 1;
 
-			GameObject effectGo = Asset.LoadPrefab(transform, "effect", effectPrefab, true); ;
+			GameObject effectGo = Asset.LoadPrefab(transform, "effect", effectPrefab, true);
 			if (effectGo == null)
 			{
 				return;
@@ -888,9 +888,7 @@ namespace Fish
 		//位置限制
 		protected Vector2 _CarrierEffectPositionRestrcit(Vector2 fishPos)
 		{
-			Vector2 fishposRestrcit = fishPos;
-
-			return fishposRestrcit;
+			return fishPos;
 		}
 
 
