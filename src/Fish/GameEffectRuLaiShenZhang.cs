@@ -125,10 +125,10 @@ namespace Fish
         {
             // With gain 1234567 (7 digits), tailLenth is 10^3 = 1000, and the rolled values show
             // as 1234000 and so on. Values of 4 digits or fewer roll in steps of 1.
-            int tempLenth = gain.ToString().Length;
-            if (tempLenth > 4)
+            int digits = gain.ToString().Length;
+            if (digits > 4)
             {
-                tailLenth = (int)Mathf.Pow(10, tempLenth - 4);
+                tailLenth = (int)Mathf.Pow(10, digits - 4);
             }
             else
             {
@@ -216,21 +216,21 @@ namespace Fish
                 // Example: a fish 284 units away dies after 1 second.
                 if (round == 5)
                 {
-                    Vector2 killedFishGoOnePath = GameView.inst.GetFishPosUI(fId);
-                    float timeForKilledFishOnPath = 2.0f / 568f * Vector2.Distance(killedFishGoOnePath, Vector2.zero);
+                    Vector2 killedFishPos = GameView.inst.GetFishPosUI(fId);
+                    float timeForKilledFishOnPath = 2.0f / 568f * Vector2.Distance(killedFishPos, Vector2.zero);
 
                     gameObject.RunAction(GAction.Sequence(
                     GAction.DelayTime(timeForKilledFishOnPath),
                     GAction.CallFunc(delegate
                     {
                         EventCenter.Trigger("inner_skill_explode_fish", new object[] { 5, seatId, 0, fId, fGold, 1.6f, weaponId, false, this.fishId });  //爆炸技能杀死鱼
-                        GameView.inst.FishDie(fId, 5, seatId);
+                        GameView.inst.FishDie(fId, FishDieBlendsReason.KILL, seatId);
                     })));
                 }
                 else
                 {
                     EventCenter.Trigger("inner_skill_explode_fish", new object[] { 5, seatId, 0, fId, fGold, 1.6f, weaponId, false, this.fishId });  //爆炸技能杀死鱼
-                    GameView.inst.FishDie(fId, 5, seatId);
+                    GameView.inst.FishDie(fId, FishDieBlendsReason.KILL, seatId);
                 }
             }
         }
@@ -553,8 +553,8 @@ namespace Fish
         }
         private void OnEventPlayerLeave(params object[] arr)
         {
-            int idx = (int)arr[1];
-            if (idx != seatId)
+            int leavingSeatId = (int)arr[1];
+            if (leavingSeatId != seatId)
             {
                 return;
             }
@@ -673,8 +673,8 @@ namespace Fish
             // 3 seconds stop before reaching 100 percent, and the exact value written on finish
             // then jumps to the total.
             float percent = timer / rollingTimer;
-            int _text = (int)Mathf.Lerp(gains[rollingStep - 1], gains[rollingStep], percent) / tailLenth * tailLenth;
-            gainText.text = Utils.GetGainNumberString(_text);
+            int shownGain = (int)Mathf.Lerp(gains[rollingStep - 1], gains[rollingStep], percent) / tailLenth * tailLenth;
+            gainText.text = Utils.GetGainNumberString(shownGain);
         }
         /// <summary>
         /// 播放BOSS觉醒消失特效
