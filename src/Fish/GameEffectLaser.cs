@@ -240,10 +240,10 @@ namespace Fish
             this.nextPoint = nextPoint;
 
             // 缩放比例
-            float codeDist = Vector2.Distance(this.prevPoint, this.nextPoint);
+            float legLength = Vector2.Distance(this.prevPoint, this.nextPoint);
             // The body prefab is taken as 640 UI units long at scale 1, so a 320-unit leg gives a
             // scale of 0.5.
-            bodyNextScale = codeDist / 640;
+            bodyNextScale = legLength / 640;
 
             // 移动
             var prevPtDes = Position.View2Design(Position.UI2View(prevPt));
@@ -306,10 +306,10 @@ namespace Fish
         /// </summary>
         private void _LaserOver(int gain)
         {
-            foreach (var laset in this.laserBodies)
+            foreach (var body in this.laserBodies)
             {
-                var localScaleY = laset.transform.localScale.y;
-                laset.RunAction(GAction.ScaleTo(0.75f, 0, localScaleY, 1));
+                var localScaleY = body.transform.localScale.y;
+                body.RunAction(GAction.ScaleTo(0.75f, 0, localScaleY, 1));
             }
             if (this.seatId == Game.seatId)
             {
@@ -342,7 +342,7 @@ namespace Fish
 
             if (transHead)
             {
-                Vector2 node = Position.UI2View((Vector2)transHead.transform.localPosition);
+                Vector2 node = Position.UI2View(transHead.transform.localPosition);
                 Vector2 prevNode = Position.UI2View(this.prevPoint);
                 fishes = GameView.inst.GetFishAtLine(node, prevNode, laserWidth);
             }
@@ -404,8 +404,7 @@ namespace Fish
                 var newCurPoint = Vector2.Lerp(this.prevPoint, this.nextPoint, ratio);
                 this.transHead.localPosition = newCurPoint;
 
-                float lerpDst = Mathf.Lerp(0, bodyNextScale, ratio);
-                bodyCurrScale.y = lerpDst;
+                bodyCurrScale.y = Mathf.Lerp(0, bodyNextScale, ratio);
                 transBody.localScale = this.bodyCurrScale;
             }
             else
