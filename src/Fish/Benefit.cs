@@ -54,12 +54,11 @@ namespace  Fish
 
         public void HandleBenefitCountDownMsg(MsgBenefitsCountDown msg)
         {
-            MsgBenefitsCountDown m = msg;
-            if (m.userId == Me.userId)
+            if (msg.userId == Me.userId)
             {
                 isBankrupt = true;
                 isShowFireTip = false;
-                this.getAlmsLeftTime = m.cdLeftTime;
+                this.getAlmsLeftTime = msg.cdLeftTime;
                 // The end tick is fixed at receive time, so the countdown follows the clock
                 // instead of summing timer calls.
                 endTick = Utils.Tick + getAlmsLeftTime * 1000;
@@ -69,8 +68,8 @@ namespace  Fish
                     Timers.inst.Add(1, 0, CountDownTime);
                 }
 
-                sendChips = m.gainChips;
-                leftTimes = m.leftTimes;
+                sendChips = msg.gainChips;
+                leftTimes = msg.leftTimes;
                 isCanGetSubsidyNow = getAlmsLeftTime <= 0;
                 if (isCanGetSubsidyNow)
                 {
@@ -86,20 +85,18 @@ namespace  Fish
 
         public void HandleBenefitYestodayMsg(MsgBenefitsYesterday msg)
         {
-            MsgBenefitsYesterday m = msg;
-            if (m.userId == Me.userId)
+            if (msg.userId == Me.userId)
             {
-                HandlerPlayerProperty.inst.AddGold(m.chip);
+                HandlerPlayerProperty.inst.AddGold(msg.chip);
                 MessageBox.Inst.Show(Config.Str("string_zuoribuchangjinyilingqu"));
             }
         }
 
         public void HandleBenefitGetMsg(MsgBenefitsGet msg)
         {
-            MsgBenefitsGet m = msg;
-            if (m.reason == 0)
+            if (msg.reason == 0)
             {
-                if (m.userId == Me.userId)
+                if (msg.userId == Me.userId)
                 {
                     isBankrupt = false;
                     isCanGetSubsidyNow = false;
@@ -108,20 +105,19 @@ namespace  Fish
                     // Gold is added and quick start offered only outside a room.
                     if (Game.roomId <= 0)
                     {
-                        MessageBox.Inst.Show(QuickStart, string.Format(Config.Str("string_gongxi"), m.chip));
-                        HandlerPlayerProperty.inst.AddGold(m.chip);
+                        MessageBox.Inst.Show(QuickStart, string.Format(Config.Str("string_gongxi"), msg.chip));
+                        HandlerPlayerProperty.inst.AddGold(msg.chip);
                     }
 
                     // 补助金领取成功
-                    EventCenter.Trigger("get_alms_success", m.userId, m.chip);
+                    EventCenter.Trigger("get_alms_success", msg.userId, msg.chip);
                 }
             }
         }
 
         public void HandleBenefitTimesLeftMsg(MsgBenefitsLeftTime msg)
         {
-            MsgBenefitsLeftTime m = msg;
-            leftTimes = m.left;
+            leftTimes = msg.left;
             if (leftTimes <= 0)
             {
                 isBankrupt = true;
