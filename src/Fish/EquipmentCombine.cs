@@ -34,12 +34,12 @@ namespace Fish
         private void StartLoad(int wingId, int cannonId)
         {
             var wing = LoadWing(wingId, wingScale);
-            var wp = wing != null ? wing.GetComponent<WingProperty>() : null;
+            var wingProperty = wing != null ? wing.GetComponent<WingProperty>() : null;
             // cannonId is stored here because the delayed BreakLoad has no arguments and reads the
             // field when it fires.
             this.cannonId = cannonId;
             BreakCannonLoading();
-            Invoke("BreakLoad", wp != null ? wp.showTime : 0f);
+            Invoke("BreakLoad", wingProperty != null ? wingProperty.showTime : 0f);
         }
 
 
@@ -93,8 +93,8 @@ namespace Fish
                     }
                 }
                 else {
-                    var anita = go.GetComponentInChildren<Animator>();
-                    anita.Play(anim ? "Show" : "Stand");
+                    var animator = go.GetComponentInChildren<Animator>();
+                    animator.Play(anim ? "Show" : "Stand");
                 }
                 return go;
             }

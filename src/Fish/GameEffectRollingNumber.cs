@@ -92,8 +92,8 @@ namespace Fish
             var t = timer / rollTime;
             // Lerp runs in float, so values beyond about 16.7 million lose precision in the middle
             // of the roll.
-            var temp = Mathf.RoundToInt(Mathf.Lerp(preGain, gain, t));
-            text.text = Utils.GetGainNumberString(temp);
+            var shown = Mathf.RoundToInt(Mathf.Lerp(preGain, gain, t));
+            text.text = Utils.GetGainNumberString(shown);
         }
         void RollingEndFlash()
         {

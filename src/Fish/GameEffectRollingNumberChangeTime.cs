@@ -52,7 +52,7 @@ namespace Fish
             // For example, range 0 to 1000 with times 1 to 3 s makes goldNum 250 roll for 1.5 s.
             // If minGold equals maxGold the division is by zero, and goldNum outside the range
             // pushes the time beyond the bounds.
-            float percent = ((float)(goldNum - minGold) / (float)(maxGold - minGold));
+            float percent = ((float)(goldNum - minGold) / (maxGold - minGold));
             rollTime = minTime + (maxTime - minTime) * percent;
         }
 
@@ -72,8 +72,8 @@ namespace Fish
             }
             timer += Time.deltaTime;
             var t = timer / rollTime;
-            var temp = (long)Mathf.Lerp(0,gain, t);
-            text.text = Utils.GetGainNumberString(temp);
+            var shown = (long)Mathf.Lerp(0,gain, t);
+            text.text = Utils.GetGainNumberString(shown);
         }
         void RollingEndFlash()
         {

@@ -50,9 +50,9 @@ namespace Fish
         //统一领奖逻辑处理
         public static void GetAllSettleBox()
         {
-            foreach (int temp in boxIdSet)
+            foreach (int boxId in boxIdSet)
             {
-                NetSender.GetSettleBox(temp);
+                NetSender.GetSettleBox(boxId);
             }
             boxIdSet.Clear();
         }

@@ -15,7 +15,7 @@ namespace Fish
         }
 
         /// <summary>
-        /// Every override shown returns 0.
+        /// Every override returns 0.
         /// </summary>
         public virtual float Fire()
         {
@@ -29,23 +29,23 @@ namespace Fish
         {
             if (playerInfo.userId == Me.userId)
             {
-                string bgm;
+                string sound;
                 int r = Random.Range(1, 7);
                 if (Game.play.isSkillFury)
                 {
-                    bgm = Config.GetPaotai(playerInfo.cannonId).fury_audio;
+                    sound = Config.GetPaotai(playerInfo.cannonId).fury_audio;
                 }
                 else
                 {
-                    bgm = Config.GetPaotai(playerInfo.cannonId).fire_audio;
+                    sound = Config.GetPaotai(playerInfo.cannonId).fire_audio;
                     // A configured name of exactly "fire" becomes fire1..fire6; Random.Range with
                     // ints excludes the upper bound 7.
-                    if (string.Equals("fire", bgm))
+                    if (string.Equals("fire", sound))
                     {
-                        bgm = bgm + r;
+                        sound = sound + r;
                     }
                 }
-                Audio.PlayEffect(bgm);
+                Audio.PlayEffect(sound);
             }
         }
 

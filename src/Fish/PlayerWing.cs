@@ -57,8 +57,7 @@ namespace Fish
             {
                 return;
             }
-            // relativeSeat is never assigned in this class and stays 0, so this flip does not run
-            // as shown.
+            // relativeSeat is never assigned in this class and stays 0, so this flip does not run.
             if (relativeSeat >= 3) {
                 wingGo.transform.localEulerAngles = new Vector3(0, 0, 180);
             }
