@@ -149,17 +149,17 @@ namespace Fish
 			// once.
 			if (operate == 3)
 			{
-                List<MsgCommonItem> myItemList = (List<MsgCommonItem>)arr[4];
-                if (myItemList != null)
+                List<MsgCommonItem> caughtItems = (List<MsgCommonItem>)arr[4];
+                if (caughtItems != null)
                 {
-                    for (int i = 0; i < myItemList.Count; i++)
+                    for (int i = 0; i < caughtItems.Count; i++)
                     {
                         // Drops are collected only under the new cannon system and only for ids of
                         // 100 or more that exist as a cannon or wing config. An item with count n
                         // is queued n times, so ItemDrop animates each copy separately.
                         if (Hall.is_new_cannon)
                         {
-                            MsgCommonItem item = myItemList[i];
+                            MsgCommonItem item = caughtItems[i];
                             if (item.itemId >= 100)
                             {
                                 if (Config.GetCannon(item.itemId) != null || Config.GetConfigWing(item.itemId) != null)
