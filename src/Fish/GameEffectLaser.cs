@@ -401,8 +401,7 @@ namespace Fish
             {
                 //计算新的位置
                 float ratio = (currTick - this.prevCollideTick) / (float)(this.nextCollideTick - this.prevCollideTick);
-                var newCurPoint = Vector2.Lerp(this.prevPoint, this.nextPoint, ratio);
-                this.transHead.localPosition = newCurPoint;
+                this.transHead.localPosition = Vector2.Lerp(this.prevPoint, this.nextPoint, ratio);
 
                 bodyCurrScale.y = Mathf.Lerp(0, bodyNextScale, ratio);
                 transBody.localScale = this.bodyCurrScale;

@@ -147,8 +147,7 @@ namespace Fish
                             {
                                 if (seatId == Game.seatId)
                                 {
-                                    string str = Config.Str("string_meidazhao");
-                                    MessageBox.Inst.Show(str);
+                                    MessageBox.Inst.Show(Config.Str("string_meidazhao"));
                                 }
                             }),
                             GAction.RemoveSelf())

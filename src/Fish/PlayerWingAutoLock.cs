@@ -52,8 +52,7 @@ namespace Fish{
             {
                 fishIds.Add(fish.fishId);
                 fishResIds.Add(fish.fishResId);
-                var fishCfg = Config.GetFish(fish.fishResId);
-                fishScores.Add(fishCfg.score);
+                fishScores.Add(Config.GetFish(fish.fishResId).score);
             }
 
             int targetFishId = 0;
