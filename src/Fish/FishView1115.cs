@@ -62,13 +62,13 @@ namespace Fish {
         }
 
         /// <summary>
-        /// Reasons 3 and 5 spin the model 350 degrees while it shrinks to zero over 1 s, and they
+        /// BULLET and KILL spin the model 350 degrees while it shrinks to zero over 1 s, and they
         /// play the catch sound.
         /// </summary>
         public override void Die(int reason, int seatId = 0, List<MsgCommonItem> items = null) {
             switch (reason) {
-                case 3:
-                case 5:
+                case FishDieBlendsReason.BULLET:
+                case FishDieBlendsReason.KILL:
                     model.RunAction(GAction.Spawn(GAction.RotateBy(1f, 350f), GAction.ScaleTo(1f, 0f, 0f, 0f)));
                     DieAudioEffect(seatId);
                     break;

@@ -72,13 +72,13 @@ namespace Fish {
         }
 
         /// <summary>
-        /// Reasons 3 and 5 play the spin-and-shrink death with the catch sound. OUTSIDE fades the
+        /// BULLET and KILL play the spin-and-shrink death with the catch sound. OUTSIDE fades the
         /// target out over 2 s.
         /// </summary>
         public override void Die(int reason, int seatId = 0, List<MsgCommonItem> items = null) {
             switch (reason) {
-                case 3:
-                case 5:
+                case FishDieBlendsReason.BULLET:
+                case FishDieBlendsReason.KILL:
                     model.RunAction(GAction.Spawn(GAction.RotateBy(1f, 350f), GAction.ScaleTo(1f, 0f, 0f, 0f)));
                     DieAudioEffect(seatId);
                     break;
