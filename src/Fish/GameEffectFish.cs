@@ -173,13 +173,13 @@ namespace Fish
             List<MsgCommonItem> list = (List<MsgCommonItem>)arr[4];
             for (int i = 0, count = list.Count; i < count; i++)
             {
-                var tmp = list[i];
-                switch (tmp.itemId)
+                var item = list[i];
+                switch (item.itemId)
                 {
                     // The coin amount is stored for every seat so the counters can show it. The
                     // property event is registered only for the local player's seat.
                     case 1:  //金币                        
-                        gain = tmp.itemCount;
+                        gain = item.itemCount;
                         if (seatId != Game.seatId) break;
                         evtId = HandlerPlayerProperty.inst.RegisterPropertyEvent(30f, gain, 101);
                         break;
@@ -190,8 +190,8 @@ namespace Fish
                     case 3108:
                     case 3109:
                         //道具ID固定               
-                        laserCount = (int)tmp.itemCount;
-                        laserId = (int)tmp.itemId;
+                        laserCount = (int)item.itemCount;
+                        laserId = item.itemId;
                         if (seatId == Game.seatId)
                         {
                             laserEvtId = HandlerPlayerProperty.inst.RegisterPropertyEvent(50f, laserCount, laserId);
@@ -329,11 +329,11 @@ namespace Fish
         private void SpecialDie()
         {
             GameObject go = Asset.LoadPrefab(transform, "effect", "caishen_special_die");
-            int bPos = Position.GetRelativeSeat(seatId);
-            Vector2 endPosUI = Position.GetFirePositionUI(bPos);
+            int relativeSeat = Position.GetRelativeSeat(seatId);
+            Vector2 endPosUI = Position.GetFirePositionUI(relativeSeat);
             // Seats with a relative index above 2 put the panel 190 below the fire position. The
             // others put it 150 above.
-            if (bPos > 2)
+            if (relativeSeat > 2)
             {
                 endPosUI.y -= 190;
             }
@@ -384,9 +384,9 @@ namespace Fish
         {
             var go = Asset.LoadPrefab(transform, "effect", "turntable_goldgod");
             if (go == null) return;
-            int bPos = Position.GetRelativeSeat(seatId);
-            Vector2 endPosUI = Position.GetFirePositionUI(bPos);
-            if (bPos > 2)
+            int relativeSeat = Position.GetRelativeSeat(seatId);
+            Vector2 endPosUI = Position.GetFirePositionUI(relativeSeat);
+            if (relativeSeat > 2)
             {
                 endPosUI.y -= 190;
             }
@@ -445,11 +445,11 @@ namespace Fish
                 isRolling = false;
             }else{
                 timer += Time.deltaTime;
-                float persent = timer / rollingTimer;
+                float percent = timer / rollingTimer;
                 // The rolling value is truncated to a multiple of tailLenth so only the leading
                 // digits tick. For example, with tailLenth 10000 and a lerped value of 523456, the
                 // text shows 520000.
-                int tempGain = ((int)Mathf.Lerp(0, gain, persent)/ tailLenth) * tailLenth;
+                int tempGain = ((int)Mathf.Lerp(0, gain, percent)/ tailLenth) * tailLenth;
                 gainText.text = Utils.GetGainNumberString(tempGain);
             }
 
@@ -458,12 +458,12 @@ namespace Fish
         protected override void OnEventFishDie(params object[] arr)
         {
             int fishId = (int)arr[0];          
-            int status = (int)arr[2];
+            int reason = (int)arr[2];
             if (fishId != this.fishId)
                 return;          
-            // Status 3 keeps the celebration running. Any other death status for this boss removes
-            // it at once.
-            if (status !=3)
+            // A BULLET death keeps the celebration running. Any other death reason for this boss
+            // removes it at once.
+            if (reason != FishDieBlendsReason.BULLET)
             {
                 Destroy(this.gameObject);
             }
@@ -688,9 +688,8 @@ namespace Fish
                 roundRollingNumberGo.bossId = fishId;
             }
 
-            float tempTime = 3f;
             // Each round's gain rolls over 3 s.
-            roundRollingNumberGo.StartRolling(roundGain, tempTime);
+            roundRollingNumberGo.StartRolling(roundGain, 3f);
             var fishsDic = (Dictionary<int, List<MsgCommonItem>>)arrs[3];
             DealSmallFishDie(fishsDic);
             if (Game.isLzlAudioOpen)
@@ -832,8 +831,7 @@ namespace Fish
                 roundRollingNumberGo.bossId = fishId;
             }
 
-            float tempTime = 3f;
-            roundRollingNumberGo.StartRolling(roundGain, tempTime);
+            roundRollingNumberGo.StartRolling(roundGain, 3f);
             var fishsDic = (Dictionary<int, List<MsgCommonItem>>)arrs[3];
             DealSmallFishDie(fishsDic);
             if (Game.isLzlAudioOpen)
