@@ -11,13 +11,13 @@ namespace Fish
         protected override void _BossComingEffect()
         {
 
-            GameObject gameObject = Asset.LoadPrefab(transform, "effect", "phoenix_chuchang");
-            if (gameObject == null)
+            GameObject effectGo = Asset.LoadPrefab(transform, "effect", "phoenix_chuchang");
+            if (effectGo == null)
             {
                 return;
             }
             Audio.PlayEffect("boss_" + fishResId + "_enter");
-            Destroy(gameObject, 10);
+            Destroy(effectGo, 10);
         }
     }
 }

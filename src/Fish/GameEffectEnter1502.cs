@@ -11,13 +11,13 @@ namespace Fish
         protected override void _BossComingEffect()
         {
 
-            GameObject gameObject = Asset.LoadPrefab(transform, "effect", "effect_chuchang_mry01");
-            if (gameObject == null)
+            GameObject effectGo = Asset.LoadPrefab(transform, "effect", "effect_chuchang_mry01");
+            if (effectGo == null)
             {
                 return;
             }
             Audio.PlayEffect("boss_" + fishResId + "_enter");
-            Destroy(gameObject, 10);
+            Destroy(effectGo, 10);
         }
     }
 }

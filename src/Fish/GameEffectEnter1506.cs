@@ -13,7 +13,7 @@ namespace Fish
         /// </summary>
         float timer = 0f;
 
-        bool flag = false;
+        bool exploded = false;
 
         private void OnEnable()
         {
@@ -86,11 +86,11 @@ namespace Fish
         }
 
         /// <summary>
-        /// The flag makes the explosion play only once.
+        /// exploded makes the explosion play only once.
         /// </summary>
         void Update()
         {
-            if (flag)
+            if (exploded)
             {
                 return;
             }
@@ -99,7 +99,7 @@ namespace Fish
                 return;
             }
             ExplodeEffect();
-            flag = true;
+            exploded = true;
         }
     }
 }
