@@ -120,23 +120,23 @@ namespace Fish
 			if (fishView != null)
 			{
 				// The cast only gives a usable reference when fishView is a FishView1538.
-				FishView1538 fishView_1532 = fishView as FishView1538;
+				FishView1538 fishView1538 = fishView as FishView1538;
 				gameObject.RunAction(
 					GAction.Sequence(
 						GAction.DelayTime(0.1f),
 						GAction.CallFunc(()=>
 						{
-							fishView_1532.animatorBone.speed = 0f;
+							fishView1538.animatorBone.speed = 0f;
 						}),
 						GAction.DelayTime(1.2f),
 						GAction.CallFunc(()=>
 						{
-							fishView_1532.animatorBone.speed = 1.5f;
+							fishView1538.animatorBone.speed = 1.5f;
 							// After reparenting under this effect, both the model's scale and its
 							// local offset are multiplied by 100.
-							fishView_1532.transform.SetParent(transform);
-							fishView_1532.model.transform.localScale = Vector3.one*100;
-							fishView_1532.model.transform.localPosition*=100;
+							fishView1538.transform.SetParent(transform);
+							fishView1538.model.transform.localScale = Vector3.one*100;
+							fishView1538.model.transform.localPosition*=100;
 						})
 					)
 				);
@@ -434,10 +434,10 @@ namespace Fish
 			if (carrierBallPanel == null)
 				return;
 			int relativeIndex = Position.GetRelativeSeat(seatId);
-			Vector3 panelPos = (Vector3)Position.GetSeatPositionUI(relativeIndex);
+			Vector3 panelPos = Position.GetSeatPositionUI(relativeIndex);
 			panelPos.y += relativeIndex > 2? -180:180;
 			panelPos.z += -300;
-			panelPos = (Vector3)Position.GetBossScorePanelPositionUI();
+			panelPos = Position.GetBossScorePanelPositionUI();
 			Transform[] childTrans = carrierBallPanel.GetComponentsInChildren<Transform>();
 			foreach(Transform trans in childTrans){
 				trans.gameObject.layer = LayerMask.NameToLayer("UI");
@@ -455,8 +455,8 @@ namespace Fish
 		}
 
 		protected override void _ExplodeEffect(){
-			GameObject ef = Asset.LoadPrefab(transform, "effect", explodePrefab);
-			if(ef != null){
+			GameObject explodeGo = Asset.LoadPrefab(transform, "effect", explodePrefab);
+			if(explodeGo != null){
 				CameraEffect();
 			}
 			if(carrierGo != null){
