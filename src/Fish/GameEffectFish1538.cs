@@ -82,24 +82,24 @@ namespace Fish
         {
             if (this.fishView != null)
             {
-                FishView1538 fishView = this.fishView as FishView1538;
+                FishView1538 fishView1538 = this.fishView as FishView1538;
                 gameObject.RunAction(GAction.Sequence(
                     GAction.DelayTime(.1f),
                     GAction.CallFunc(() =>
                     {
                         // The fish's bone animation freezes for 1.2 s, then resumes at 1.5× speed
                         // once the view is reparented here.
-                        fishView.animatorBone.speed = 0;
+                        fishView1538.animatorBone.speed = 0;
                     }),
                     GAction.DelayTime(1.2f),
                     GAction.CallFunc(() =>
                     {
-                        fishView.animatorBone.speed = 1.5f;
-                        fishView.transform.SetParent(transform);
+                        fishView1538.animatorBone.speed = 1.5f;
+                        fishView1538.transform.SetParent(transform);
                         // The model is scaled and offset ×100 after reparenting to fit this
                         // object's coordinate space.
-                        fishView.model.transform.localScale = Vector3.one * 100;
-                        fishView.model.transform.localPosition = fishView.model.transform.localPosition * 100;
+                        fishView1538.model.transform.localScale = Vector3.one * 100;
+                        fishView1538.model.transform.localPosition = fishView1538.model.transform.localPosition * 100;
                     })
                     ));
             }
@@ -186,8 +186,8 @@ namespace Fish
                 GAction.CallFunc(() =>
                 {
                     Audio.PlayEffect("boss_1540_bonus_ui_cruel");
-                    GameObject temp = Asset.LoadPrefab(transform, "effect", "ui_my_vs_ey_violent");
-                    Object.Destroy(temp, 3f);
+                    GameObject vsEffect = Asset.LoadPrefab(transform, "effect", "ui_my_vs_ey_violent");
+                    Object.Destroy(vsEffect, 3f);
                 }),
                 GAction.DelayTime(1.3f),
                 GAction.CallFunc(() =>
@@ -353,8 +353,8 @@ namespace Fish
             float percent = scoreTimer / floatNumberTime;
             // Linear interpolation through float: with preGain 0, gain 5000, multiple 100 and half
             // the time gone, 2500 shows as 25.
-            long temp = (long)Mathf.Lerp(preGain, gain, percent);
-            gainText.text = (temp / catchWeaponMultiple).ToString();
+            long rollingGain = (long)Mathf.Lerp(preGain, gain, percent);
+            gainText.text = (rollingGain / catchWeaponMultiple).ToString();
         }
 
         private void Update()
@@ -372,7 +372,7 @@ namespace Fish
             }
             if (carrierBallPanel2 == null)
                 return;
-            Vector3 fishPos2 = Vector3.zero;
+            Vector3 panelPos = Vector3.zero;
             Transform[] transforms = carrierBallPanel2.GetComponentsInChildren<Transform>();
 
             foreach (Transform tran in transforms)
@@ -381,7 +381,7 @@ namespace Fish
                 tran.gameObject.layer = LayerMask.NameToLayer("UI");
             }
 
-            carrierBallPanel2.transform.localPosition = fishPos2;
+            carrierBallPanel2.transform.localPosition = panelPos;
             carrierBallPanel2.SetActive(false);
 
             // The panel starts fully transparent and hidden until StartRolling fades it in.
@@ -403,12 +403,12 @@ namespace Fish
                 return;
 
             int relativeseat = Position.GetRelativeSeat(seatId);
-            Vector3 fishPos2 = Position.GetSeatPositionUI(relativeseat);
-            fishPos2.y += relativeseat > 2 ? -180 : 180;
-            fishPos2.z += -300f;
+            Vector3 panelPos = Position.GetSeatPositionUI(relativeseat);
+            panelPos.y += relativeseat > 2 ? -180 : 180;
+            panelPos.z += -300f;
             // The seat-relative position computed above is overwritten; the panel always uses the
             // boss score panel position.
-            fishPos2 = Position.GetBossScorePanelPositionUI();
+            panelPos = Position.GetBossScorePanelPositionUI();
 
             Transform[] transforms = carrierBallPanel.GetComponentsInChildren<Transform>();
 
@@ -417,7 +417,7 @@ namespace Fish
                 tran.gameObject.layer = LayerMask.NameToLayer("UI");
             }
 
-            carrierBallPanel.transform.localPosition = fishPos2;
+            carrierBallPanel.transform.localPosition = panelPos;
             carrierBallPanel.SetActive(false);
 
             carrierBallPanel.RunAction(GAction.Sequence(
