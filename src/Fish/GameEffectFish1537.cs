@@ -45,7 +45,7 @@ namespace Fish
         protected override void _CarrierEffect(Vector2 _fishPos)
         {
             Vector3 fishPos = new Vector3(_fishPos.x, _fishPos.y, 0);
-            Vector3 fishPos2 = new Vector3(0, 0, -400f);
+            Vector3 endPos = new Vector3(0, 0, -400f);
 
 
             carrierGo = Asset.LoadPrefab(transform, "effect", effectPrefab);
@@ -88,7 +88,7 @@ namespace Fish
                     EventCenter.Trigger("special_game_music_end", bgMusic, "");
                     EventCenter.Trigger("special_game_music_begin", fightMusic);
                 }),
-                GAction.MoveTo(1f, fishPos2).Ease(EaseType.CubicOut))
+                GAction.MoveTo(1f, endPos).Ease(EaseType.CubicOut))
                 );
             Audio.PlayEffect("boss_" + fishView.fishResId + "_carrier");
         }
@@ -198,8 +198,8 @@ namespace Fish
             float height = Screen.height * 0.5f;
             float posX = Random.Range(-width, width);
             float posY = Random.Range(-height, height);
-            Vector2 pors = new Vector2(posX, posY);
-            GameEffectFakeCoin.Inst().PlayRandomPosRingSingle(seatId, pors, 0f, false, true);
+            Vector2 pos = new Vector2(posX, posY);
+            GameEffectFakeCoin.Inst().PlayRandomPosRingSingle(seatId, pos, 0f, false, true);
             Invoke("FakeCoin", 0.2f);
         }
 
@@ -207,11 +207,11 @@ namespace Fish
         {
             // Root3D must exist in the scene; a null result from GameObject.Find makes RunAction
             // fail.
-            GameObject camer = GameObject.Find("Root3D");
+            GameObject root3D = GameObject.Find("Root3D");
 
             // The camera root eases to 0.9 over 2.5 s, snaps to 2× in 0.1 s, then settles back to
             // 1 over 1.5 s; the 2.3 s shake starts just before the snap.
-            camer.RunAction(GAction.Sequence(
+            root3D.RunAction(GAction.Sequence(
 
                 GAction.ScaleTo(2.5f, .9f, .9f),
                 GAction.ScaleTo(0.1f, 2, 2).Ease(EaseType.CubicOut),

@@ -108,8 +108,8 @@ namespace Fish
             float height = Screen.height * 0.5f;
             float posX = Random.Range(-width, width);
             float posY = Random.Range(-height, height);
-            Vector2 pors = new Vector2(posX, posY);
-            GameEffectFakeCoin.Inst().PlayRandomPosRingSingle(seatId, pors, 0f, false, true);
+            Vector2 pos = new Vector2(posX, posY);
+            GameEffectFakeCoin.Inst().PlayRandomPosRingSingle(seatId, pos, 0f, false, true);
             Invoke("FakeCoin", 0.2f);
         }
 
@@ -126,10 +126,10 @@ namespace Fish
 
         protected void CameraScaleEffect()
         {
-            GameObject camer = GameObject.Find("Root3D");
+            GameObject root3D = GameObject.Find("Root3D");
             // Shake and camera punch to 1.5× are timed to explodeTime, matching the explosion of
             // the round.
-            camer.RunAction(
+            root3D.RunAction(
                     GAction.Sequence(
                      GAction.DelayTime(explodeTime),
                      GAction.CallFunc(() => { GameEffect.inst.ScreenShakeCustomize(2, 0.3f); }),
@@ -139,8 +139,8 @@ namespace Fish
         }
         protected void CameraScaleEffect2()
         {
-            GameObject camer = GameObject.Find("Root3D");
-            camer.RunAction(GAction.Sequence(
+            GameObject root3D = GameObject.Find("Root3D");
+            root3D.RunAction(GAction.Sequence(
                 GAction.DelayTime(2f),
                 GAction.CallFunc(() => { GameEffect.inst.ScreenShakeCustomize(3, 0.15f); })
                 ));

@@ -216,7 +216,7 @@ namespace Fish
 
 		protected void CameraScaleEffect2(){
 			// This assumes a "Root3D" object exists in the scene.
-			GameObject.Find("Root3D").gameObject.RunAction(
+			GameObject.Find("Root3D").RunAction(
 				GAction.Sequence(
 					GAction.DelayTime(4.2f),
 					GAction.CallFunc(()=>{
