@@ -58,14 +58,14 @@ namespace Fish {
         /// ignored.
         /// </summary>
         void OnEvtFishUpgrade(params object[] arr) {
-            int cur = (int)arr[0];
+            int newLevel = (int)arr[0];
             int value = (int)arr[1];
-            int maxExp = (int)arr[2];
+            int maxValue = (int)arr[2];
             this.value = value;
-            this.maxValue = maxExp;
+            this.maxValue = maxValue;
             SetPanelText(value);
-            if(cur > this.level) {
-                this.level = cur;
+            if(newLevel > this.level) {
+                this.level = newLevel;
                 ShowStandAction(this.level);
                 panelRenderer.sprite = sprites[this.level-1];
                 PlaySmokeEffect();
@@ -120,11 +120,11 @@ namespace Fish {
         /// <summary>
         /// Expects at least 4 body effects. Exactly one is left active.
         /// </summary>
-        void SetBodyEffect(int _level) {
+        void SetBodyEffect(int level) {
             for (int i = 0; i < 4; i++) {
                 bodyEffects[i].SetActive(false);
             }
-            bodyEffects[_level - 1].SetActive(true);
+            bodyEffects[level - 1].SetActive(true);
         }
 
         void PlaySpecialAni() {
