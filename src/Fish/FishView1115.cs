@@ -15,9 +15,9 @@ namespace Fish {
             // time. For example, an elapsed 5 s on a 20 s path starts the clip at 0.25. An empty
             // times list would throw.
             var elapse = (float)Utils.GetServerTimeElapse(frozenTime);
-            var p = Path.Get(pathId);
-            var t = p.times[p.times.Count - 1];
-            float interpolation = (float)((elapse - enterTime)/ t);
+            var path = Path.Get(pathId);
+            var pathTime = path.times[path.times.Count - 1];
+            float interpolation = (float)((elapse - enterTime)/ pathTime);
             PlayAni(pathId, interpolation);
         }
 

@@ -15,9 +15,9 @@ namespace Fish {
             // Start point equals the time spent on the path divided by the full path time. For
             // example, 10 s on a 40 s path gives 0.25.
             var elapse = (float)Utils.GetServerTimeElapse(frozenTime);
-            var p = Path.Get(pathId);
-            var t = p.times[p.times.Count - 1];
-            float interpolation = (float)((elapse - enterTime) / t);
+            var path = Path.Get(pathId);
+            var pathTime = path.times[path.times.Count - 1];
+            float interpolation = (float)((elapse - enterTime) / pathTime);
             PlayAni(pathId, interpolation);
         }
 

@@ -9,9 +9,9 @@ namespace Fish {
         public override void Init(int fishResId, int fishId, double enterTime, double frozenTime, int pathId) {
             base.Init(fishResId, fishId, enterTime, frozenTime, pathId);
             var elapse = (float)Utils.GetServerTimeElapse(frozenTime);
-            var p = Path.Get(pathId);
-            var t = p.times[p.times.Count - 1];
-            float interpolation = (float)((elapse - enterTime) / t);
+            var path = Path.Get(pathId);
+            var pathTime = path.times[path.times.Count - 1];
+            float interpolation = (float)((elapse - enterTime) / pathTime);
             animatorBone.Play("Walk",0,interpolation);
         }
     }

@@ -20,8 +20,8 @@ namespace Fish {
             base.Init(fishResId, fishId, enterTime, frozenTime, pathId);
             var elapse = (float)Utils.GetServerTimeElapse(frozenTime);
 
-            var p = Path.Get(pathId);
-            waveTime = p.times[p.times.Count - 1];
+            var path = Path.Get(pathId);
+            waveTime = path.times[path.times.Count - 1];
             // exitTime is the path time left minus the exit clip length. For example, a 30 s path
             // entered 10 s ago gives 20 - 5.67 = 14.33 s. A negative value plays the exit at once.
             exitTime = (float)(waveTime - (elapse - enterTime) - exitAnimationTime);
