@@ -41,23 +41,23 @@ namespace Fish {
             if (renderers == null) {
                 return;
             }
-            foreach (var smr in renderers) {
-                if (smr == null) {
+            foreach (var renderer in renderers) {
+                if (renderer == null) {
                     continue;
                 }
                 // Sprite renderers on an object named "Bone" get a red tint: 0.2 s to (1, 0.45,
                 // 0.45), then 0.2 s back to white. Other sprite renderers get no feedback at all.
                 // Every non-sprite renderer flashes.
-                if (smr.GetType() == typeof(SpriteRenderer))
+                if (renderer.GetType() == typeof(SpriteRenderer))
                 {
-                    if (smr.gameObject.name == "Bone")
+                    if (renderer.gameObject.name == "Bone")
                     {
-                        smr.gameObject.RunAction(GAction.Sequence(GAction.TintTo(0.2f, 1f, 0.45f, 0.45f), GAction.TintTo(0.2f, 1f, 1f, 1f)));
+                        renderer.gameObject.RunAction(GAction.Sequence(GAction.TintTo(0.2f, 1f, 0.45f, 0.45f), GAction.TintTo(0.2f, 1f, 1f, 1f)));
 
                     }
                         continue;
                 }
-                smr.gameObject.RunAction(GAction.Flash());
+                renderer.gameObject.RunAction(GAction.Flash());
             }
         }
 
@@ -202,9 +202,9 @@ namespace Fish {
         /// </summary>
         IEnumerator AlphaDisappare(float disappareDuringTime) {
             Dictionary<Material, float> materials = new Dictionary<Material, float>();
-            foreach (var smr in renderers) {
-                if (smr != null) {
-                    var mats = smr.sharedMaterials;
+            foreach (var renderer in renderers) {
+                if (renderer != null) {
+                    var mats = renderer.sharedMaterials;
                     for (int i = 0; i < mats.Length; i++) {
                         float alphaVal = 1;
                         if (!mats[i].HasProperty("_Alpha")){
