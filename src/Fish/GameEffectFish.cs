@@ -116,17 +116,17 @@ namespace Fish
 
         private void PlayBigwinEffect()
         {
-            GameEffectLaserDrop go = Asset.LoadPrefab<GameEffectLaserDrop>(transform, "effect", "bigwin_laser");
-            go.seatId = seatId;
-            go.gain = gain;
-            go.itemId = laserId;
-            go.itemCount = laserCount;
-            go.goldEvtId = evtId;
+            GameEffectLaserDrop laserDrop = Asset.LoadPrefab<GameEffectLaserDrop>(transform, "effect", "bigwin_laser");
+            laserDrop.seatId = seatId;
+            laserDrop.gain = gain;
+            laserDrop.itemId = laserId;
+            laserDrop.itemCount = laserCount;
+            laserDrop.goldEvtId = evtId;
             // laserEvtId stays 0 when no laser item arrived or when the seat is not local.
-            go.laserEvtId = laserEvtId;
+            laserDrop.laserEvtId = laserEvtId;
             Audio.PlayEffect("boss_1510_reward_wheel", false, null);
             BGMusicEnd();
-            GameEffectSettleBox.Create(go.gameObject, boxId, evtId);
+            GameEffectSettleBox.Create(laserDrop.gameObject, boxId, evtId);
         }
 
         //激光掉落特效
