@@ -74,7 +74,7 @@ namespace Fish
         }
         private void PlaySmallEffect()
         {
-            GameObject effectHuoEFFGo = Asset.LoadPrefab(transform, "effect", "1510_lw_fire00");
+            Asset.LoadPrefab(transform, "effect", "1510_lw_fire00");
             animator.CrossFade("shout", 0.2f);
             CalcCoinEffect(1.7f);
             // Deactivating and then reactivating the bone effect restarts it, so each burst
@@ -559,7 +559,7 @@ namespace Fish
               GAction.DelayTime(3f),
               GAction.CallFunc(delegate ()
               {
-                  GameObject fLlizhilingEFFGo = Asset.LoadPrefab(transform, "effect", "effect_prefab_niu_02");
+                  Asset.LoadPrefab(transform, "effect", "effect_prefab_niu_02");
                   Audio.PlayEffect("boss_1525_bonus");
               }),
 
@@ -747,7 +747,7 @@ namespace Fish
               GAction.DelayTime(3f),
               GAction.CallFunc(delegate ()
               {
-                  GameObject fLlizhilingEFFGo = Asset.LoadPrefab(transform, "effect", "ali_jineng");
+                  Asset.LoadPrefab(transform, "effect", "ali_jineng");
                   Audio.PlayEffect("boss_1526_bonus");
               }),
 
@@ -774,7 +774,7 @@ namespace Fish
                GAction.DelayTime(12.25f),
                GAction.CallFunc(delegate ()
                {
-                   GameObject fLlizhilingEFFGo = Asset.LoadPrefab(transform, "effect", "ali_quntibaozha");
+                   Asset.LoadPrefab(transform, "effect", "ali_quntibaozha");
                })
           ));
             // The +3 s matches the 3 s delay before the skill effect. Coins fall at 7 s, 7.5 s,

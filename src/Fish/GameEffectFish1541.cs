@@ -143,8 +143,7 @@ namespace Fish
 					GAction.CallFunc(() =>
 					{
 						GameObject.Destroy(effect);
-						GameObject effect2;
-						effect2 = Asset.LoadPrefab(transform, "effect", "binglong_jilifankui2_2");
+						Asset.LoadPrefab(transform, "effect", "binglong_jilifankui2_2");
 					}),
 					GAction.DelayTime(1f),
 					GAction.CallFunc(() =>
