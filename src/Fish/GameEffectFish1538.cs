@@ -129,13 +129,13 @@ namespace Fish
         {
             roundCounter++;
 
-            float tempTime = UnityEngine.Random.Range(2f, 3f);
+            float waitTime = UnityEngine.Random.Range(2f, 3f);
 
             effectAnimator_jianmo.Play("against_1");
             effectAnimator_denglongyu.Play("against_1");
 
             gameObject.RunAction(GAction.Sequence(
-                GAction.DelayTime(tempTime),
+                GAction.DelayTime(waitTime),
                 GAction.CallFunc(() =>
                 {
                     effectAnimator_jianmo.Play("against_1");
@@ -154,7 +154,7 @@ namespace Fish
             // Shake and explode report happen 1.3 s after the random 2–3 s wait, 0.7 s after the
             // attack clip starts.
             gameObject.RunAction(GAction.Sequence(
-                GAction.DelayTime(tempTime + 1.3f),
+                GAction.DelayTime(waitTime + 1.3f),
                 GAction.CallFunc(() =>
                 {
                     GameEffect.inst.ScreenShakeCustomize(2f, 0.1f);
@@ -173,9 +173,9 @@ namespace Fish
             effectAnimator_denglongyu.Play("against_1");
             Audio.PlayEffect("boss_1540_bonus_start");
 
-            float tempTime = UnityEngine.Random.Range(2f, 3f);
+            float waitTime = UnityEngine.Random.Range(2f, 3f);
             gameObject.RunAction(GAction.Sequence(
-                GAction.DelayTime(tempTime),
+                GAction.DelayTime(waitTime),
                 GAction.CallFunc(() =>
                 {
                     effectAnimator_jianmo.Play("against_1");
@@ -213,7 +213,7 @@ namespace Fish
             // The report lands 4.1 s after the wait, during the skill clip. floatNumberTime
             // becomes 7 s so the later score roll spans the long skill effect.
             gameObject.RunAction(GAction.Sequence(
-                GAction.DelayTime(tempTime + 4.1f),
+                GAction.DelayTime(waitTime + 4.1f),
                 GAction.CallFunc(() =>
                 {
                     _CaleExplodeFish();
@@ -229,11 +229,11 @@ namespace Fish
             effectAnimator_jianmo.Play("shake_1");
             effectAnimator_denglongyu.Play("shake_1");
 
-            float tempTime = UnityEngine.Random.Range(2f, 3f);
+            float waitTime = UnityEngine.Random.Range(2f, 3f);
             // Running on modelPrefab ties the end sequence to that object, which removes itself
             // last.
             modelPrefab.RunAction(GAction.Sequence(
-                GAction.DelayTime(tempTime),
+                GAction.DelayTime(waitTime),
                 GAction.CallFunc(() =>
                 {
                     effectAnimator_jianmo.Play("shake_3");
