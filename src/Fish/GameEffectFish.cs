@@ -449,8 +449,8 @@ namespace Fish
                 // The rolling value is truncated to a multiple of tailLenth so only the leading
                 // digits tick. For example, with tailLenth 10000 and a lerped value of 523456, the
                 // text shows 520000.
-                int tempGain = ((int)Mathf.Lerp(0, gain, percent)/ tailLenth) * tailLenth;
-                gainText.text = Utils.GetGainNumberString(tempGain);
+                int rollingGain = ((int)Mathf.Lerp(0, gain, percent)/ tailLenth) * tailLenth;
+                gainText.text = Utils.GetGainNumberString(rollingGain);
             }
 
         }
