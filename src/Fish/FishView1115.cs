@@ -15,9 +15,9 @@ namespace Fish {
             // time. For example, an elapsed 5 s on a 20 s path starts the clip at 0.25. An empty
             // times list would throw.
             var elapse = (float)Utils.GetServerTimeElapse(frozenTime);
-            var p = Path.Get(pathId);
-            var t = p.times[p.times.Count - 1];
-            float interpolation = (float)((elapse - enterTime)/ t);
+            var path = Path.Get(pathId);
+            var pathTime = path.times[path.times.Count - 1];
+            float interpolation = (float)((elapse - enterTime)/ pathTime);
             PlayAni(pathId, interpolation);
         }
 
@@ -62,13 +62,13 @@ namespace Fish {
         }
 
         /// <summary>
-        /// Reasons 3 and 5 spin the model 350 degrees while it shrinks to zero over 1 s, and they
+        /// BULLET and KILL spin the model 350 degrees while it shrinks to zero over 1 s, and they
         /// play the catch sound.
         /// </summary>
         public override void Die(int reason, int seatId = 0, List<MsgCommonItem> items = null) {
             switch (reason) {
-                case 3:
-                case 5:
+                case FishDieBlendsReason.BULLET:
+                case FishDieBlendsReason.KILL:
                     model.RunAction(GAction.Spawn(GAction.RotateBy(1f, 350f), GAction.ScaleTo(1f, 0f, 0f, 0f)));
                     DieAudioEffect(seatId);
                     break;

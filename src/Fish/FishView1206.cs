@@ -15,9 +15,9 @@ namespace Fish {
             // Start point equals the time spent on the path divided by the full path time. For
             // example, 10 s on a 40 s path gives 0.25.
             var elapse = (float)Utils.GetServerTimeElapse(frozenTime);
-            var p = Path.Get(pathId);
-            var t = p.times[p.times.Count - 1];
-            float interpolation = (float)((elapse - enterTime) / t);
+            var path = Path.Get(pathId);
+            var pathTime = path.times[path.times.Count - 1];
+            float interpolation = (float)((elapse - enterTime) / pathTime);
             PlayAni(pathId, interpolation);
         }
 
@@ -72,13 +72,13 @@ namespace Fish {
         }
 
         /// <summary>
-        /// Reasons 3 and 5 play the spin-and-shrink death with the catch sound. OUTSIDE fades the
+        /// BULLET and KILL play the spin-and-shrink death with the catch sound. OUTSIDE fades the
         /// target out over 2 s.
         /// </summary>
         public override void Die(int reason, int seatId = 0, List<MsgCommonItem> items = null) {
             switch (reason) {
-                case 3:
-                case 5:
+                case FishDieBlendsReason.BULLET:
+                case FishDieBlendsReason.KILL:
                     model.RunAction(GAction.Spawn(GAction.RotateBy(1f, 350f), GAction.ScaleTo(1f, 0f, 0f, 0f)));
                     DieAudioEffect(seatId);
                     break;

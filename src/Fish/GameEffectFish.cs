@@ -74,7 +74,7 @@ namespace Fish
         }
         private void PlaySmallEffect()
         {
-            GameObject effectHuoEFFGo = Asset.LoadPrefab(transform, "effect", "1510_lw_fire00");
+            Asset.LoadPrefab(transform, "effect", "1510_lw_fire00");
             animator.CrossFade("shout", 0.2f);
             CalcCoinEffect(1.7f);
             // Deactivating and then reactivating the bone effect restarts it, so each burst
@@ -116,17 +116,17 @@ namespace Fish
 
         private void PlayBigwinEffect()
         {
-            GameEffectLaserDrop go = Asset.LoadPrefab<GameEffectLaserDrop>(transform, "effect", "bigwin_laser");
-            go.seatId = seatId;
-            go.gain = gain;
-            go.itemId = laserId;
-            go.itemCount = laserCount;
-            go.goldEvtId = evtId;
+            GameEffectLaserDrop laserDrop = Asset.LoadPrefab<GameEffectLaserDrop>(transform, "effect", "bigwin_laser");
+            laserDrop.seatId = seatId;
+            laserDrop.gain = gain;
+            laserDrop.itemId = laserId;
+            laserDrop.itemCount = laserCount;
+            laserDrop.goldEvtId = evtId;
             // laserEvtId stays 0 when no laser item arrived or when the seat is not local.
-            go.laserEvtId = laserEvtId;
+            laserDrop.laserEvtId = laserEvtId;
             Audio.PlayEffect("boss_1510_reward_wheel", false, null);
             BGMusicEnd();
-            GameEffectSettleBox.Create(go.gameObject, boxId, evtId);
+            GameEffectSettleBox.Create(laserDrop.gameObject, boxId, evtId);
         }
 
         //激光掉落特效
@@ -173,13 +173,13 @@ namespace Fish
             List<MsgCommonItem> list = (List<MsgCommonItem>)arr[4];
             for (int i = 0, count = list.Count; i < count; i++)
             {
-                var tmp = list[i];
-                switch (tmp.itemId)
+                var item = list[i];
+                switch (item.itemId)
                 {
                     // The coin amount is stored for every seat so the counters can show it. The
                     // property event is registered only for the local player's seat.
                     case 1:  //金币                        
-                        gain = tmp.itemCount;
+                        gain = item.itemCount;
                         if (seatId != Game.seatId) break;
                         evtId = HandlerPlayerProperty.inst.RegisterPropertyEvent(30f, gain, 101);
                         break;
@@ -190,8 +190,8 @@ namespace Fish
                     case 3108:
                     case 3109:
                         //道具ID固定               
-                        laserCount = (int)tmp.itemCount;
-                        laserId = (int)tmp.itemId;
+                        laserCount = (int)item.itemCount;
+                        laserId = item.itemId;
                         if (seatId == Game.seatId)
                         {
                             laserEvtId = HandlerPlayerProperty.inst.RegisterPropertyEvent(50f, laserCount, laserId);
@@ -329,11 +329,11 @@ namespace Fish
         private void SpecialDie()
         {
             GameObject go = Asset.LoadPrefab(transform, "effect", "caishen_special_die");
-            int bPos = Position.GetRelativeSeat(seatId);
-            Vector2 endPosUI = Position.GetFirePositionUI(bPos);
+            int relativeSeat = Position.GetRelativeSeat(seatId);
+            Vector2 endPosUI = Position.GetFirePositionUI(relativeSeat);
             // Seats with a relative index above 2 put the panel 190 below the fire position. The
             // others put it 150 above.
-            if (bPos > 2)
+            if (relativeSeat > 2)
             {
                 endPosUI.y -= 190;
             }
@@ -384,9 +384,9 @@ namespace Fish
         {
             var go = Asset.LoadPrefab(transform, "effect", "turntable_goldgod");
             if (go == null) return;
-            int bPos = Position.GetRelativeSeat(seatId);
-            Vector2 endPosUI = Position.GetFirePositionUI(bPos);
-            if (bPos > 2)
+            int relativeSeat = Position.GetRelativeSeat(seatId);
+            Vector2 endPosUI = Position.GetFirePositionUI(relativeSeat);
+            if (relativeSeat > 2)
             {
                 endPosUI.y -= 190;
             }
@@ -445,12 +445,12 @@ namespace Fish
                 isRolling = false;
             }else{
                 timer += Time.deltaTime;
-                float persent = timer / rollingTimer;
+                float percent = timer / rollingTimer;
                 // The rolling value is truncated to a multiple of tailLenth so only the leading
                 // digits tick. For example, with tailLenth 10000 and a lerped value of 523456, the
                 // text shows 520000.
-                int tempGain = ((int)Mathf.Lerp(0, gain, persent)/ tailLenth) * tailLenth;
-                gainText.text = Utils.GetGainNumberString(tempGain);
+                int rollingGain = ((int)Mathf.Lerp(0, gain, percent)/ tailLenth) * tailLenth;
+                gainText.text = Utils.GetGainNumberString(rollingGain);
             }
 
         }
@@ -458,12 +458,12 @@ namespace Fish
         protected override void OnEventFishDie(params object[] arr)
         {
             int fishId = (int)arr[0];          
-            int status = (int)arr[2];
+            int reason = (int)arr[2];
             if (fishId != this.fishId)
                 return;          
-            // Status 3 keeps the celebration running. Any other death status for this boss removes
-            // it at once.
-            if (status !=3)
+            // A BULLET death keeps the celebration running. Any other death reason for this boss
+            // removes it at once.
+            if (reason != FishDieBlendsReason.BULLET)
             {
                 Destroy(this.gameObject);
             }
@@ -559,7 +559,7 @@ namespace Fish
               GAction.DelayTime(3f),
               GAction.CallFunc(delegate ()
               {
-                  GameObject fLlizhilingEFFGo = Asset.LoadPrefab(transform, "effect", "effect_prefab_niu_02");
+                  Asset.LoadPrefab(transform, "effect", "effect_prefab_niu_02");
                   Audio.PlayEffect("boss_1525_bonus");
               }),
 
@@ -688,9 +688,8 @@ namespace Fish
                 roundRollingNumberGo.bossId = fishId;
             }
 
-            float tempTime = 3f;
             // Each round's gain rolls over 3 s.
-            roundRollingNumberGo.StartRolling(roundGain, tempTime);
+            roundRollingNumberGo.StartRolling(roundGain, 3f);
             var fishsDic = (Dictionary<int, List<MsgCommonItem>>)arrs[3];
             DealSmallFishDie(fishsDic);
             if (Game.isLzlAudioOpen)
@@ -748,7 +747,7 @@ namespace Fish
               GAction.DelayTime(3f),
               GAction.CallFunc(delegate ()
               {
-                  GameObject fLlizhilingEFFGo = Asset.LoadPrefab(transform, "effect", "ali_jineng");
+                  Asset.LoadPrefab(transform, "effect", "ali_jineng");
                   Audio.PlayEffect("boss_1526_bonus");
               }),
 
@@ -775,7 +774,7 @@ namespace Fish
                GAction.DelayTime(12.25f),
                GAction.CallFunc(delegate ()
                {
-                   GameObject fLlizhilingEFFGo = Asset.LoadPrefab(transform, "effect", "ali_quntibaozha");
+                   Asset.LoadPrefab(transform, "effect", "ali_quntibaozha");
                })
           ));
             // The +3 s matches the 3 s delay before the skill effect. Coins fall at 7 s, 7.5 s,
@@ -832,8 +831,7 @@ namespace Fish
                 roundRollingNumberGo.bossId = fishId;
             }
 
-            float tempTime = 3f;
-            roundRollingNumberGo.StartRolling(roundGain, tempTime);
+            roundRollingNumberGo.StartRolling(roundGain, 3f);
             var fishsDic = (Dictionary<int, List<MsgCommonItem>>)arrs[3];
             DealSmallFishDie(fishsDic);
             if (Game.isLzlAudioOpen)

@@ -82,24 +82,24 @@ namespace Fish
         {
             if (this.fishView != null)
             {
-                FishView1538 fishView = this.fishView as FishView1538;
+                FishView1538 fishView1538 = this.fishView as FishView1538;
                 gameObject.RunAction(GAction.Sequence(
                     GAction.DelayTime(.1f),
                     GAction.CallFunc(() =>
                     {
                         // The fish's bone animation freezes for 1.2 s, then resumes at 1.5× speed
                         // once the view is reparented here.
-                        fishView.animatorBone.speed = 0;
+                        fishView1538.animatorBone.speed = 0;
                     }),
                     GAction.DelayTime(1.2f),
                     GAction.CallFunc(() =>
                     {
-                        fishView.animatorBone.speed = 1.5f;
-                        fishView.transform.SetParent(transform);
+                        fishView1538.animatorBone.speed = 1.5f;
+                        fishView1538.transform.SetParent(transform);
                         // The model is scaled and offset ×100 after reparenting to fit this
                         // object's coordinate space.
-                        fishView.model.transform.localScale = Vector3.one * 100;
-                        fishView.model.transform.localPosition = fishView.model.transform.localPosition * 100;
+                        fishView1538.model.transform.localScale = Vector3.one * 100;
+                        fishView1538.model.transform.localPosition = fishView1538.model.transform.localPosition * 100;
                     })
                     ));
             }
@@ -129,13 +129,13 @@ namespace Fish
         {
             roundCounter++;
 
-            float tempTime = UnityEngine.Random.Range(2f, 3f);
+            float waitTime = UnityEngine.Random.Range(2f, 3f);
 
             effectAnimator_jianmo.Play("against_1");
             effectAnimator_denglongyu.Play("against_1");
 
             gameObject.RunAction(GAction.Sequence(
-                GAction.DelayTime(tempTime),
+                GAction.DelayTime(waitTime),
                 GAction.CallFunc(() =>
                 {
                     effectAnimator_jianmo.Play("against_1");
@@ -154,7 +154,7 @@ namespace Fish
             // Shake and explode report happen 1.3 s after the random 2–3 s wait, 0.7 s after the
             // attack clip starts.
             gameObject.RunAction(GAction.Sequence(
-                GAction.DelayTime(tempTime + 1.3f),
+                GAction.DelayTime(waitTime + 1.3f),
                 GAction.CallFunc(() =>
                 {
                     GameEffect.inst.ScreenShakeCustomize(2f, 0.1f);
@@ -173,9 +173,9 @@ namespace Fish
             effectAnimator_denglongyu.Play("against_1");
             Audio.PlayEffect("boss_1540_bonus_start");
 
-            float tempTime = UnityEngine.Random.Range(2f, 3f);
+            float waitTime = UnityEngine.Random.Range(2f, 3f);
             gameObject.RunAction(GAction.Sequence(
-                GAction.DelayTime(tempTime),
+                GAction.DelayTime(waitTime),
                 GAction.CallFunc(() =>
                 {
                     effectAnimator_jianmo.Play("against_1");
@@ -186,8 +186,8 @@ namespace Fish
                 GAction.CallFunc(() =>
                 {
                     Audio.PlayEffect("boss_1540_bonus_ui_cruel");
-                    GameObject temp = Asset.LoadPrefab(transform, "effect", "ui_my_vs_ey_violent");
-                    Object.Destroy(temp, 3f);
+                    GameObject vsEffect = Asset.LoadPrefab(transform, "effect", "ui_my_vs_ey_violent");
+                    Object.Destroy(vsEffect, 3f);
                 }),
                 GAction.DelayTime(1.3f),
                 GAction.CallFunc(() =>
@@ -213,7 +213,7 @@ namespace Fish
             // The report lands 4.1 s after the wait, during the skill clip. floatNumberTime
             // becomes 7 s so the later score roll spans the long skill effect.
             gameObject.RunAction(GAction.Sequence(
-                GAction.DelayTime(tempTime + 4.1f),
+                GAction.DelayTime(waitTime + 4.1f),
                 GAction.CallFunc(() =>
                 {
                     _CaleExplodeFish();
@@ -229,11 +229,11 @@ namespace Fish
             effectAnimator_jianmo.Play("shake_1");
             effectAnimator_denglongyu.Play("shake_1");
 
-            float tempTime = UnityEngine.Random.Range(2f, 3f);
+            float waitTime = UnityEngine.Random.Range(2f, 3f);
             // Running on modelPrefab ties the end sequence to that object, which removes itself
             // last.
             modelPrefab.RunAction(GAction.Sequence(
-                GAction.DelayTime(tempTime),
+                GAction.DelayTime(waitTime),
                 GAction.CallFunc(() =>
                 {
                     effectAnimator_jianmo.Play("shake_3");
@@ -353,8 +353,8 @@ namespace Fish
             float percent = scoreTimer / floatNumberTime;
             // Linear interpolation through float: with preGain 0, gain 5000, multiple 100 and half
             // the time gone, 2500 shows as 25.
-            long temp = (long)Mathf.Lerp(preGain, gain, percent);
-            gainText.text = (temp / catchWeaponMultiple).ToString();
+            long rollingGain = (long)Mathf.Lerp(preGain, gain, percent);
+            gainText.text = (rollingGain / catchWeaponMultiple).ToString();
         }
 
         private void Update()
@@ -372,7 +372,7 @@ namespace Fish
             }
             if (carrierBallPanel2 == null)
                 return;
-            Vector3 fishPos2 = Vector3.zero;
+            Vector3 panelPos = Vector3.zero;
             Transform[] transforms = carrierBallPanel2.GetComponentsInChildren<Transform>();
 
             foreach (Transform tran in transforms)
@@ -381,7 +381,7 @@ namespace Fish
                 tran.gameObject.layer = LayerMask.NameToLayer("UI");
             }
 
-            carrierBallPanel2.transform.localPosition = fishPos2;
+            carrierBallPanel2.transform.localPosition = panelPos;
             carrierBallPanel2.SetActive(false);
 
             // The panel starts fully transparent and hidden until StartRolling fades it in.
@@ -403,12 +403,12 @@ namespace Fish
                 return;
 
             int relativeseat = Position.GetRelativeSeat(seatId);
-            Vector3 fishPos2 = Position.GetSeatPositionUI(relativeseat);
-            fishPos2.y += relativeseat > 2 ? -180 : 180;
-            fishPos2.z += -300f;
+            Vector3 panelPos = Position.GetSeatPositionUI(relativeseat);
+            panelPos.y += relativeseat > 2 ? -180 : 180;
+            panelPos.z += -300f;
             // The seat-relative position computed above is overwritten; the panel always uses the
             // boss score panel position.
-            fishPos2 = Position.GetBossScorePanelPositionUI();
+            panelPos = Position.GetBossScorePanelPositionUI();
 
             Transform[] transforms = carrierBallPanel.GetComponentsInChildren<Transform>();
 
@@ -417,7 +417,7 @@ namespace Fish
                 tran.gameObject.layer = LayerMask.NameToLayer("UI");
             }
 
-            carrierBallPanel.transform.localPosition = fishPos2;
+            carrierBallPanel.transform.localPosition = panelPos;
             carrierBallPanel.SetActive(false);
 
             carrierBallPanel.RunAction(GAction.Sequence(

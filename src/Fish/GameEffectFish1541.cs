@@ -143,8 +143,7 @@ namespace Fish
 					GAction.CallFunc(() =>
 					{
 						GameObject.Destroy(effect);
-						GameObject effect2;
-						effect2 = Asset.LoadPrefab(transform, "effect", "binglong_jilifankui2_2");
+						Asset.LoadPrefab(transform, "effect", "binglong_jilifankui2_2");
 					}),
 					GAction.DelayTime(1f),
 					GAction.CallFunc(() =>
@@ -216,7 +215,7 @@ namespace Fish
 
 		protected void CameraScaleEffect2(){
 			// This assumes a "Root3D" object exists in the scene.
-			GameObject.Find("Root3D").gameObject.RunAction(
+			GameObject.Find("Root3D").RunAction(
 				GAction.Sequence(
 					GAction.DelayTime(4.2f),
 					GAction.CallFunc(()=>{
