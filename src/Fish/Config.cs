@@ -232,10 +232,10 @@ namespace Fish
 
                 var cf = new ConfigAchievement();
                 cf.id = id;
-                cf.sub_title = (row["sub_title"]);
-                cf.title = (row["title"]);
-                cf.desc = (row["desc"]);
-                cf.target = (row["target"]);
+                cf.sub_title = row["sub_title"];
+                cf.title = row["title"];
+                cf.desc = row["desc"];
+                cf.target = row["target"];
 
                 achievementCareer.Add(id, cf);
             }
@@ -250,10 +250,10 @@ namespace Fish
 
                 var cf = new ConfigAchievement();
                 cf.id = id;
-                cf.sub_title = (row["sub_title"]);
-                cf.title = (row["title"]);
-                cf.desc = (row["desc"]);
-                cf.target = (row["target"]);
+                cf.sub_title = row["sub_title"];
+                cf.title = row["title"];
+                cf.desc = row["desc"];
+                cf.target = row["target"];
 
                 achievementFish.Add(id, cf);
             }
@@ -268,10 +268,10 @@ namespace Fish
 
                 var cf = new ConfigAchievement();
                 cf.id = id;
-                cf.sub_title = (row["sub_title"]);
-                cf.title = (row["title"]);
-                cf.desc = (row["desc"]);
-                cf.target = (row["target"]);
+                cf.sub_title = row["sub_title"];
+                cf.title = row["title"];
+                cf.desc = row["desc"];
+                cf.target = row["target"];
 
                 achievementActivity.Add(id, cf);
             }
@@ -544,7 +544,7 @@ namespace Fish
         {
             if (!inst.cannons.ContainsKey(cannonId))
             {
-                return ("");
+                return "";
             }
             var maxLevel = 0;
             var str = "";
@@ -685,7 +685,7 @@ namespace Fish
         {
             if (!inst.cannonSpeciality.ContainsKey(id))
             {
-                return ("");
+                return "";
             }
 
             var cf = inst.cannonSpeciality[id];
@@ -722,7 +722,7 @@ namespace Fish
                 strBuilder.Insert(0, string.Format("<color={0}>{1}{2}{3}% [{4}{5}] {6}</color>",
                     color, (i + 1), Str("string_ji:"), level.percent, level.level, Str("string_xingkejiesuo"), unlockDesc));
             }
-            return (strBuilder.ToString());
+            return strBuilder.ToString();
         }
 
         /// <summary>
@@ -735,7 +735,7 @@ namespace Fish
         {
             if (!inst.cannonSpeciality.ContainsKey(id))
             {
-                return (0);
+                return 0;
             }
 
             var cf = inst.cannonSpeciality[id];
@@ -756,7 +756,7 @@ namespace Fish
                 }
             }
 
-            return (0);
+            return 0;
         }
 
         private void LoadCardSysInfo()
@@ -798,9 +798,9 @@ namespace Fish
                 cf.card_id = itemId;
                 cf.card_star = int.Parse(row["card_star"]);
                 cf.card_type = int.Parse(row["card_type"]);
-                cf.card_icon = (row["card_icon"]);
-                cf.card_name = (row["card_name"]);
-                cf.card_description = (row["card_description"]);
+                cf.card_icon = row["card_icon"];
+                cf.card_name = row["card_name"];
+                cf.card_description = row["card_description"];
 
                 configCardSys.Add(itemId, cf);
             }
@@ -826,9 +826,9 @@ namespace Fish
                 {
                     competition_id = id,
                     competition_type = int.Parse(row["competition_type"]),
-                    competition_starttime = (row["competition_starttime"]),
-                    competition_endtime = (row["competition_endtime"]),
-                    competition_signuptime = (row["competition_signuptime"]),
+                    competition_starttime = row["competition_starttime"],
+                    competition_endtime = row["competition_endtime"],
+                    competition_signuptime = row["competition_signuptime"],
                     competition_ticket = int.Parse(row["competition_ticket"]),
                     competition_length = int.Parse(row["competition_length"]),
                     competition_bullet_number = int.Parse(row["competition_bullet_number"]),
@@ -896,11 +896,11 @@ namespace Fish
                 DailyQuest cf = new DailyQuest
                 {
                     quest_id = quest_id,
-                    quest_description = (row["quest_description"]),
+                    quest_description = row["quest_description"],
                     quest_activevalue = int.Parse(row["quest_activevalue"]),
                     quest_goal = int.Parse(row["quest_goal"]),
                     quest_available = int.Parse(row["quest_available"]),
-                    quest_icon = (row["quest_icon"])
+                    quest_icon = row["quest_icon"]
                 };
 
                 DailyQuests.Add(quest_id, cf);
@@ -930,7 +930,7 @@ namespace Fish
                     number = int.Parse(row["number"]),
                     probability = int.Parse(row["probability"]),
                     icon_scale = float.Parse(row["icon_scale"]),
-                    icon = (row["icon"])
+                    icon = row["icon"]
                 };
 
                 DailyQuestLuckys.Add(position_id, cf);
@@ -959,10 +959,10 @@ namespace Fish
                     active_value = int.Parse(row["active_value"]),
                     reward1_type = int.Parse(row["reward1_type"]),
                     reward1_number = int.Parse(row["reward1_number"]),
-                    reward1_icon = (row["reward1_icon"]),
+                    reward1_icon = row["reward1_icon"],
                     reward2_type = int.Parse(row["reward2_type"]),
                     reward2_number = int.Parse(row["reward2_number"]),
-                    reward2_icon = (row["reward2_icon"])
+                    reward2_icon = row["reward2_icon"]
                 };
 
                 DailyQuestRewards.Add(reward_lvl, cf);
@@ -988,13 +988,13 @@ namespace Fish
                 DuanWuTask cf = new DuanWuTask
                 {
                     task_id = task_id,
-                    task_description = (row["task_description"]),
+                    task_description = row["task_description"],
                     task_viplimit = int.Parse(row["task_viplimit"]),
                     task_goal = int.Parse(row["task_goal"]),
                     task_weaponlvl = int.Parse(row["task_weaponlvl"]),
                     reward = int.Parse(row["reward"]),
                     reward_number = int.Parse(row["reward_number"]),
-                    reward_icon = (row["reward_icon"])
+                    reward_icon = row["reward_icon"]
                 };
                 DuanWuTasks.Add(task_id, cf);
             }
@@ -1065,9 +1065,9 @@ namespace Fish
                 cf.expression_type = int.Parse(row["expression_type"]);
                 cf.increase_othercharm = int.Parse(row["increase_othercharm"]);
                 cf.expression_cost = int.Parse(row["expression_cost"]);
-                cf.expression_icon = (row["expression_icon"]);
+                cf.expression_icon = row["expression_icon"];
                 cf.increase_owncharm = int.Parse(row["increase_owncharm"]);
-                cf.expression_text = (row["expression_text"]);
+                cf.expression_text = row["expression_text"];
 
                 experssion.Add(id, cf);
             }
@@ -1103,7 +1103,7 @@ namespace Fish
                 cf.fishType = int.Parse(row["fish_type"]);
                 cf.score = int.Parse(row["score"]);
                 cf.fishValue = float.Parse(row["value"]);
-                cf.fishName = (row["fish_name"]);
+                cf.fishName = row["fish_name"];
                 cf.priority = float.Parse(row["priority"]);
 
                 // Each of the three effect columns is a comma list of ints. An empty cell splits
@@ -1387,14 +1387,14 @@ namespace Fish
                 cf.value = int.Parse(row["value"]);
                 cf.maxNumber = int.Parse(row["max_number"]);
                 cf.price = int.Parse(row["price"]);
-                cf.icon = (row["icon"]);
-                cf.bigIcon = (row["big_icon"]);
-                cf.itemName = (row["item_name"]);
-                cf.itemDesc = (row["item_description"]);
-                cf.itemDesc2 = (row["item_description2"]);
+                cf.icon = row["icon"];
+                cf.bigIcon = row["big_icon"];
+                cf.itemName = row["item_name"];
+                cf.itemDesc = row["item_description"];
+                cf.itemDesc2 = row["item_description2"];
                 // An empty cell gives an empty array; Split alone would give one empty string.
-                cf.actions = (row["actions"]) == "" ? new string[] { } : (row["actions"]).Split(',');
-                cf.actions2 = (row["actions2"]) == "" ? new string[] { } : (row["actions2"]).Split(',');
+                cf.actions = row["actions"] == "" ? new string[] { } : row["actions"].Split(',');
+                cf.actions2 = row["actions2"] == "" ? new string[] { } : row["actions2"].Split(',');
                 cf.trade_limit = int.Parse(row["trade_limit"]);
                 cf.serve_id = int.Parse(row["serve_id"]);
                 cf.light_effect = int.Parse(row["light_effect"]);
@@ -1460,7 +1460,7 @@ namespace Fish
         {
             if (string.IsNullOrEmpty(name))
             {
-                return ("");
+                return "";
             }
             // Medal and coupon share one icon.
             if (name == "user:chip")
@@ -1498,7 +1498,7 @@ namespace Fish
                     }
                 }
             }
-            return ("");
+            return "";
         }
 
         /// <summary>
@@ -1509,7 +1509,7 @@ namespace Fish
         {
             if (string.IsNullOrEmpty(name))
             {
-                return ("");
+                return "";
             }
             if (name == "user:chip")
             {
@@ -1543,7 +1543,7 @@ namespace Fish
                     }
                 }
             }
-            return ("");
+            return "";
         }
 
         /// <summary>
@@ -1916,13 +1916,13 @@ namespace Fish
                     quest_time = int.Parse(row["quest_time"]),
                     target1 = int.Parse(row["target1"]),
                     number1 = int.Parse(row["number1"]),
-                    target1_icon = (row["target1_icon"]),
+                    target1_icon = row["target1_icon"],
                     target2 = int.Parse(row["target2"]),
                     number2 = int.Parse(row["number2"]),
-                    target2_icon = (row["target2_icon"]),
+                    target2_icon = row["target2_icon"],
                     target3 = int.Parse(row["target3"]),
                     number3 = int.Parse(row["number3"]),
-                    target3_icon = (row["target3_icon"]),
+                    target3_icon = row["target3_icon"],
                     reward = int.Parse(row["reward"]),
                 };
 
@@ -2195,14 +2195,14 @@ namespace Fish
                 ConfigMonopoly cf = new ConfigMonopoly();
 
                 cf.missionId = section_id;
-                cf.map = (row["map"]);
-                cf.bg = (row["bg"]);
-                cf.level_image = (row["level_image"]);
-                cf.level_title = (row["level_title"]);
-                cf.transfer_left_image = (row["transfer_left_image"]);
-                cf.transfer_right_image = (row["transfer_right_image"]);
-                cf.gift_image = (row["gift_image"]);
-                cf.level_item_title_image = (row["level_item_title_image"]);
+                cf.map = row["map"];
+                cf.bg = row["bg"];
+                cf.level_image = row["level_image"];
+                cf.level_title = row["level_title"];
+                cf.transfer_left_image = row["transfer_left_image"];
+                cf.transfer_right_image = row["transfer_right_image"];
+                cf.gift_image = row["gift_image"];
+                cf.level_item_title_image = row["level_item_title_image"];
 
                 configMonopolyDic.Add(section_id, cf);
             }
@@ -2293,14 +2293,14 @@ namespace Fish
                 cf.weapon2_key = row["weapon2_key"];
                 cf.item_id = int.Parse(row["item_id"]);
                 cf.time_limit = int.Parse(row["time_limit"]);
-                cf.name = (row["name"]);
-                cf.obtain = (row["obtain"]);
-                cf.fire_audio = (row["fire_audio"]);
-                cf.fury_audio = (row["fury_audio"]);
-                cf.fire_bullet = (row["fire_bullet"]);
-                cf.fury_bullet = (row["fury_bullet"]);
-                cf.fire_bullet_node = (row["fire_bullet_node"]);
-                cf.fury_bullet_node = (row["fury_bullet_node"]);
+                cf.name = row["name"];
+                cf.obtain = row["obtain"];
+                cf.fire_audio = row["fire_audio"];
+                cf.fury_audio = row["fury_audio"];
+                cf.fire_bullet = row["fire_bullet"];
+                cf.fury_bullet = row["fury_bullet"];
+                cf.fire_bullet_node = row["fire_bullet_node"];
+                cf.fury_bullet_node = row["fury_bullet_node"];
 
                 paotais.Add(id, cf);
             }
@@ -2496,14 +2496,14 @@ namespace Fish
                 // default is required and holds exactly one round. time3 to time10 may be empty or
                 // hold several rounds separated by '|'.
                 itemConfig.defaultTime = ParseRecordRound(row["default"]);
-                itemConfig.time3 = ParseRecrodRounds(row["time3"]);
-                itemConfig.time4 = ParseRecrodRounds(row["time4"]);
-                itemConfig.time5 = ParseRecrodRounds(row["time5"]);
-                itemConfig.time6 = ParseRecrodRounds(row["time6"]);
-                itemConfig.time7 = ParseRecrodRounds(row["time7"]);
-                itemConfig.time8 = ParseRecrodRounds(row["time8"]);
-                itemConfig.time9 = ParseRecrodRounds(row["time9"]);
-                itemConfig.time10 = ParseRecrodRounds(row["time10"]);
+                itemConfig.time3 = ParseRecordRounds(row["time3"]);
+                itemConfig.time4 = ParseRecordRounds(row["time4"]);
+                itemConfig.time5 = ParseRecordRounds(row["time5"]);
+                itemConfig.time6 = ParseRecordRounds(row["time6"]);
+                itemConfig.time7 = ParseRecordRounds(row["time7"]);
+                itemConfig.time8 = ParseRecordRounds(row["time8"]);
+                itemConfig.time9 = ParseRecordRounds(row["time9"]);
+                itemConfig.time10 = ParseRecordRounds(row["time10"]);
                 Recordings.Add(fishId, itemConfig);
             }
         }
@@ -2532,7 +2532,7 @@ namespace Fish
         /// Empty text gives an empty list. Otherwise "0_2_1|2_5_1.5" gives two rounds; one bad
         /// round throws for the whole cell.
         /// </summary>
-        private static List<RecordRound> ParseRecrodRounds(string content)
+        private static List<RecordRound> ParseRecordRounds(string content)
         {
             List<RecordRound> roundList = new List<RecordRound>();
             if (string.IsNullOrEmpty(content))
@@ -2635,21 +2635,21 @@ namespace Fish
             if (inst.Recordings.TryGetValue(bossID, out cfg))
             {
                 if (round == 3)
-                    cfg.time3 = ParseRecrodRounds(roundContent);
+                    cfg.time3 = ParseRecordRounds(roundContent);
                 else if (round == 4)
-                    cfg.time4 = ParseRecrodRounds(roundContent);
+                    cfg.time4 = ParseRecordRounds(roundContent);
                 else if (round == 5)
-                    cfg.time5 = ParseRecrodRounds(roundContent);
+                    cfg.time5 = ParseRecordRounds(roundContent);
                 else if (round == 6)
-                    cfg.time6 = ParseRecrodRounds(roundContent);
+                    cfg.time6 = ParseRecordRounds(roundContent);
                 else if (round == 7)
-                    cfg.time7 = ParseRecrodRounds(roundContent);
+                    cfg.time7 = ParseRecordRounds(roundContent);
                 else if (round == 8)
-                    cfg.time8 = ParseRecrodRounds(roundContent);
+                    cfg.time8 = ParseRecordRounds(roundContent);
                 else if (round == 9)
-                    cfg.time9 = ParseRecrodRounds(roundContent);
+                    cfg.time9 = ParseRecordRounds(roundContent);
                 else if (round == 10)
-                    cfg.time10 = ParseRecrodRounds(roundContent);
+                    cfg.time10 = ParseRecordRounds(roundContent);
                 else
                     throw new NotImplementedException(round.ToString());
             }
@@ -2670,8 +2670,8 @@ namespace Fish
                 var cf = new ConfigScene();
 
                 cf.FishFarm_Name = fName;
-                cf.Unlock_Description = (row["Unlock_Description"]);
-                cf.BGM = (row["BGM"]);
+                cf.Unlock_Description = row["Unlock_Description"];
+                cf.BGM = row["BGM"];
                 cf.Min_Bet = int.Parse(row["Min_Bet"]);
                 cf.Max_LVL = int.Parse(row["Max_LVL"]);
                 cf.Min_Gold = int.Parse(row["Min_Gold"]);
@@ -2699,8 +2699,8 @@ namespace Fish
                 ConfigSeries cf = new ConfigSeries();
 
                 cf.seriesId = seriesId;
-                cf.series = (row["series"]);
-                cf.seriesIcon = (row["series_icon"]);
+                cf.series = row["series"];
+                cf.seriesIcon = row["series_icon"];
 
                 configSeriesDic.Add(seriesId, cf);
             }
