@@ -100,7 +100,7 @@ namespace Fish.Tests
             PlayerLoop.Run(2.1f);
             EventCenter.Ignore("evt_ffmpeg_make_video_succeed", onMade);
             Assert.True(made);
-            Assert.True(ReplayKitMgr.Instance.IsShareVideoAvaliable());
+            Assert.True(ReplayKitMgr.Instance.IsShareVideoAvailable());
 
             Boot.Dispatch(Reply(0, "html", "invite"));
             Boot.Dispatch(Reply(0, "video", "invite"));
@@ -228,7 +228,7 @@ namespace Fish.Tests
             ReplayKitMgr.Instance.ReplayPlayerSettingStates = true;
             ShareEntry entry = OfferBadge();
             PlayerLoop.Run(4.5f);
-            Assert.True(ReplayKitMgr.Instance.IsShareVideoAvaliable());
+            Assert.True(ReplayKitMgr.Instance.IsShareVideoAvailable());
             ReplayKitMgr.Instance.ReplayPlayerSettingStates = false;
             ShareMgr.inst.bossId = 1540;
             Boot.Dispatch(Reply(1540, "", "kill_boss"));

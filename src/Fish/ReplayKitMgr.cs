@@ -104,7 +104,7 @@ namespace Fish
             return _makeBossId == ShareMgr.inst.bossId ? _makeState : MakeStates.Idle;
         }
 
-        public bool IsShareVideoAvaliable()
+        public bool IsShareVideoAvailable()
         {
             return GetMakeStates() == MakeStates.Succeed && File.Exists(ShareVideoPath);
         }

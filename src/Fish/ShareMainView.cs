@@ -390,7 +390,7 @@ namespace Fish
         // 获取分享视频的路径
         private string GetShareVideoPath()
         {
-            if(ReplayKitMgr.Instance.IsShareVideoAvaliable())
+            if(ReplayKitMgr.Instance.IsShareVideoAvailable())
                 return ReplayKitMgr.Instance.ShareVideoPath;
             else
                 return FFmpegMgr.Instance.GetDefaultShareVideoFilePath(bossID);
