@@ -258,12 +258,12 @@ namespace Fish
         /// </summary>
         private void SetIcon(string _icon)
         {
-            Sprite s = Asset.LoadSprite("atlas_icon", _icon);
-            if (s == null)
+            Sprite sprite = Asset.LoadSprite("atlas_icon", _icon);
+            if (sprite == null)
             {
-                s = Asset.LoadSprite("atlas_gift", _icon);
+                sprite = Asset.LoadSprite("atlas_gift", _icon);
             }
-            icon.sprite = s;
+            icon.sprite = sprite;
             icon.SetNativeSize();
         }
 
