@@ -163,12 +163,12 @@ public class NewerShop : WindowBase
         if (Me.vipLevel == 9)
         {
             textHigh.gameObject.SetActive(true);
-            vipInfo.gameObject.SetActive(false);
+            vipInfo.SetActive(false);
             return;
         }
 
         textHigh.gameObject.SetActive(false);
-        vipInfo.gameObject.SetActive(true);
+        vipInfo.SetActive(true);
 
         textCurVip.text = "VIP" + Me.vipLevel;
 		textNextVip.text = "VIP" + (Me.vipLevel + 1);
