@@ -106,7 +106,7 @@ namespace Fish
         {
             bool isSuccess = (bool)arr[0];
             // The resulting egg id is read from the second event argument.
-            int getEgg = (int)arr[1];
+            int resultEggId = (int)arr[1];
             Utils.SetGray(btnSynthes.GetComponent<Graphic>(), true);
             consume.SetActive(false);
             isSynthes = false;
@@ -126,7 +126,7 @@ namespace Fish
                 ClearEggs();
             }), GAction.Hide(), GAction.CallFunc(() =>
             {
-                SynthesizeReward(isSuccess, getEgg);
+                SynthesizeReward(isSuccess, resultEggId);
                 InitEggList();
             })
            ));
