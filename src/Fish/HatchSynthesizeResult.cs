@@ -15,10 +15,10 @@ namespace Fish
         public Image egg;
         public Image title;
 
-        public void SetData(bool isSuccess, int getEgg)
+        public void SetData(bool isSuccess, int eggId)
         {
             // The star count is the egg id divided by 1000, so 3005 gives 3 stars.
-            int star = getEgg / 1000;
+            int star = eggId / 1000;
             if (isSuccess)
             {
                 title.sprite = Asset.LoadSprite("atlas_hatch", "hatch_success");
@@ -57,8 +57,8 @@ namespace Fish
                 }
 
             }
-            egg.sprite = Asset.LoadSprite("atlas_icon", GetEggIcon(getEgg));
-            Hatch.Instance.AddEggEffect(egg.transform, getEgg);
+            egg.sprite = Asset.LoadSprite("atlas_icon", GetEggIcon(eggId));
+            Hatch.Instance.AddEggEffect(egg.transform, eggId);
 
         }
 
