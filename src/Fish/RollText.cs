@@ -63,9 +63,9 @@ namespace Fish
             }
 
             time += Time.deltaTime;
-            var lenTime = time / rollTime;
+            var progress = time / rollTime;
             // Lerp clamps at 1, so the value never passes targetGrade.
-            var score = (long)Mathf.Lerp(currentGrade, targetGrade, lenTime);
+            var score = (long)Mathf.Lerp(currentGrade, targetGrade, progress);
             text.text = Utils.GetGainNumberString(score);
         }
         void RefreshRollText2()
@@ -81,8 +81,8 @@ namespace Fish
 
             time2 += Time.deltaTime;
 
-            var lenTime = time2 / rollTime2;
-            var score = (long)Mathf.Lerp(currentGrade2, targetGrade2, lenTime);
+            var progress = time2 / rollTime2;
+            var score = (long)Mathf.Lerp(currentGrade2, targetGrade2, progress);
             text2.text = "x"+Utils.GetGainNumberString(score) + "%";
         }
     }
