@@ -62,8 +62,7 @@ public class GameRewardView : WindowBase
         {
             int rewardGroupCount = Math.Min(msgGiftItems.Count, 10);
 
-            string reward_ani = "reward_" + rewardGroupCount;
-            ani.Play(reward_ani);
+            ani.Play("reward_" + rewardGroupCount);
 
             bool hasCaiQu = false;
             bool hasBoom = false;
