@@ -173,7 +173,7 @@ public class PushPushMove : MonoBehaviour{
     {
         RoleMove();
 
-        DragTest();
+        TickDragTimer();
 
         GetRolePosCounter();
 
@@ -182,7 +182,7 @@ public class PushPushMove : MonoBehaviour{
         SetProgressIconPos();
     }
 
-    void DragTest()
+    void TickDragTimer()
     {
         if (!isDragging)
         {
