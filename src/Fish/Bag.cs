@@ -424,26 +424,26 @@ namespace Fish
         /// </summary>
         public string GetOverDueTime(int expires)
         {
-            int addSeconds = (int) (expires - Utils.GetServerNowTime() / 1000);
-            if (addSeconds <= 0)
+            int secondsLeft = (int) (expires - Utils.GetServerNowTime() / 1000);
+            if (secondsLeft <= 0)
             {
                 return "";
             }
 
             //剩余过期时间计算
-            double day = addSeconds / (24 * 60 * 60);
+            double day = secondsLeft / (24 * 60 * 60);
             string overDueTime = string.Format(Config.Str("string_Xtian2"), Math.Round(day));
             if (Math.Round(day) < 1)
             {
-                double hour = addSeconds / (60 * 60);
+                double hour = secondsLeft / (60 * 60);
                 overDueTime = string.Format(Config.Str("string_Xxiaoshi"), Math.Round(hour));
                 if (Math.Round(hour) < 1)
                 {
-                    double min = addSeconds / 60;
+                    double min = secondsLeft / 60;
                     overDueTime = string.Format(Config.Str("string_Xfenzhong"), Math.Round(min));
                     if (Math.Round(min) < 1)
                     {
-                        overDueTime = string.Format(Config.Str("string_Xmiao"), addSeconds);
+                        overDueTime = string.Format(Config.Str("string_Xmiao"), secondsLeft);
                     }
                 }
             }
