@@ -71,10 +71,10 @@ namespace Fish
                 // The dice gain is registered as a pending property event, and the flying item
                 // triggers it when its animation ends. This keeps the shown count from jumping
                 // before the dice arrive.
-                int _evtId = HandlerPlayerProperty.inst.RegisterPropertyEvent(30, msg.drop_count, 3564);
+                int evtId = HandlerPlayerProperty.inst.RegisterPropertyEvent(30, msg.drop_count, 3564);
 
                 var itemObj = Asset.LoadPrefab<MonopolyItem>(UI.view, "ui_monopoly", "monopoly_item");
-                itemObj.Init(_evtId, transform.parent, msg.drop_count, msg.fishId);
+                itemObj.Init(evtId, transform.parent, msg.drop_count, msg.fishId);
             }
         }
         void OnEventItemChange(params object[] arr)
