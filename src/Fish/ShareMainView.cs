@@ -274,8 +274,8 @@ namespace Fish
            
             // 等待帧渲染完成后截屏
             yield return new WaitForEndOfFrame();
-            Vector2 left = Position.UI2Screen(pLeftBottom.transform.localPosition);
-            Vector2 right = Position.UI2Screen(pRightTop.transform.localPosition);
+            Vector2 left = Position.UI2Screen(pLeftBottom.localPosition);
+            Vector2 right = Position.UI2Screen(pRightTop.localPosition);
 
 
             // Size comes from the corner markers converted to screen pixels and truncated to whole
