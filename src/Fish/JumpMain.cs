@@ -126,10 +126,10 @@ namespace Fish
             }
             EventCenter.Trigger("evt_jump_jump_start");
             // The charge is read before slider.value is reset below.
-            var elapse = slider.value;
+            var charge = slider.value;
             // A short 0.01 s snap of the character back up comes before the jump starts.
             xiaojiRotation.transform.DOLocalMoveY(0.019f, 0.01f).OnComplete(() => {
-                Jump(elapse);
+                Jump(charge);
             });
             _currentBox.transform.DOScaleY(1, 0.2f);
 
