@@ -177,7 +177,7 @@ namespace Fish
 
             //初始化标题图标
             int mission = MonopolyData.missionId;
-            var config = Fish.Config.GetConfigMonopoly(mission);
+            var config = Config.GetConfigMonopoly(mission);
             string titleQuality = config.level_title;
             titleImage.sprite = Asset.LoadSprite("atlas_monopoly", titleQuality);
 
