@@ -2490,21 +2490,21 @@ namespace Fish
                 var row = kv.Value;
 
                 // The first column is the fish id and the dictionary key.
-                Recording itemConfig = new Recording();
+                Recording recording = new Recording();
                 int fishId = int.Parse(kv.Key);
-                itemConfig.fish_id = fishId;
+                recording.fish_id = fishId;
                 // default is required and holds exactly one round. time3 to time10 may be empty or
                 // hold several rounds separated by '|'.
-                itemConfig.defaultTime = ParseRecordRound(row["default"]);
-                itemConfig.time3 = ParseRecordRounds(row["time3"]);
-                itemConfig.time4 = ParseRecordRounds(row["time4"]);
-                itemConfig.time5 = ParseRecordRounds(row["time5"]);
-                itemConfig.time6 = ParseRecordRounds(row["time6"]);
-                itemConfig.time7 = ParseRecordRounds(row["time7"]);
-                itemConfig.time8 = ParseRecordRounds(row["time8"]);
-                itemConfig.time9 = ParseRecordRounds(row["time9"]);
-                itemConfig.time10 = ParseRecordRounds(row["time10"]);
-                Recordings.Add(fishId, itemConfig);
+                recording.defaultTime = ParseRecordRound(row["default"]);
+                recording.time3 = ParseRecordRounds(row["time3"]);
+                recording.time4 = ParseRecordRounds(row["time4"]);
+                recording.time5 = ParseRecordRounds(row["time5"]);
+                recording.time6 = ParseRecordRounds(row["time6"]);
+                recording.time7 = ParseRecordRounds(row["time7"]);
+                recording.time8 = ParseRecordRounds(row["time8"]);
+                recording.time9 = ParseRecordRounds(row["time9"]);
+                recording.time10 = ParseRecordRounds(row["time10"]);
+                Recordings.Add(fishId, recording);
             }
         }
 
