@@ -2543,8 +2543,7 @@ namespace Fish
             var contentList = MotionFramework.IO.StringConvert.StringToValueList<string>(content, '|');
             for (int i = 0; i < contentList.Count; i++)
             {
-                RecordRound round = ParseRecordRound(contentList[i]);
-                roundList.Add(round);
+                roundList.Add(ParseRecordRound(contentList[i]));
             }
             return roundList;
         }
