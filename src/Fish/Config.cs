@@ -843,11 +843,11 @@ namespace Fish
             }
         }
 
-        public static ConfigCompetition GetCompetition(int index)
+        public static ConfigCompetition GetCompetition(int competitionId)
         {
-            if (inst.competition.ContainsKey(index))
+            if (inst.competition.ContainsKey(competitionId))
             {
-                return inst.competition[index];
+                return inst.competition[competitionId];
             }
             return null;
         }
@@ -1073,11 +1073,11 @@ namespace Fish
             }
         }
 
-        public static ConfigExperssion GetExperssionById(int index)
+        public static ConfigExperssion GetExperssionById(int expressionId)
         {
-            if (inst.experssion.ContainsKey(index))
+            if (inst.experssion.ContainsKey(expressionId))
             {
-                return inst.experssion[index];
+                return inst.experssion[expressionId];
             }
             return null;
         }
@@ -1930,11 +1930,11 @@ namespace Fish
             }
         }
 
-        public static ConfigMatchTask GetMatchTask(int index)
+        public static ConfigMatchTask GetMatchTask(int questId)
         {
-            if (inst.matchTask.ContainsKey(index))
+            if (inst.matchTask.ContainsKey(questId))
             {
-                return inst.matchTask[index];
+                return inst.matchTask[questId];
             }
             return null;
         }
