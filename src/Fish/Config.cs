@@ -517,22 +517,22 @@ namespace Fish
         /// </summary>
         public static string GetCannonResStr(int id)
         {
-            string prefix = "1";
+            string resStr = "1";
             if (inst.cannons.ContainsKey(id))
             {
                 var c = inst.cannons[id];
                 if (c.maxLevel <= 1 || c.style.Length <= 1)
                 {
-                    prefix = id.ToString();
+                    resStr = id.ToString();
                 }
                 else
                 {
                     int cLevel = UnityEngine.Mathf.Max(0, c.curLevel - 1);
                     int tileId = c.style[cLevel];
-                    prefix = id + "_" + tileId;
+                    resStr = id + "_" + tileId;
                 }
             }
-            return prefix;
+            return resStr;
         }
 
         /// <summary>
