@@ -436,24 +436,24 @@ namespace Fish
                 cf.material = new List<Cannon.Item[]>();
                 foreach (var str in sMaterial)
                 {
-                    var _items = new List<Cannon.Item>();
+                    var stepItems = new List<Cannon.Item>();
 
-                    var exp = str.Split(',');
-                    foreach (var e in exp)
+                    var pairs = str.Split(',');
+                    foreach (var pair in pairs)
                     {
-                        var iv = e.Split(':');
+                        var iv = pair.Split(':');
                         if (iv.Length == 2)
                         {
                             Cannon.Item item = new Cannon.Item();
                             item.itemId = int.Parse(iv[0]);
                             item.count = int.Parse(iv[1]);
-                            _items.Add(item);
+                            stepItems.Add(item);
                         }
                     }
 
-                    if (_items.Count > 0)
+                    if (stepItems.Count > 0)
                     {
-                        cf.material.Add(_items.ToArray());
+                        cf.material.Add(stepItems.ToArray());
                     }
                 }
 
