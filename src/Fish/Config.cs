@@ -2568,49 +2568,49 @@ namespace Fish
             // Returns a copy, so callers may change it. Rounds 3 to 10 with a non-empty list use
             // that list. Any other round, or an empty list, gives a one-element list holding
             // defaultTime, and an unknown fish gives an empty list.
-            List<RecordRound> tempList = new List<RecordRound>();
+            List<RecordRound> rounds = new List<RecordRound>();
             var record = GetRecording(fishID);
             if (record != null)
             {
                 if (round == 3 && record.time3.Count > 0)
                 {
-                    tempList = record.time3.ToList();
+                    rounds = record.time3.ToList();
                 }
                 else if (round == 4 && record.time4.Count > 0)
                 {
-                    tempList = record.time4.ToList();
+                    rounds = record.time4.ToList();
                 }
                 else if (round == 5 && record.time5.Count > 0)
                 {
-                    tempList = record.time5.ToList();
+                    rounds = record.time5.ToList();
                 }
                 else if (round == 6 && record.time6.Count > 0)
                 {
-                    tempList = record.time6.ToList();
+                    rounds = record.time6.ToList();
                 }
                 else if (round == 7 && record.time7.Count > 0)
                 {
-                    tempList = record.time7.ToList();
+                    rounds = record.time7.ToList();
                 }
                 else if (round == 8 && record.time8.Count > 0)
                 {
-                    tempList = record.time8.ToList();
+                    rounds = record.time8.ToList();
                 }
                 else if (round == 9 && record.time9.Count > 0)
                 {
-                    tempList = record.time9.ToList();
+                    rounds = record.time9.ToList();
                 }
                 else if (round == 10 && record.time10.Count > 0)
                 {
-                    tempList = record.time10.ToList();
+                    rounds = record.time10.ToList();
                 }
                 else
                 {
-                    tempList.Add(record.defaultTime);
+                    rounds.Add(record.defaultTime);
                 }
             }
 
-            return tempList;
+            return rounds;
         }
 
         /// <summary>
