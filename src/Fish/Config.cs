@@ -1700,7 +1700,7 @@ namespace Fish
         /// index must be "prize1" to "prize6"; anything else, or an unknown lottery, gives 0. The
         /// two getters after this one follow the same rule and return 0 or "".
         /// </summary>
-        public static int GetLotterPrize(int lotteryId, string index)
+        public static int GetLotteryPrize(int lotteryId, string index)
         {
             var lottery = GetLottery(lotteryId);
             if (lottery != null)
@@ -2048,7 +2048,7 @@ namespace Fish
             }
         }
 
-        public static MerryChristmasTips GetMerryChristmasTtips(int position_id)
+        public static MerryChristmasTips GetMerryChristmasTips(int position_id)
         {
             if (inst.DictMerryChristmasTips.ContainsKey(position_id))
             {
@@ -2115,7 +2115,7 @@ namespace Fish
         /// Level 1 reads row 1 of ct_mini_game1 and level 2 reads row 2 of ct_mini_game2. Any other
         /// level, or a missing row, gives 0; GetMinGold follows the same rule.
         /// </summary>
-        public static int GetUulockWeapon(int level)
+        public static int GetUnlockWeapon(int level)
         {
             if (level == 1)
             {
