@@ -353,8 +353,7 @@ namespace Fish
                 cf.screenEdgeEffect = row["screenEdgeEffect"];
                 // An empty cell splits into one empty string, and GetDropItemId then throws in
                 // int.Parse. Every boss row therefore needs at least one drop id.
-                string[] sdropitem = row["dropItemId"].Split(',');
-                GetDropItemId(sdropitem, cf.dropItemId);
+                GetDropItemId(row["dropItemId"].Split(','), cf.dropItemId);
                 configBossEffectDic.Add(fishId, cf);
             }
         }
@@ -378,8 +377,7 @@ namespace Fish
         {
             for (int i = 0; i < strList.Length; i++)
             {
-                var id = int.Parse(strList[i]);
-                list.Add(id);
+                list.Add(int.Parse(strList[i]));
             }
         }
 
@@ -3120,8 +3118,7 @@ namespace Fish
                 cf.speciality = new List<int[]>();
                 for (int i = 0, iLen = sSpeciality.Length; i < iLen; i++)
                 {
-                    string str = sSpeciality[i];
-                    cf.speciality.Add(Utils.StrArr2IntArr(str.Split(',')));
+                    cf.speciality.Add(Utils.StrArr2IntArr(sSpeciality[i].Split(',')));
                 }
 
                 configWingsDic.Add(wingId, cf);
