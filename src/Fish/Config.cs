@@ -788,27 +788,27 @@ namespace Fish
         {
             foreach (var kv in LoadRawTable("ct_cardsys"))
             {
-                int itemId = int.Parse(kv.Key);
+                int cardId = int.Parse(kv.Key);
                 var row = kv.Value;
 
                 var cf = new ConfigCardSys();
 
-                cf.card_id = itemId;
+                cf.card_id = cardId;
                 cf.card_star = int.Parse(row["card_star"]);
                 cf.card_type = int.Parse(row["card_type"]);
                 cf.card_icon = row["card_icon"];
                 cf.card_name = row["card_name"];
                 cf.card_description = row["card_description"];
 
-                configCardSys.Add(itemId, cf);
+                configCardSys.Add(cardId, cf);
             }
         }
 
-        public static ConfigCardSys GetCardSys(int itemId)
+        public static ConfigCardSys GetCardSys(int cardId)
         {
-            if (inst.configCardSys.ContainsKey(itemId))
+            if (inst.configCardSys.ContainsKey(cardId))
             {
-                return inst.configCardSys[itemId];
+                return inst.configCardSys[cardId];
             }
             return null;
         }
