@@ -2187,12 +2187,12 @@ namespace Fish
         {
             foreach (var kv in LoadRawTable("ct_monopoly"))
             {
-                int section_id = int.Parse(kv.Key);
+                int missionId = int.Parse(kv.Key);
                 var row = kv.Value;
 
                 ConfigMonopoly cf = new ConfigMonopoly();
 
-                cf.missionId = section_id;
+                cf.missionId = missionId;
                 cf.map = row["map"];
                 cf.bg = row["bg"];
                 cf.level_image = row["level_image"];
@@ -2202,7 +2202,7 @@ namespace Fish
                 cf.gift_image = row["gift_image"];
                 cf.level_item_title_image = row["level_item_title_image"];
 
-                configMonopolyDic.Add(section_id, cf);
+                configMonopolyDic.Add(missionId, cf);
             }
 
         }
