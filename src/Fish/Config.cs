@@ -353,8 +353,7 @@ namespace Fish
                 cf.screenEdgeEffect = row["screenEdgeEffect"];
                 // An empty cell splits into one empty string, and GetDropItemId then throws in
                 // int.Parse. Every boss row therefore needs at least one drop id.
-                string[] sdropitem = row["dropItemId"].Split(',');
-                GetDropItemId(sdropitem, cf.dropItemId);
+                GetDropItemId(row["dropItemId"].Split(','), cf.dropItemId);
                 configBossEffectDic.Add(fishId, cf);
             }
         }
@@ -378,8 +377,7 @@ namespace Fish
         {
             for (int i = 0; i < strList.Length; i++)
             {
-                var id = int.Parse(strList[i]);
-                list.Add(id);
+                list.Add(int.Parse(strList[i]));
             }
         }
 
@@ -436,24 +434,24 @@ namespace Fish
                 cf.material = new List<Cannon.Item[]>();
                 foreach (var str in sMaterial)
                 {
-                    var _items = new List<Cannon.Item>();
+                    var stepItems = new List<Cannon.Item>();
 
-                    var exp = str.Split(',');
-                    foreach (var e in exp)
+                    var pairs = str.Split(',');
+                    foreach (var pair in pairs)
                     {
-                        var iv = e.Split(':');
+                        var iv = pair.Split(':');
                         if (iv.Length == 2)
                         {
                             Cannon.Item item = new Cannon.Item();
                             item.itemId = int.Parse(iv[0]);
                             item.count = int.Parse(iv[1]);
-                            _items.Add(item);
+                            stepItems.Add(item);
                         }
                     }
 
-                    if (_items.Count > 0)
+                    if (stepItems.Count > 0)
                     {
-                        cf.material.Add(_items.ToArray());
+                        cf.material.Add(stepItems.ToArray());
                     }
                 }
 
@@ -517,22 +515,22 @@ namespace Fish
         /// </summary>
         public static string GetCannonResStr(int id)
         {
-            string prefix = "1";
+            string resStr = "1";
             if (inst.cannons.ContainsKey(id))
             {
                 var c = inst.cannons[id];
                 if (c.maxLevel <= 1 || c.style.Length <= 1)
                 {
-                    prefix = id.ToString();
+                    resStr = id.ToString();
                 }
                 else
                 {
                     int cLevel = UnityEngine.Mathf.Max(0, c.curLevel - 1);
                     int tileId = c.style[cLevel];
-                    prefix = id + "_" + tileId;
+                    resStr = id + "_" + tileId;
                 }
             }
-            return prefix;
+            return resStr;
         }
 
         /// <summary>
@@ -790,27 +788,27 @@ namespace Fish
         {
             foreach (var kv in LoadRawTable("ct_cardsys"))
             {
-                int itemId = int.Parse(kv.Key);
+                int cardId = int.Parse(kv.Key);
                 var row = kv.Value;
 
                 var cf = new ConfigCardSys();
 
-                cf.card_id = itemId;
+                cf.card_id = cardId;
                 cf.card_star = int.Parse(row["card_star"]);
                 cf.card_type = int.Parse(row["card_type"]);
                 cf.card_icon = row["card_icon"];
                 cf.card_name = row["card_name"];
                 cf.card_description = row["card_description"];
 
-                configCardSys.Add(itemId, cf);
+                configCardSys.Add(cardId, cf);
             }
         }
 
-        public static ConfigCardSys GetCardSys(int itemId)
+        public static ConfigCardSys GetCardSys(int cardId)
         {
-            if (inst.configCardSys.ContainsKey(itemId))
+            if (inst.configCardSys.ContainsKey(cardId))
             {
-                return inst.configCardSys[itemId];
+                return inst.configCardSys[cardId];
             }
             return null;
         }
@@ -843,11 +841,11 @@ namespace Fish
             }
         }
 
-        public static ConfigCompetition GetCompetition(int index)
+        public static ConfigCompetition GetCompetition(int competitionId)
         {
-            if (inst.competition.ContainsKey(index))
+            if (inst.competition.ContainsKey(competitionId))
             {
-                return inst.competition[index];
+                return inst.competition[competitionId];
             }
             return null;
         }
@@ -1073,11 +1071,11 @@ namespace Fish
             }
         }
 
-        public static ConfigExperssion GetExperssionById(int index)
+        public static ConfigExperssion GetExperssionById(int expressionId)
         {
-            if (inst.experssion.ContainsKey(index))
+            if (inst.experssion.ContainsKey(expressionId))
             {
-                return inst.experssion[index];
+                return inst.experssion[expressionId];
             }
             return null;
         }
@@ -1700,7 +1698,7 @@ namespace Fish
         /// index must be "prize1" to "prize6"; anything else, or an unknown lottery, gives 0. The
         /// two getters after this one follow the same rule and return 0 or "".
         /// </summary>
-        public static int GetLotterPrize(int lotteryId, string index)
+        public static int GetLotteryPrize(int lotteryId, string index)
         {
             var lottery = GetLottery(lotteryId);
             if (lottery != null)
@@ -1930,11 +1928,11 @@ namespace Fish
             }
         }
 
-        public static ConfigMatchTask GetMatchTask(int index)
+        public static ConfigMatchTask GetMatchTask(int questId)
         {
-            if (inst.matchTask.ContainsKey(index))
+            if (inst.matchTask.ContainsKey(questId))
             {
-                return inst.matchTask[index];
+                return inst.matchTask[questId];
             }
             return null;
         }
@@ -2048,7 +2046,7 @@ namespace Fish
             }
         }
 
-        public static MerryChristmasTips GetMerryChristmasTtips(int position_id)
+        public static MerryChristmasTips GetMerryChristmasTips(int position_id)
         {
             if (inst.DictMerryChristmasTips.ContainsKey(position_id))
             {
@@ -2115,7 +2113,7 @@ namespace Fish
         /// Level 1 reads row 1 of ct_mini_game1 and level 2 reads row 2 of ct_mini_game2. Any other
         /// level, or a missing row, gives 0; GetMinGold follows the same rule.
         /// </summary>
-        public static int GetUulockWeapon(int level)
+        public static int GetUnlockWeapon(int level)
         {
             if (level == 1)
             {
@@ -2189,12 +2187,12 @@ namespace Fish
         {
             foreach (var kv in LoadRawTable("ct_monopoly"))
             {
-                int section_id = int.Parse(kv.Key);
+                int missionId = int.Parse(kv.Key);
                 var row = kv.Value;
 
                 ConfigMonopoly cf = new ConfigMonopoly();
 
-                cf.missionId = section_id;
+                cf.missionId = missionId;
                 cf.map = row["map"];
                 cf.bg = row["bg"];
                 cf.level_image = row["level_image"];
@@ -2204,7 +2202,7 @@ namespace Fish
                 cf.gift_image = row["gift_image"];
                 cf.level_item_title_image = row["level_item_title_image"];
 
-                configMonopolyDic.Add(section_id, cf);
+                configMonopolyDic.Add(missionId, cf);
             }
 
         }
@@ -2490,21 +2488,21 @@ namespace Fish
                 var row = kv.Value;
 
                 // The first column is the fish id and the dictionary key.
-                Recording itemConfig = new Recording();
+                Recording recording = new Recording();
                 int fishId = int.Parse(kv.Key);
-                itemConfig.fish_id = fishId;
+                recording.fish_id = fishId;
                 // default is required and holds exactly one round. time3 to time10 may be empty or
                 // hold several rounds separated by '|'.
-                itemConfig.defaultTime = ParseRecordRound(row["default"]);
-                itemConfig.time3 = ParseRecordRounds(row["time3"]);
-                itemConfig.time4 = ParseRecordRounds(row["time4"]);
-                itemConfig.time5 = ParseRecordRounds(row["time5"]);
-                itemConfig.time6 = ParseRecordRounds(row["time6"]);
-                itemConfig.time7 = ParseRecordRounds(row["time7"]);
-                itemConfig.time8 = ParseRecordRounds(row["time8"]);
-                itemConfig.time9 = ParseRecordRounds(row["time9"]);
-                itemConfig.time10 = ParseRecordRounds(row["time10"]);
-                Recordings.Add(fishId, itemConfig);
+                recording.defaultTime = ParseRecordRound(row["default"]);
+                recording.time3 = ParseRecordRounds(row["time3"]);
+                recording.time4 = ParseRecordRounds(row["time4"]);
+                recording.time5 = ParseRecordRounds(row["time5"]);
+                recording.time6 = ParseRecordRounds(row["time6"]);
+                recording.time7 = ParseRecordRounds(row["time7"]);
+                recording.time8 = ParseRecordRounds(row["time8"]);
+                recording.time9 = ParseRecordRounds(row["time9"]);
+                recording.time10 = ParseRecordRounds(row["time10"]);
+                Recordings.Add(fishId, recording);
             }
         }
 
@@ -2543,8 +2541,7 @@ namespace Fish
             var contentList = MotionFramework.IO.StringConvert.StringToValueList<string>(content, '|');
             for (int i = 0; i < contentList.Count; i++)
             {
-                RecordRound round = ParseRecordRound(contentList[i]);
-                roundList.Add(round);
+                roundList.Add(ParseRecordRound(contentList[i]));
             }
             return roundList;
         }
@@ -2569,49 +2566,49 @@ namespace Fish
             // Returns a copy, so callers may change it. Rounds 3 to 10 with a non-empty list use
             // that list. Any other round, or an empty list, gives a one-element list holding
             // defaultTime, and an unknown fish gives an empty list.
-            List<RecordRound> tempList = new List<RecordRound>();
+            List<RecordRound> rounds = new List<RecordRound>();
             var record = GetRecording(fishID);
             if (record != null)
             {
                 if (round == 3 && record.time3.Count > 0)
                 {
-                    tempList = record.time3.ToList();
+                    rounds = record.time3.ToList();
                 }
                 else if (round == 4 && record.time4.Count > 0)
                 {
-                    tempList = record.time4.ToList();
+                    rounds = record.time4.ToList();
                 }
                 else if (round == 5 && record.time5.Count > 0)
                 {
-                    tempList = record.time5.ToList();
+                    rounds = record.time5.ToList();
                 }
                 else if (round == 6 && record.time6.Count > 0)
                 {
-                    tempList = record.time6.ToList();
+                    rounds = record.time6.ToList();
                 }
                 else if (round == 7 && record.time7.Count > 0)
                 {
-                    tempList = record.time7.ToList();
+                    rounds = record.time7.ToList();
                 }
                 else if (round == 8 && record.time8.Count > 0)
                 {
-                    tempList = record.time8.ToList();
+                    rounds = record.time8.ToList();
                 }
                 else if (round == 9 && record.time9.Count > 0)
                 {
-                    tempList = record.time9.ToList();
+                    rounds = record.time9.ToList();
                 }
                 else if (round == 10 && record.time10.Count > 0)
                 {
-                    tempList = record.time10.ToList();
+                    rounds = record.time10.ToList();
                 }
                 else
                 {
-                    tempList.Add(record.defaultTime);
+                    rounds.Add(record.defaultTime);
                 }
             }
 
-            return tempList;
+            return rounds;
         }
 
         /// <summary>
@@ -3121,8 +3118,7 @@ namespace Fish
                 cf.speciality = new List<int[]>();
                 for (int i = 0, iLen = sSpeciality.Length; i < iLen; i++)
                 {
-                    string str = sSpeciality[i];
-                    cf.speciality.Add(Utils.StrArr2IntArr(str.Split(',')));
+                    cf.speciality.Add(Utils.StrArr2IntArr(sSpeciality[i].Split(',')));
                 }
 
                 configWingsDic.Add(wingId, cf);
