@@ -21,8 +21,7 @@ namespace Fish
             for(int i=0;i<catchedArray.Count;i++)
             {
                 // Each element is cast straight to int, so a non-numeric entry throws here.
-                int fid = (int)catchedArray[i];
-                catched.Add(fid);
+                catched.Add((int)catchedArray[i]);
             }
         }
     }

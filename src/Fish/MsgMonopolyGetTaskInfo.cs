@@ -118,8 +118,7 @@ namespace Fish
                 JObject item = (JObject)itemArray[i];
                 int itemId = Config.GetItemId((string)item["name"]);
                 int count = Int(item, "count");
-                MsgGiftItem reward = new MsgGiftItem(itemId, count);
-                rewards.Add(reward);
+                rewards.Add(new MsgGiftItem(itemId, count));
             }
         }
     }

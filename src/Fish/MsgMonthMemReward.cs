@@ -30,23 +30,22 @@ namespace Fish
                 int itemCount = Int(item, "count");
 
                 string itemid = String(item, "itemId");
-                // Any other id keeps type 0.
-                int type = 0;
+                // Any other id keeps item id 0.
+                int rewardId = 0;
                 if(itemid == "user:chip")
                 {
-                    type = 101;
+                    rewardId = 101;
                 }else if(itemid == "user:diamond")
                 {
-                    type = 102;
+                    rewardId = 102;
                 }else if(itemid.Split(':')[0] == "item")
                 {
-                    // An "item:" id is turned into a type by subtracting 10000, e.g. "item:10036"
-                    // gives 36.
-                    type = int.Parse(itemid.Split(':')[1]) - 10000;
+                    // An "item:" id is turned into an item id by subtracting 10000, e.g.
+                    // "item:10036" gives 36.
+                    rewardId = int.Parse(itemid.Split(':')[1]) - 10000;
                 }
 
-                MsgGiftItem reward = new MsgGiftItem(type, itemCount);
-                rewards.Add(reward);
+                rewards.Add(new MsgGiftItem(rewardId, itemCount));
             }
             if (result["artifact_addition"]!=null)
             {

@@ -23,8 +23,7 @@ namespace Fish
             var jArray = (JArray)result.GetValue("openNewAct");
             for(int i = 0; i < jArray.Count; i++)
             {
-                string content = (string)jArray[i];
-                openNewAct.Add(content);
+                openNewAct.Add((string)jArray[i]);
             }
         }
     }

@@ -170,10 +170,9 @@ namespace Fish
                 //total：合计值
                 //reason：原因类型
                 //cur：当前物品数量
-                int type = Fish.Config.GetItemId(String(rObj, "name"));
+                int itemId = Fish.Config.GetItemId(String(rObj, "name"));
                 int count = Int(rObj, "count");
-                MsgGiftItem reward = new MsgGiftItem(type, count);
-                rewards.Add(reward);
+                rewards.Add(new MsgGiftItem(itemId, count));
             }
         }
 
