@@ -214,9 +214,9 @@ namespace UnityEngine
         {
         }
 
-        // The bundle is a folder; null (and an error) when it does not exist.
         private static readonly Dictionary<string, AssetBundle> s_Open = new Dictionary<string, AssetBundle>();
 
+        // The bundle is a folder; null (and an error) when it does not exist.
         public static AssetBundle LoadFromFile(string path)
         {
             if (string.IsNullOrEmpty(path) || !Directory.Exists(path))

@@ -219,13 +219,13 @@ namespace UnityEngine
             return current + to / (float)Math.Sqrt(sqr) * maxDistanceDelta;
         }
 
-        // Unsigned angle in degrees.
         // The angle in degrees from one to the other, positive anticlockwise.
         public static float SignedAngle(Vector2 from, Vector2 to)
         {
             return Angle(from, to) * Math.Sign(from.x * to.y - from.y * to.x);
         }
 
+        // Unsigned angle in degrees.
         public static float Angle(Vector2 from, Vector2 to)
         {
             double denominator = Math.Sqrt((double)from.sqrMagnitude * to.sqrMagnitude);
@@ -334,13 +334,13 @@ namespace UnityEngine
             return current + to / (float)Math.Sqrt(sqr) * maxDistanceDelta;
         }
 
-        // Unsigned angle in degrees.
         public static Vector3 Normalize(Vector3 value)
         {
             value.Normalize();
             return value;
         }
 
+        // Unsigned angle in degrees.
         public static float Angle(Vector3 from, Vector3 to)
         {
             double denominator = Math.Sqrt((double)from.sqrMagnitude * to.sqrMagnitude);
