@@ -12,8 +12,8 @@ namespace UnityEngine
         internal bool m_Started;
         internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
 
-        // Invokes run only while the behaviour is enabled and its object active; a due call
-        // waits while it is not (Unity keeps the schedule; this is the simple version).
+        // As in Unity, invokes also run while the behaviour is disabled or its object inactive;
+        // only cancelling or destroying stops them.
         public void Invoke(string methodName, float time)
         {
             PlayerLoop.AddInvoke(this, methodName, time, -1f);

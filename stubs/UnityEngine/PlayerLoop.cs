@@ -778,7 +778,6 @@ namespace UnityEngine
                 {
                     ready = Time.s_Time + Epsilon >= co.m_ResumeAt;
                 }
-
                 else if (wait is Coroutine)
                 {
                     ready = ((Coroutine)wait).m_Finished;
