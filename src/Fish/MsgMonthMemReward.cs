@@ -55,7 +55,7 @@ namespace Fish
                 if (goodDynamicId != null)
                 {
                     artifactAddition = new MsgArtifactAddition();
-                    artifactAddition.itemId = Fish.Config.GetItemId((string)artifactAdditionJson.GetValue("good_dynamic_id"));
+                    artifactAddition.itemId = Config.GetItemId((string)artifactAdditionJson.GetValue("good_dynamic_id"));
                     artifactAddition.ratio = (int)artifactAdditionJson.GetValue("ratio");
                 }
             }

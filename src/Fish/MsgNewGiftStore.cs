@@ -170,7 +170,7 @@ namespace Fish
                 //total：合计值
                 //reason：原因类型
                 //cur：当前物品数量
-                int itemId = Fish.Config.GetItemId(String(rObj, "name"));
+                int itemId = Config.GetItemId(String(rObj, "name"));
                 int count = Int(rObj, "count");
                 rewards.Add(new MsgGiftItem(itemId, count));
             }
