@@ -128,10 +128,10 @@ namespace Fish
             Add(2202, o => new MsgHatchResult(o), null, m => HatchReply((MsgHatchResult)m, "hatch_on_hatch_start", "hatch_update_egg_list "));
             Add(2203, o => new MsgHatchResult(o), null, m =>
             {
-                MsgHatchResult r = (MsgHatchResult)m;
-                if (r.code == 0)
+                MsgHatchResult hatch = (MsgHatchResult)m;
+                if (hatch.code == 0)
                 {
-                    EventCenter.Trigger("hatch_get_hatch_reward", r.mult, r.rewards, r.eggId);
+                    EventCenter.Trigger("hatch_get_hatch_reward", hatch.mult, hatch.rewards, hatch.eggId);
                 }
             });
             Add(2204, o => new MsgHatchResult(o), null, m => HatchReply((MsgHatchResult)m, "hatch_unclock_position "));
@@ -180,8 +180,8 @@ namespace Fish
             });
             Add(3020, o => new MsgBossRound(o), null, m =>
             {
-                MsgBossRound r = (MsgBossRound)m;
-                EventCenter.Trigger("boss_catch_round", r.fishId, r.seatId, r.gain, r.fishes);
+                MsgBossRound round = (MsgBossRound)m;
+                EventCenter.Trigger("boss_catch_round", round.fishId, round.seatId, round.gain, round.fishes);
             });
             Add(3021, o => new MsgBossEvent(o), null, m => EventCenter.Trigger("boss_event", ((MsgBossEvent)m).evt));
             // Super weapons: the room starts each; the player's own laser fired itself already.

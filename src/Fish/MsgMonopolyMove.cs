@@ -75,22 +75,22 @@ namespace Fish
                         continue;
                     }
 
-                    int index = 0;
-                    // Any type other than the three listed keeps index 0 and is parsed as an item
-                    // reward like "common".
+                    int rewardType = 0;
+                    // Any type other than the three listed keeps rewardType 0 and is parsed as an
+                    // item reward like "common".
                     switch (type)
                     {
                         case "common":
-                            index = 0;
+                            rewardType = 0;
                             break;
                         case "ratio":
-                            index = 1;
+                            rewardType = 1;
                             break;
                         case "mission":
-                            index = 2;
+                            rewardType = 2;
                             break;
                     }
-                    if(index == 0 || index == 2)
+                    if(rewardType == 0 || rewardType == 2)
                     {
 
                         JArray rewardArray = (JArray)cur.GetValue("reward");
@@ -102,7 +102,7 @@ namespace Fish
 
                             var rewardItem = new MonoPolyRewardItem
                             {
-                                type = index,
+                                type = rewardType,
                                 itemId = itemId,
                                 itemCount = count
                             };
@@ -113,7 +113,7 @@ namespace Fish
                         }
                         // When the mission counter has reached the mission list length, the final
                         // rewards are earned too: held with the mission prize until the chess lands.
-                        if(index == 2&&MonopolyData.missionId== MonopolyData.mission_rewards.Count)
+                        if(rewardType == 2&&MonopolyData.missionId== MonopolyData.mission_rewards.Count)
                         {
                             List<MonoPolyRewardItem> final_rewards = MonopolyData.finalRewards;
                             for (int j = 0; j < final_rewards.Count; j++)
@@ -131,7 +131,7 @@ namespace Fish
                         // than an item list.
                         var rewardItem = new MonoPolyRewardItem
                         {
-                            type = index,
+                            type = rewardType,
                             addition = Float(cur, "reward")
                         };
                         cur_move_reward.Add(rewardItem);
