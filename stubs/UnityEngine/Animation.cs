@@ -69,18 +69,12 @@ namespace UnityEngine
             m_LastQueued = null;
         }
     }
-}
 
-namespace UnityEngine
-{
     // A clip asset: not shipped, so it is only a name.
     public sealed class AnimationClip : Object
     {
     }
-}
 
-namespace UnityEngine
-{
     public struct Keyframe
     {
         public float time;
