@@ -155,7 +155,7 @@ namespace Fish
             // The second model loads 5.4 s into the popup's life, just before the popup removes
             // itself; modelGo2 stays null until then.
             go.RunAction(GAction.Sequence(
-                GAction.DelayTime(5.4f - 0f),
+                GAction.DelayTime(5.4f),
                 GAction.CallFunc(() => { modelGo2 = Asset.LoadPrefab(transform, "effect", "huohu_jilifankui_02_2"); }),
                 GAction.RemoveSelf()
                 ));

@@ -50,7 +50,7 @@ namespace Fish
                     Object.Destroy(effect_vs, 5f);
                     Audio.PlayEffect("boss_1540_bonus_ui_vs");
                 }),
-                GAction.DelayTime(2.5f - 0f),
+                GAction.DelayTime(2.5f),
                 GAction.CallFunc(() =>
                 {
                     _ModelEffect();

@@ -32,7 +32,7 @@ namespace Fish
                 })));
             Vector2 fishPos = GameView.inst.GetFishPosUI(fishId);
             gameObject.RunAction(GAction.Sequence(
-                GAction.DelayTime(3.5f - 0f),
+                GAction.DelayTime(3.5f),
                 GAction.CallFunc(() =>
                 {
                     Audio.PlayEffect("boss_1539_move");
