@@ -78,30 +78,30 @@ namespace Fish {
         void ShowStandAction(int level) {
             if (level == 1) {
                 Debug.LogWarning("level == 1");
-                yuanbaoGo.gameObject.SetActive(true);
-                yuruyiGo.gameObject.SetActive(false);
-                caishendaoGo.gameObject.SetActive(false);
+                yuanbaoGo.SetActive(true);
+                yuruyiGo.SetActive(false);
+                caishendaoGo.SetActive(false);
                 animatorBone.CrossFade("Stand",0.2f);
             }
             else if (level == 2) {
                 Debug.LogWarning("level == 2");
-                yuanbaoGo.gameObject.SetActive(true);
-                yuruyiGo.gameObject.SetActive(false);
-                caishendaoGo.gameObject.SetActive(false);
+                yuanbaoGo.SetActive(true);
+                yuruyiGo.SetActive(false);
+                caishendaoGo.SetActive(false);
                 animatorBone.CrossFade("Stand2",0.2f);
             }
             else if (level == 3) {
                 Debug.LogWarning("level == 3");
-                yuanbaoGo.gameObject.SetActive(false);
-                yuruyiGo.gameObject.SetActive(true);
-                caishendaoGo.gameObject.SetActive(false);
+                yuanbaoGo.SetActive(false);
+                yuruyiGo.SetActive(true);
+                caishendaoGo.SetActive(false);
                 animatorBone.CrossFade("Stand3",0.2f);
             }
             else if (level == 4) {
                 Debug.LogWarning("level == 4");
-                yuanbaoGo.gameObject.SetActive(true);
-                yuruyiGo.gameObject.SetActive(false);
-                caishendaoGo.gameObject.SetActive(true);
+                yuanbaoGo.SetActive(true);
+                yuruyiGo.SetActive(false);
+                caishendaoGo.SetActive(true);
                 animatorBone.CrossFade("Stand4",0.2f);
                 caishendaoAnimator.CrossFade("Stand4", 0.2f);
             }
