@@ -690,8 +690,8 @@ namespace Fish
 
             // Each round's gain rolls over 3 s.
             roundRollingNumberGo.StartRolling(roundGain, 3f);
-            var fishsDic = (Dictionary<int, List<MsgCommonItem>>)arrs[3];
-            DealSmallFishDie(fishsDic);
+            var fishDie = (Dictionary<int, List<MsgCommonItem>>)arrs[3];
+            DealSmallFishDie(fishDie);
             if (Game.isLzlAudioOpen)
             {
                 // The last-round voice plays only on round 5 and only when that audio option is
@@ -832,8 +832,8 @@ namespace Fish
             }
 
             roundRollingNumberGo.StartRolling(roundGain, 3f);
-            var fishsDic = (Dictionary<int, List<MsgCommonItem>>)arrs[3];
-            DealSmallFishDie(fishsDic);
+            var fishDie = (Dictionary<int, List<MsgCommonItem>>)arrs[3];
+            DealSmallFishDie(fishDie);
             if (Game.isLzlAudioOpen)
             {
                 if (roundCounter == 5)

@@ -46,8 +46,8 @@ namespace Fish
                 }),
                 GAction.CallFunc(() =>
                 {
-                    GameObject effect_vs = Asset.LoadPrefab(transform, "effect", "ui_my_vs_ey");
-                    Object.Destroy(effect_vs, 5f);
+                    GameObject vsEffect = Asset.LoadPrefab(transform, "effect", "ui_my_vs_ey");
+                    Object.Destroy(vsEffect, 5f);
                     Audio.PlayEffect("boss_1540_bonus_ui_vs");
                 }),
                 GAction.DelayTime(2.5f),

@@ -335,8 +335,8 @@ namespace Fish
 			}
 			roundRollingNumberGo.StartRolling(roundGain,floatNumberTime);
 			StartRolling(roundGain);
-			var dicJp = (Dictionary<int, List<MsgCommonItem>>)arrs[3];	
-			DealSmallFishDie(dicJp);
+			var fishDie = (Dictionary<int, List<MsgCommonItem>>)arrs[3];	
+			DealSmallFishDie(fishDie);
 			if (Game.isLzlAudioOpen)
 			{//中奖5次时，导演需要
 				// The client that reported the round played it when it sent the report.
@@ -388,8 +388,8 @@ namespace Fish
 				}
 			}else{
 				scoreTimer += Time.deltaTime;
-				float alpha = scoreTimer/floatNumberTime;
-				long number = (long)Mathf.Lerp(preGain, gain, alpha);
+				float percent = scoreTimer/floatNumberTime;
+				long number = (long)Mathf.Lerp(preGain, gain, percent);
 				gainText.text = (number/catchWeaponMultiple).ToString();
 			}
 		}
