@@ -206,13 +206,11 @@ namespace Fish {
                 if (renderer != null) {
                     var mats = renderer.sharedMaterials;
                     for (int i = 0; i < mats.Length; i++) {
-                        float alphaVal = 1;
                         if (!mats[i].HasProperty("_Alpha")){
                             Debug.LogWarning("!mats[i].HasProperty_Alpha:" + mats[i].name+ "   ResId:"+fishResId);
                             continue;
                         }
-                        alphaVal = mats[i].GetFloat("_Alpha");
-                        materials[mats[i]] = alphaVal;
+                        materials[mats[i]] = mats[i].GetFloat("_Alpha");
                     }
                 }
 

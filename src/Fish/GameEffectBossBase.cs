@@ -835,15 +835,14 @@ namespace Fish
 		//播放屏幕边缘特效包括流萤的屏幕边缘特效和觉醒的屏幕边缘特效，都是在这个方法中加载的
 		public void PlayScreenEffect()
 		{
-			string scrEffect = screenEdgeEffect;
 			// An existing edge effect with the same name is reused, so the awake and regular edge
 			// effects never stack.
-			screenEffectAwake = GameObject.Find(scrEffect);
+			screenEffectAwake = GameObject.Find(screenEdgeEffect);
 			if (screenEffectAwake != null)
 			{
 				return;
 			}
-			screenEffectAwake = Asset.LoadPrefab(transform, "effect", scrEffect, true);
+			screenEffectAwake = Asset.LoadPrefab(transform, "effect", screenEdgeEffect, true);
 		}
 
 		//消失屏幕边缘特效

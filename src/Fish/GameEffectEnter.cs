@@ -38,8 +38,7 @@ namespace Fish
         //播放画面特效
         protected void PlayScreenEffect()
         {
-            string resName = "effect_pingmu_" + fishResId;
-            Asset.LoadPrefab(effectUpperRoot, "effect", resName);
+            Asset.LoadPrefab(effectUpperRoot, "effect", "effect_pingmu_" + fishResId);
 
         }
     }

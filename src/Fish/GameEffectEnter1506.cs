@@ -79,9 +79,7 @@ namespace Fish
                 Debug.LogWarning("explodeGo == null: 1506");
                 return;
             }
-            Vector2 pos = Position.Percent2ValueUI(0.25f, 0f);
-
-            explodeGo.transform.localPosition = pos;
+            explodeGo.transform.localPosition = Position.Percent2ValueUI(0.25f, 0f);
             Destroy(gameObject, 3f);
         }
 
