@@ -75,8 +75,8 @@ namespace Fish
 					GAction.CallFunc(() =>
 					{
 						modelAnimator.CrossFade("jineng1", 0.3f);
-						GameObject effect2 = Asset.LoadPrefab(transform, "effect", "effect_binglong_jineng1_bao");
-						GameObject.Destroy(effect2, 10f);
+						GameObject skillEffect = Asset.LoadPrefab(transform, "effect", "effect_binglong_jineng1_bao");
+						GameObject.Destroy(skillEffect, 10f);
 					}),
 					GAction.DelayTime(6.5f),
 					GAction.CallFunc(() =>
