@@ -487,9 +487,6 @@ namespace Fish
     /// </summary>
     public class PlayerWeaponCannon111 : PlayerWeapon
     {
-        /// <summary>
-        /// Stop first so a shot fired mid-animation restarts the clip from the start.
-        /// </summary>
         public Animation ani;
 
         void Start()
@@ -503,6 +500,7 @@ namespace Fish
             {
                 return 0;
             }
+            // Stop first so a shot fired mid-animation restarts the clip from the start.
             ani.Stop();
             ani.Play("cannon_111_body_fire");
             PlayFireMusic();
