@@ -996,8 +996,7 @@ namespace Fish
 				GAction.ScaleTo(0.5f, 1.2f, 1.2f, 1f), GAction.ScaleTo(0.1f, 1f, 1f, 1f), GAction.DelayTime(1.25f + 0.5f), GAction.Spawn(GAction.MoveTo(moveTime, targetPos).Ease(EaseType.CubicOut), GAction.ScaleTo(moveTime, 0.3f, 0.3f, 1f).Ease(EaseType.CubicOut)), GAction.RemoveSelf()
 			));
 
-			string cannonIcon = Config.GetItemIcon(_id);
-			itemGo.GetComponentInChildren<Image>().sprite = Asset.LoadSprite("atlas_icon", cannonIcon);
+			itemGo.GetComponentInChildren<Image>().sprite = Asset.LoadSprite("atlas_icon", Config.GetItemIcon(_id));
 			PlayIdloCannonWingAudio(_id);
 		}
 

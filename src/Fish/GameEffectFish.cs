@@ -260,8 +260,7 @@ namespace Fish
                 ),
                 GAction.RemoveSelf()
             ));
-            string icon = Config.GetItemIcon(_id);
-            effectGo.GetComponentInChildren<Image>().sprite = Asset.LoadSprite("atlas_icon", icon);
+            effectGo.GetComponentInChildren<Image>().sprite = Asset.LoadSprite("atlas_icon", Config.GetItemIcon(_id));
         }
 
         private void InitEffect()

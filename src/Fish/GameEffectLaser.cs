@@ -308,8 +308,7 @@ namespace Fish
         {
             foreach (var body in this.laserBodies)
             {
-                var localScaleY = body.transform.localScale.y;
-                body.RunAction(GAction.ScaleTo(0.75f, 0, localScaleY, 1));
+                body.RunAction(GAction.ScaleTo(0.75f, 0, body.transform.localScale.y, 1));
             }
             if (this.seatId == Game.seatId)
             {
