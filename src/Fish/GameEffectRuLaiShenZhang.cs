@@ -600,9 +600,9 @@ namespace Fish
         /// </summary>
         protected void _PanelRecovery()
         {
-            int _relativeSeat = Position.GetRelativeSeat(seatId);
-            Vector3 titlePanelOriPosition = Position.GetSeatPositionUI(_relativeSeat);
-            titlePanelOriPosition.y += _relativeSeat > 2 ? (-180) : 180;
+            int seat = Position.GetRelativeSeat(seatId);
+            Vector3 titlePanelOriPosition = Position.GetSeatPositionUI(seat);
+            titlePanelOriPosition.y += seat > 2 ? (-180) : 180;
             titlePanelOriPosition.z = titlePanelOriPosition.z + (-300);
 
             titlePanel.RunAction(GAction.Sequence(GAction.DelayTime(1), GAction.MoveTo(2.0f, titlePanelOriPosition).Ease(EaseType.CubicOut)));
