@@ -215,7 +215,7 @@ namespace Fish
 
         private Text gainText;
         private float timer = 0;
-        private int tailLenth;
+        private int tailUnit;
         public float specialEffectTime = 16f; // 特效时长
         public float specialRollingTime = 5; // 滚动时长
         private GameObject panelGo;
@@ -355,13 +355,13 @@ namespace Fish
                     if (strLen > 3)
                     {
                         // This keeps the top three digits moving. For example, gain 1234567 has 7
-                        // digits, so tailLenth is 10^4 = 10000. Gains of three digits or fewer
+                        // digits, so tailUnit is 10^4 = 10000. Gains of three digits or fewer
                         // roll by 1.
-                        tailLenth = (int)Mathf.Pow(10, strLen - 3);
+                        tailUnit = (int)Mathf.Pow(10, strLen - 3);
                     }
                     else
                     {
-                        tailLenth = 1;
+                        tailUnit = 1;
                     }
                 })
             ));
@@ -399,15 +399,15 @@ namespace Fish
             anim.Play("skill_stand");
             isRolling = true;
             int strLen = gain.ToString().Length;
-            // The turntable keeps four moving digits. For example, gain 1234567 gives tailLenth
+            // The turntable keeps four moving digits. For example, gain 1234567 gives tailUnit
             // 10^3 = 1000.
             if (strLen > 4)
             {
-                tailLenth = (int)Mathf.Pow(10, strLen - 4);
+                tailUnit = (int)Mathf.Pow(10, strLen - 4);
             }
             else
             {
-                tailLenth = 1;
+                tailUnit = 1;
             }
             // The turntable object lives 7 s regardless of the counter state.
             Destroy(go,7f);
@@ -445,10 +445,10 @@ namespace Fish
             }else{
                 timer += Time.deltaTime;
                 float percent = timer / rollingTimer;
-                // The rolling value is truncated to a multiple of tailLenth so only the leading
-                // digits tick. For example, with tailLenth 10000 and a lerped value of 523456, the
+                // The rolling value is truncated to a multiple of tailUnit so only the leading
+                // digits tick. For example, with tailUnit 10000 and a lerped value of 523456, the
                 // text shows 520000.
-                int rollingGain = ((int)Mathf.Lerp(0, gain, percent)/ tailLenth) * tailLenth;
+                int rollingGain = ((int)Mathf.Lerp(0, gain, percent)/ tailUnit) * tailUnit;
                 gainText.text = Utils.GetGainNumberString(rollingGain);
             }
 

@@ -53,7 +53,7 @@ namespace Fish
         /// Holds a power of ten, not a digit count. The rolling value is truncated to a multiple of
         /// it so that only the leading four digits change while rolling.
         /// </summary>
-        int tailLenth;                                                  //获取尾巴后的位数
+        int tailUnit;                                                   //获取尾巴后的位数
 
         float[] textScaleTime = new float[6];                           //得到某个值的时候文本需要播放的缩放时间
         float[] textRollingTime = new float[6];                         //得到某个值的时候持续滚动值时间
@@ -123,16 +123,16 @@ namespace Fish
         }
         void InitGainNumber()
         {
-            // With gain 1234567 (7 digits), tailLenth is 10^3 = 1000, and the rolled values show
+            // With gain 1234567 (7 digits), tailUnit is 10^3 = 1000, and the rolled values show
             // as 1234000 and so on. Values of 4 digits or fewer roll in steps of 1.
             int digits = gain.ToString().Length;
             if (digits > 4)
             {
-                tailLenth = (int)Mathf.Pow(10, digits - 4);
+                tailUnit = (int)Mathf.Pow(10, digits - 4);
             }
             else
             {
-                tailLenth = 1;
+                tailUnit = 1;
             }
             gains[0] = 0;
             for (int i = 1; i < 6; i++)
@@ -673,7 +673,7 @@ namespace Fish
             // 3 seconds stop before reaching 100 percent, and the exact value written on finish
             // then jumps to the total.
             float percent = timer / rollingTimer;
-            int shownGain = (int)Mathf.Lerp(gains[rollingStep - 1], gains[rollingStep], percent) / tailLenth * tailLenth;
+            int shownGain = (int)Mathf.Lerp(gains[rollingStep - 1], gains[rollingStep], percent) / tailUnit * tailUnit;
             gainText.text = Utils.GetGainNumberString(shownGain);
         }
         /// <summary>
