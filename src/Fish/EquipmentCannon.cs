@@ -38,7 +38,7 @@ namespace Fish
             if (tranViolent != null)
             {
                 // The violent node is flattened to 40% height for this view.
-                tranViolent.transform.localScale = new Vector3(1, 0.4f, 1);
+                tranViolent.localScale = new Vector3(1, 0.4f, 1);
             }
 
             this.animator = tranNode3D.GetComponentInChildren<Animator>();

@@ -292,8 +292,8 @@ namespace Fish
         {
             GameObject laserObj = Asset.LoadPrefab(transform, "effect", laserBody[skillId], true);
             this.transBody = laserObj.transform;
-            this.transBody.localPosition = this.transHead.transform.localPosition;
-            this.transBody.rotation = this.transHead.transform.rotation;
+            this.transBody.localPosition = this.transHead.localPosition;
+            this.transBody.rotation = this.transHead.rotation;
 
             this.transBody.localScale = new Vector3(1f, 0, 1f);
 
@@ -341,7 +341,7 @@ namespace Fish
 
             if (transHead)
             {
-                Vector2 node = Position.UI2View(transHead.transform.localPosition);
+                Vector2 node = Position.UI2View(transHead.localPosition);
                 Vector2 prevNode = Position.UI2View(this.prevPoint);
                 fishes = GameView.inst.GetFishAtLine(node, prevNode, laserWidth);
             }
