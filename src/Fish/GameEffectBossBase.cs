@@ -835,15 +835,14 @@ namespace Fish
 		//播放屏幕边缘特效包括流萤的屏幕边缘特效和觉醒的屏幕边缘特效，都是在这个方法中加载的
 		public void PlayScreenEffect()
 		{
-			string scrEffect = screenEdgeEffect;
 			// An existing edge effect with the same name is reused, so the awake and regular edge
 			// effects never stack.
-			screenEffectAwake = GameObject.Find(scrEffect);
+			screenEffectAwake = GameObject.Find(screenEdgeEffect);
 			if (screenEffectAwake != null)
 			{
 				return;
 			}
-			screenEffectAwake = Asset.LoadPrefab(transform, "effect", scrEffect, true);
+			screenEffectAwake = Asset.LoadPrefab(transform, "effect", screenEdgeEffect, true);
 		}
 
 		//消失屏幕边缘特效
@@ -997,8 +996,7 @@ namespace Fish
 				GAction.ScaleTo(0.5f, 1.2f, 1.2f, 1f), GAction.ScaleTo(0.1f, 1f, 1f, 1f), GAction.DelayTime(1.25f + 0.5f), GAction.Spawn(GAction.MoveTo(moveTime, targetPos).Ease(EaseType.CubicOut), GAction.ScaleTo(moveTime, 0.3f, 0.3f, 1f).Ease(EaseType.CubicOut)), GAction.RemoveSelf()
 			));
 
-			string cannonIcon = Config.GetItemIcon(_id);
-			itemGo.GetComponentInChildren<Image>().sprite = Asset.LoadSprite("atlas_icon", cannonIcon);
+			itemGo.GetComponentInChildren<Image>().sprite = Asset.LoadSprite("atlas_icon", Config.GetItemIcon(_id));
 			PlayIdloCannonWingAudio(_id);
 		}
 

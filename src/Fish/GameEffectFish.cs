@@ -215,7 +215,7 @@ namespace Fish
 
         private Text gainText;
         private float timer = 0;
-        private int tailLenth;
+        private int tailUnit;
         public float specialEffectTime = 16f; // 特效时长
         public float specialRollingTime = 5; // 滚动时长
         private GameObject panelGo;
@@ -260,8 +260,7 @@ namespace Fish
                 ),
                 GAction.RemoveSelf()
             ));
-            string icon = Config.GetItemIcon(_id);
-            effectGo.GetComponentInChildren<Image>().sprite = Asset.LoadSprite("atlas_icon", icon);
+            effectGo.GetComponentInChildren<Image>().sprite = Asset.LoadSprite("atlas_icon", Config.GetItemIcon(_id));
         }
 
         private void InitEffect()
@@ -356,13 +355,13 @@ namespace Fish
                     if (strLen > 3)
                     {
                         // This keeps the top three digits moving. For example, gain 1234567 has 7
-                        // digits, so tailLenth is 10^4 = 10000. Gains of three digits or fewer
+                        // digits, so tailUnit is 10^4 = 10000. Gains of three digits or fewer
                         // roll by 1.
-                        tailLenth = (int)Mathf.Pow(10, strLen - 3);
+                        tailUnit = (int)Mathf.Pow(10, strLen - 3);
                     }
                     else
                     {
-                        tailLenth = 1;
+                        tailUnit = 1;
                     }
                 })
             ));
@@ -400,15 +399,15 @@ namespace Fish
             anim.Play("skill_stand");
             isRolling = true;
             int strLen = gain.ToString().Length;
-            // The turntable keeps four moving digits. For example, gain 1234567 gives tailLenth
+            // The turntable keeps four moving digits. For example, gain 1234567 gives tailUnit
             // 10^3 = 1000.
             if (strLen > 4)
             {
-                tailLenth = (int)Mathf.Pow(10, strLen - 4);
+                tailUnit = (int)Mathf.Pow(10, strLen - 4);
             }
             else
             {
-                tailLenth = 1;
+                tailUnit = 1;
             }
             // The turntable object lives 7 s regardless of the counter state.
             Destroy(go,7f);
@@ -446,10 +445,10 @@ namespace Fish
             }else{
                 timer += Time.deltaTime;
                 float percent = timer / rollingTimer;
-                // The rolling value is truncated to a multiple of tailLenth so only the leading
-                // digits tick. For example, with tailLenth 10000 and a lerped value of 523456, the
+                // The rolling value is truncated to a multiple of tailUnit so only the leading
+                // digits tick. For example, with tailUnit 10000 and a lerped value of 523456, the
                 // text shows 520000.
-                int rollingGain = ((int)Mathf.Lerp(0, gain, percent)/ tailLenth) * tailLenth;
+                int rollingGain = ((int)Mathf.Lerp(0, gain, percent)/ tailUnit) * tailUnit;
                 gainText.text = Utils.GetGainNumberString(rollingGain);
             }
 
@@ -690,8 +689,8 @@ namespace Fish
 
             // Each round's gain rolls over 3 s.
             roundRollingNumberGo.StartRolling(roundGain, 3f);
-            var fishsDic = (Dictionary<int, List<MsgCommonItem>>)arrs[3];
-            DealSmallFishDie(fishsDic);
+            var fishDie = (Dictionary<int, List<MsgCommonItem>>)arrs[3];
+            DealSmallFishDie(fishDie);
             if (Game.isLzlAudioOpen)
             {
                 // The last-round voice plays only on round 5 and only when that audio option is
@@ -832,8 +831,8 @@ namespace Fish
             }
 
             roundRollingNumberGo.StartRolling(roundGain, 3f);
-            var fishsDic = (Dictionary<int, List<MsgCommonItem>>)arrs[3];
-            DealSmallFishDie(fishsDic);
+            var fishDie = (Dictionary<int, List<MsgCommonItem>>)arrs[3];
+            DealSmallFishDie(fishDie);
             if (Game.isLzlAudioOpen)
             {
                 if (roundCounter == 5)
